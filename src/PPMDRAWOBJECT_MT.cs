@@ -1,0 +1,14 @@
+using System;
+using jkDBug;
+using jkBPrj;
+
+#pragma warning disable  1591
+
+namespace PPM {
+    [CLSCompliant(true)]
+    public partial class PPMDRAWOBJECT_MT {
+        BASIS_GLOBALS  BGlobals;
+        PPMOBILE_GLOBALS  PPMGlobals;
+        PPMOBILE_PROCS  PPMProcs;
+    }
+}
