@@ -1,6 +1,5 @@
 using System;
-using jkDBug;
-using jkBPrj;
+using zenraTra;
 
 #pragma warning disable  1591
 

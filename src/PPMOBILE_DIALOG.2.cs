@@ -1,7 +1,7 @@
 using System;
 using System.Windows.Forms;
 using System.Drawing;
-using jkBPrj;
+using zenraTra;
 using TheaterPrj;
 namespace PPM
 {

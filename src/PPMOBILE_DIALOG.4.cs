@@ -11,7 +11,6 @@
 using System;
 using System.Media;
 using System.Windows.Forms;
-using PPMGlobalsDiverse;
 
 namespace PPM
 {
@@ -20,11 +19,6 @@ namespace PPM
 /// </summary>
 public partial class PPMOBILE_DIALOG : System.Windows.Forms.Form
 {
-    /// <summary>
-    /// Matches the signature of Klang_Init so that method can post itself again through BeginInvoke
-    /// when it is called off the UI thread.
-    /// </summary>
-    private delegate void DialogDelegate(bool Kontrollen_Init, bool Text_Init);
     private delegate void LoadHandlerDelegate(object obj, System.EventArgs ea);
 
     #region BButton_Klick  ***********************************************************************

@@ -6,9 +6,7 @@
  * and AufrufFilterAnzAlt are not set here, so they keep their default values until other code
  * assigns them.
  */
-using jkBPrj;
-using jkmBWind;
-using jkmClss;
+using zenraTra;
 using System;
 using System.Windows.Forms;
 
@@ -20,7 +18,7 @@ namespace PPM {
         /// arguments. They are not readonly, so other code may replace them later, and the
         /// constructor does no null check on either argument.
         /// </summary>
-        public jkBPrj.BASIS_GLOBALS BGlobals;
+        public zenraTra.BASIS_GLOBALS BGlobals;
         public PPMOBILE_GLOBALS PPMGlobals;
         /// <summary>
         /// Being readonly, this can only be assigned in the constructor or an initializer. The
@@ -222,7 +220,7 @@ namespace PPM {
         /// after this constructor has returned, so every field set here is in place by the time
         /// LoadHandler runs.
         /// </summary>
-        public PPMOBILE_DIALOG(PPMOBILE_GLOBALS PPMobileGlobals, jkBPrj.BASIS_GLOBALS BasisGlobals) {
+        public PPMOBILE_DIALOG(PPMOBILE_GLOBALS PPMobileGlobals, zenraTra.BASIS_GLOBALS BasisGlobals) {
             PPMGlobals = PPMobileGlobals;
             BGlobals = BasisGlobals;
             PPMDlgTexte = new PPM_DIALOG_TEXTE();

@@ -14,15 +14,6 @@ using System.Windows.Forms;
 using System.Windows;
 using static System.Convert;
 using static System.Math;
-using Microsoft.DirectX.DirectSound;
-using Microsoft.DirectX.AudioVideoPlayback;
-using Microsoft.DirectX;
-using Microsoft.DirectX.DirectDraw;
-using Windows.Devices.Lights;
-using Parallel_Output;
-
-using BGlobals = zenraTra.BASIS_GLOBALS;
-using PPMProcs = PPM.PPM_PROCEDURES;
 
 namespace PPM // .cs enth alt: PPMOBILE_DIALOG - Basis-Parameter
 
