@@ -193,7 +193,7 @@ public partial class PPMOBILE_DIALOG : System.Windows.Forms.Form
         int Kugelmax = this.PPMGlobals.Kugelmax;
 
         // ist gerade Laden im Gange?
-        if (this.Grafik2Init == true || this.PPMGlobals.Kugelmax == Convert.ToInt32(this.Ballanzahl_TextBox.Text)) 
+        if (this.Grafik2Init == true || int.TryParse(this.Ballanzahl_TextBox.Text, out int wert) && this.PPMGlobals.Kugelmax == wert) 
             return;
 			
         try
@@ -280,7 +280,7 @@ public partial class PPMOBILE_DIALOG : System.Windows.Forms.Form
         int KgGrFaktor = this.PPMGlobals.KgGrFaktor;
 
         // ist gerade Laden im Gange?
-        if (this.Grafik2Init == true || this.PPMGlobals.KgGrFaktor == Convert.ToInt32(this.Ballgroesse_TextBox.Text)) 
+        if (this.Grafik2Init == true || int.TryParse(this.Ballgroesse_TextBox.Text, out int wert) && this.PPMGlobals.KgGrFaktor == wert) 
             return;
 			
         try
@@ -361,8 +361,8 @@ public partial class PPMOBILE_DIALOG : System.Windows.Forms.Form
         zenraTra.BASIS_GLOBALS.Point3D Raumfaktor = this.PPMGlobals.Raumfaktor;
 
         // ist gerade Laden im Gange?
-        if (this.Grafik2Init == true || this.PPMGlobals.Raumfaktor.X == Convert.ToInt32(this.Raumgroesse_X_TextBox.Text) &&
-			this.PPMGlobals.Raumfaktor.Y == Convert.ToInt32(this.Raumgroesse_Y_TextBox.Text) && this.PPMGlobals.Raumfaktor.Z == Convert.ToInt32(this.Raumgroesse_Z_TextBox.Text)) 
+        if (this.Grafik2Init == true || int.TryParse(this.Raumgroesse_X_TextBox.Text, out int wx) && this.PPMGlobals.Raumfaktor.X == wx &&
+			int.TryParse(this.Raumgroesse_Y_TextBox.Text, out int wy) && this.PPMGlobals.Raumfaktor.Y == wy && int.TryParse(this.Raumgroesse_Z_TextBox.Text, out int wz) && this.PPMGlobals.Raumfaktor.Z == wz) 
             return;
 			
         try
@@ -482,9 +482,9 @@ public partial class PPMOBILE_DIALOG : System.Windows.Forms.Form
     private void Rotation_TextBox_LostFocus(object sender, System.EventArgs e) 
     {
         // ist gerade Laden im Gange?
-        if (this.Grafik2Init == true || (this.PPMGlobals.Raumrotation == false && this.PPMGlobals.Rotation == 
-			Convert.ToInt32(this.Rotation_TextBox.Text)) || (this.PPMGlobals.Raumrotation == true && 
-			this.PPMGlobals.Raumumdrehungen == Convert.ToInt32(this.Rotation_TextBox.Text))) return;
+        if (this.Grafik2Init == true || (this.PPMGlobals.Raumrotation == false && int.TryParse(this.Rotation_TextBox.Text, out int wr) && this.PPMGlobals.Rotation == 
+			wr) || (this.PPMGlobals.Raumrotation == true && int.TryParse(this.Rotation_TextBox.Text, out int wu) && 
+			this.PPMGlobals.Raumumdrehungen == wu)) return;
 				
         // alten Wert retten
         int Rotation = this.PPMGlobals.Rotation, Raumumdrehungen = this.PPMGlobals.Raumumdrehungen;

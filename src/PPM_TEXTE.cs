@@ -506,5 +506,10 @@ namespace PPM
         public static string[,] MessageBoxTexte = new string[6, 6];
         public static string[,] MessageBoxTexte2 = new string[6, 6];
         public static string[,] MessageBoxTexte3 = new string[6, 6];
+        /// <summary>
+        /// Names the columns of MessageBoxTexte that the dialog reads: 3 reports a missing ambient
+        /// light sensor, 4 a missing acceleration sensor.
+        /// </summary>
+        public enum MessageBoxTexte1 { Lichtsensor_K_Init = 3, BS_Sensor_K_Init = 4 }
     }
 }

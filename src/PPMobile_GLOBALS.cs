@@ -157,6 +157,9 @@ namespace PPM
         public int Raumgrafik_Alt;
         public int Objekt_Art;
         public int Objekt_Art_Alt;
+        /// <summary> Bits von Objekt_Art: welche 3D-Objekte erscheinen (0 oder alle = alle Arten zufällig) </summary>
+        [Flags]
+        public enum Objektart_Flags { Objektkugel = 1, Objektfussball = 2, Objekthandball = 4 }
         public int Umgebungslichtwert;
         public int Umgebungslichtwert_Alt;
         public bool neuer_Umgebungslichtwert;
