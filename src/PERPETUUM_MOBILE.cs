@@ -981,7 +981,7 @@ namespace PPM
                     webLinkLabel.Text = PPM_TEXTE.ProjektTexte[BGlobals.User_Language - 1, 1];
                     webLinkLabel.TextAlign = ContentAlignment.MiddleCenter;
                     webLinkLabel.LinkClicked += new LinkLabelLinkClickedEventHandler(WebLinkLabel_LinkClicked);
-                    string gsWebAdresse = "www.spielwerkstatt.example";
+                    string gsWebAdresse = "www.shop.example";
                     int gdWebStart = webLinkLabel.Text.IndexOf(gsWebAdresse);
                     webLinkLabel.Links.Add(gdWebStart, gsWebAdresse.Length, "https://www.spielwerkstatt.example");
                     switch (BGlobals.User_Language)

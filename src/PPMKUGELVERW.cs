@@ -884,6 +884,7 @@ namespace PPM
                     if (Kugel.BmAusgabe != null)
                         BGlobals.GDIPlus.DrawImage(Kugel.BmAusgabe, Kugel.AusgabeBmRect, 0, 0, Kugel.AusgabeBmRect.Width, Kugel.AusgabeBmRect.Height, GraphicsUnit.Pixel, BmAttr);
                 }
+                Grafikausgabe_Ende();
             }
             catch (Exception e) { BGlobals.BPrj.Ausnahmeprotokollierung(e, true); }
         }

@@ -73,8 +73,8 @@ namespace zenraTra
 
         // Ablaufsteuerung
         public bool Multimedia_Anzeige;
-        public volatile bool Pause;
-        public volatile bool Pause_Aussetzen;
+        [CLSCompliant(false)] public volatile bool Pause;
+        [CLSCompliant(false)] public volatile bool Pause_Aussetzen;
         public int AufrufFilterAnz;
 
         // Position nach den Basisdaten in der Initialisierungsdatei

@@ -1,0 +1,5 @@
+namespace PPM
+{
+    // Objektdaten einer Kugel (werden nicht belegt, Draw_Objekt erhaelt null)
+    public class sbobject { }
+}
