@@ -5,11 +5,13 @@
 //   a <x> <y> <z>   Beschleunigung in g         -> Accelerometer
 //   l <lux>         Umgebungslicht in Lux       -> LightSensor
 //   o <n>           Lage 0..3 (SimpleOrientation) -> SimpleOrientationSensor
-// Einen Sensor gibt es, wenn die Datei Zeilen seiner Art hat. Alle 100 ms meldet er den nächsten
-// Wert (am Ende wieder von vorn): Accelerometer und LightSensor über ReadingChanged aus einem
-// Threadpool-Thread, der Lagesensor über GetCurrentOrientation().
+// GetDefault() liest die Datei bei jedem Aufruf; einen Sensor gibt es, wenn sie Zeilen seiner Art
+// hat. Alle 100 ms gilt der nächste Wert (am Ende wieder von vorn): Accelerometer und LightSensor
+// melden ihn über ReadingChanged aus einem Threadpool-Thread, solange ein Handler angemeldet ist,
+// der Lagesensor über GetCurrentOrientation().
 using System;
 using System.Collections.Generic;
+using System.Diagnostics;
 using System.Globalization;
 using System.IO;
 using System.Threading;
@@ -34,16 +36,16 @@ namespace Windows.Devices.Sensors
     internal class Messwertreihe
     {
         public const int TAKT_MS = 100;
+        private static readonly Stopwatch Uhrzeit = Stopwatch.StartNew();
         private readonly List<double[]> Werte;
         private readonly Action<double[]> Melden;
         private readonly Timer Uhr;
-        private int Index;
 
         private Messwertreihe(List<double[]> Werte, Action<double[]> Melden)
         {
             this.Werte = Werte;
             this.Melden = Melden;
-            Uhr = new Timer(Takt, null, TAKT_MS, Timeout.Infinite);
+            Uhr = new Timer(Takt, null, Timeout.Infinite, TAKT_MS);
         }
 
         // Reihe der Zeilen mit der Kennung und mindestens Anzahl Zahlen; null ohne Datei oder Zeilen
@@ -66,14 +68,18 @@ namespace Windows.Devices.Sensors
         // aktueller Wert
         public double[] Aktuell
         {
-            get { return Werte[Index]; }
+            get { return Werte[(int)(Uhrzeit.ElapsedMilliseconds / TAKT_MS % Werte.Count)]; }
+        }
+
+        // Meldungen ein (ein Handler ist angemeldet) oder aus
+        public void Melden_ein(bool Ein)
+        {
+            Uhr.Change(Ein ? TAKT_MS : Timeout.Infinite, TAKT_MS);
         }
 
         private void Takt(object Zustand)
         {
-            if (Melden != null) Melden(Werte[Index]);
-            Index = (Index + 1) % Werte.Count;
-            Uhr.Change(TAKT_MS, Timeout.Infinite);
+            Melden(Aktuell);
         }
     }
 
@@ -101,14 +107,14 @@ namespace Windows.Devices.Sensors
 
     public sealed class Accelerometer
     {
-        private static readonly Lazy<Accelerometer> Standard = new Lazy<Accelerometer>(() =>
-        {
-            Accelerometer Sensor = new Accelerometer();
-            return Sensor.Reihe != null ? Sensor : null;
-        });
         private readonly Messwertreihe Reihe;
+        private TypedEventHandler<Accelerometer, AccelerometerReadingChangedEventArgs> Handler;
 
-        public event TypedEventHandler<Accelerometer, AccelerometerReadingChangedEventArgs> ReadingChanged;
+        public event TypedEventHandler<Accelerometer, AccelerometerReadingChangedEventArgs> ReadingChanged
+        {
+            add { Handler += value; Reihe.Melden_ein(Handler != null); }
+            remove { Handler -= value; Reihe.Melden_ein(Handler != null); }
+        }
 
         private Accelerometer()
         {
@@ -117,12 +123,13 @@ namespace Windows.Devices.Sensors
 
         public static Accelerometer GetDefault()
         {
-            return Standard.Value;
+            Accelerometer Sensor = new Accelerometer();
+            return Sensor.Reihe != null ? Sensor : null;
         }
 
         private void Melden(double[] w)
         {
-            TypedEventHandler<Accelerometer, AccelerometerReadingChangedEventArgs> h = ReadingChanged;
+            TypedEventHandler<Accelerometer, AccelerometerReadingChangedEventArgs> h = Handler;
             if (h != null) h(this, new AccelerometerReadingChangedEventArgs(new AccelerometerReading(w)));
         }
     }
@@ -149,14 +156,14 @@ namespace Windows.Devices.Sensors
 
     public sealed class LightSensor
     {
-        private static readonly Lazy<LightSensor> Standard = new Lazy<LightSensor>(() =>
-        {
-            LightSensor Sensor = new LightSensor();
-            return Sensor.Reihe != null ? Sensor : null;
-        });
         private readonly Messwertreihe Reihe;
+        private TypedEventHandler<LightSensor, LightSensorReadingChangedEventArgs> Handler;
 
-        public event TypedEventHandler<LightSensor, LightSensorReadingChangedEventArgs> ReadingChanged;
+        public event TypedEventHandler<LightSensor, LightSensorReadingChangedEventArgs> ReadingChanged
+        {
+            add { Handler += value; Reihe.Melden_ein(Handler != null); }
+            remove { Handler -= value; Reihe.Melden_ein(Handler != null); }
+        }
 
         private LightSensor()
         {
@@ -165,23 +172,19 @@ namespace Windows.Devices.Sensors
 
         public static LightSensor GetDefault()
         {
-            return Standard.Value;
+            LightSensor Sensor = new LightSensor();
+            return Sensor.Reihe != null ? Sensor : null;
         }
 
         private void Melden(double[] w)
         {
-            TypedEventHandler<LightSensor, LightSensorReadingChangedEventArgs> h = ReadingChanged;
+            TypedEventHandler<LightSensor, LightSensorReadingChangedEventArgs> h = Handler;
             if (h != null) h(this, new LightSensorReadingChangedEventArgs(new LightSensorReading(w)));
         }
     }
 
     public sealed class SimpleOrientationSensor
     {
-        private static readonly Lazy<SimpleOrientationSensor> Standard = new Lazy<SimpleOrientationSensor>(() =>
-        {
-            SimpleOrientationSensor Sensor = new SimpleOrientationSensor();
-            return Sensor.Reihe != null ? Sensor : null;
-        });
         private readonly Messwertreihe Reihe;
 
         private SimpleOrientationSensor()
@@ -191,7 +194,8 @@ namespace Windows.Devices.Sensors
 
         public static SimpleOrientationSensor GetDefault()
         {
-            return Standard.Value;
+            SimpleOrientationSensor Sensor = new SimpleOrientationSensor();
+            return Sensor.Reihe != null ? Sensor : null;
         }
 
         public SimpleOrientation GetCurrentOrientation()
