@@ -419,7 +419,7 @@ namespace zenraTra
             BGlobals.FormPanel.MouseDown += new MouseEventHandler(PanelOnMouseDown);
             BGlobals.FormPanel.MouseMove += new MouseEventHandler(PanelOnMouseMove);
             BGlobals.FormPanel.Paint += new PaintEventHandler(PanelOnPaint);
-            Move += new EventHandler(FormOnMove);
+            Move += new EventHandler(Fenster_verschoben);
             PanelOnResize(BGlobals.FormPanel, EventArgs.Empty);
 
             base.OnLoad(e);
@@ -479,6 +479,13 @@ namespace zenraTra
             }
             // Programm einmal durchlaufen lassen
             BGlobals.Pause_Aussetzen = true;
+        }
+
+        // Fenster verschoben: FormOnMove erst danach aufrufen, denn unter Mono liefert
+        // RectangleToScreen beim Move-Ereignis noch die alte Lage
+        private void Fenster_verschoben(object form, EventArgs e)
+        {
+            BeginInvoke(new EventHandler(FormOnMove), form, e);
         }
 
         // Kontextmenü-Ereignisse an die virtuellen Methoden weitergeben
