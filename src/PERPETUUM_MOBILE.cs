@@ -848,7 +848,9 @@ namespace PPM
                 if (PPMGlobals.Raumgrafik == 3 && BGlobals.Multimedia_Anzeige == false)
                 {
                     PPMGlobals.Gr_Init |= 1;
-                    PPMShowraum.Showraum(true, false);
+                    ThreadSynchroStart();
+                    try { PPMShowraum.Showraum(true, false); }
+                    finally { ThreadSynchroEnde(); }
                 }
                 else
                 {

@@ -1,34 +1,27 @@
 using System;
 using System.Diagnostics;
-using System.Threading;
 using System.Windows.Forms;
+using Anzeige;
 
 namespace zenraTra
 {
-    // Synchronisation mit dem Bildaufbau: der Vertikalrücklauf der Anzeige wird durch einen
-    // Stopwatch-Takt von 60 Hz nachgebildet.
+    // Synchronisation mit dem Bildaufbau über den Vertikalrücklauf der Anzeige
     [CLSCompliant(true)]
     public class DIRECTDRAW
     {
-        // Bildwiederholrate der nachgebildeten Anzeige
-        private const int BILDFREQUENZ = 60;
+        // Bildwiederholrate der Anzeige
+        private const int BILDFREQUENZ = VERTIKALRUECKLAUF.BILDFREQUENZ;
         // Rückläufe je Ablauftest
         private const int TESTRUECKLAEUFE = 30;
-        // Abstand zweier Rückläufe in Stopwatch-Ticks
-        private static readonly long Periode = Stopwatch.Frequency / BILDFREQUENZ;
 
         public DIRECTDRAW(BASIS_GLOBALS BGlobals, Form owner)
         {
         }
 
-        // bis zum nächsten Vertikalrücklauf warten: schlafen bis etwa 1 ms davor, den Rest aktiv warten
+        // bis zum nächsten Vertikalrücklauf warten
         public void WfVertRetrace()
         {
-            long Jetzt = Stopwatch.GetTimestamp();
-            long Naechster = (Jetzt / Periode + 1) * Periode;
-            long Schlafen_ms = (Naechster - Jetzt) * 1000 / Stopwatch.Frequency - 1;
-            if (Schlafen_ms > 0) Thread.Sleep((int)Schlafen_ms);
-            while (Stopwatch.GetTimestamp() < Naechster) Thread.SpinWait(10);
+            VERTIKALRUECKLAUF.Warten();
         }
 
         // misst über einige Rückläufe, ob der Ablauf die Bildwiederholrate hält;

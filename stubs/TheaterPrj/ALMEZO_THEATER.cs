@@ -1,6 +1,5 @@
 // Stellvertreter für das eigenständige Theater-Hostprogramm, in dessen MDI-Fenster das
-// Programm läuft: nur ein MDI-Container mit den Theaterdaten, die das Programm benutzt; er
-// schließt mit dem letzten Programmfenster.
+// Programm läuft: nur ein MDI-Container mit den Theaterdaten, die das Programm benutzt.
 using System;
 using System.Drawing;
 using System.Windows.Forms;
@@ -34,20 +33,8 @@ namespace TheaterPrj
         {
             base.OnShown(e);
             foreach (Form Kind in MdiChildren)
-            {
-                Kind.FormClosed += Programmfenster_geschlossen;
                 if (!Kind.Visible)
                     Kind.Show();
-            }
-        }
-
-        // das letzte Programmfenster ist geschlossen (Beenden): das Theater schließt mit
-        private void Programmfenster_geschlossen(object sender, FormClosedEventArgs e)
-        {
-            foreach (Form Kind in MdiChildren)
-                if (Kind != sender && !Kind.IsDisposed)
-                    return;
-            BeginInvoke(new Action(Close));
         }
     }
 }

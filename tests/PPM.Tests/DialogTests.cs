@@ -3,9 +3,7 @@ using System.Collections.Generic;
 using System.IO;
 using System.Linq;
 using System.Reflection;
-using System.Runtime.CompilerServices;
 using System.Windows.Forms;
-using TheaterPrj;
 using zenraTra;
 using Xunit;
 using static PPM.Tests.Programmlauf;
@@ -15,71 +13,25 @@ namespace PPM.Tests
     // Menütexte und Einstellungsdialog (PPMOBILE_DIALOG), bedient wie vom Benutzer
     public class DialogTests
     {
-        const BindingFlags Alle = BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.Instance;
-
-        // Kontrolle oder Feld des Dialogs (im Dialog privat)
-        static T K<T>(PPMOBILE_DIALOG d, string Name)
-        {
-            return (T)typeof(PPMOBILE_DIALOG).GetField(Name, Alle).GetValue(d);
-        }
-
-        // geschützte Ereignismethode aufrufen (OnClick, OnLostFocus, OnMouseHover, ...)
-        static void Ausloesen(object o, string Methode, EventArgs e)
-        {
-            o.GetType().GetMethod(Methode, Alle).Invoke(o, new object[] { e });
-        }
-
-        static PPMOBILE_DIALOG Offen(PERPETUUM_MOBILE pm)
-        {
-            return Ui(() => ((ALMEZO_THEATER)pm.MdiParent).TheaterGlobals.PPMobile_Dialog);
-        }
-
-        // Theater-Dialog... aus dem Programmmenü; wartet, bis LoadHandler fertig ist
-        static PPMOBILE_DIALOG Oeffnen(PERPETUUM_MOBILE pm, int Seite = -1)
-        {
-            Assert.Null(Offen(pm));
-            Ui(() => pm.PPMGlobals.ProgrammMenueItems[4].PerformClick());
-            Assert.True(Warten(() => Offen(pm) != null && Offen(pm).Visible && pm.PPMGlobals.PPMDialog_Init));
-            PPMOBILE_DIALOG d = Offen(pm);
-            if (Seite >= 0)
-                Ui(() => K<TabControl>(d, "tabControl1").SelectedIndex = Seite);
-            return d;
-        }
-
-        // Abbrechen, falls der Dialog noch offen ist
-        static void Abbrechen(PERPETUUM_MOBILE pm)
-        {
-            PPMOBILE_DIALOG d = Offen(pm);
-            if (d != null)
-                Ui(() => K<Button>(d, "Abbrechen").PerformClick());
-            Assert.True(Warten(() => Offen(pm) == null));
-        }
-
         // Eingabe in ein Textfeld, dann den Fokus verlassen (LostFocus ist im Designer verdrahtet)
-        static void Eingeben(PPMOBILE_DIALOG d, string Feld, string Text)
+        static void Eingeben(PPMOBILE_DIALOG d, string Name, string Text)
         {
             Ui(() =>
             {
-                TextBox t = K<TextBox>(d, Feld);
+                TextBox t = Feld<TextBox>(d, Name);
                 t.Text = Text;
-                Ausloesen(t, "OnLostFocus", EventArgs.Empty);
+                Rufe(t, "OnLostFocus", EventArgs.Empty);
             });
         }
 
-        static string Text(PPMOBILE_DIALOG d, string Feld)
+        static string Text(PPMOBILE_DIALOG d, string Name)
         {
-            return Ui(() => K<Control>(d, Feld).Text);
-        }
-
-        // Mausklick auf Kontrollkästchen oder Optionsfeld (schaltet um, dann Click/CheckedChanged)
-        static void Klicken(PPMOBILE_DIALOG d, string Name)
-        {
-            Ui(() => Ausloesen(K<Control>(d, Name), "OnClick", EventArgs.Empty));
+            return Ui(() => Feld<Control>(d, Name).Text);
         }
 
         static void Schieben(PPMOBILE_DIALOG d, string Name, int Wert)
         {
-            Ui(() => K<ScrollBar>(d, Name).Value = Wert);
+            Ui(() => Feld<ScrollBar>(d, Name).Value = Wert);
         }
 
         // Kontrollen ohne Tooltip, Kontrollen mit F1-Hilfe (nach den Init-Methoden des Dialogs)
@@ -91,11 +43,6 @@ namespace PPM.Tests
             "impulsiv_CheckBox", "Schwerkraft_CheckBox", "linear_RadioButton", "tanzend_RadioButton",
             "exponentiell_RadioButton", "sinus_RadioButton", "Fahrstuhl_RadioButton", "Schwerkraft_TextBox",
             "BWR_X_TextBox", "BWR_Y_TextBox", "BWR_Z_TextBox" };
-
-        static string Quelle([CallerFilePath] string Pfad = "")
-        {
-            return Pfad;
-        }
 
         static IEnumerable<Control> Kontrollen(Control c)
         {
@@ -118,16 +65,6 @@ namespace PPM.Tests
             }
         }
 
-        // Text eines Meldungsfensters (unter Mono in keiner Kontrolle), danach geschlossen
-        static string Meldungstext()
-        {
-            Form m = null;
-            Assert.True(Warten(() => (m = Application.OpenForms.Cast<Form>().FirstOrDefault(f => f.GetType().Name == "MessageBoxForm")) != null, 5000, false));
-            string t = (string)m.Invoke(new Func<object>(() => m.GetType().GetField("msgbox_text", Alle).GetValue(m)));
-            m.Invoke(new Action(m.Close));
-            return t;
-        }
-
         static void Hauptmenue_loesen(Form f)
         {
             typeof(Form).GetField("main_menu_strip", Alle).SetValue(f, null);
@@ -140,7 +77,7 @@ namespace PPM.Tests
             PERPETUUM_MOBILE pm = PM;
             BASIS_GLOBALS bg = BGlobals;
             int Sprache = bg.User_Language, Hilfesprache = bg.Help_Language;
-            PPMOBILE_DIALOG d = Oeffnen(pm);
+            PPMOBILE_DIALOG d = Dialog_oeffnen();
             try
             {
                 for (int L = 1; L <= 6; L++)
@@ -159,22 +96,27 @@ namespace PPM.Tests
                         foreach (ToolStripItem p in Menuepunkte(bg.BasisHauptMenue.Items).Concat(Menuepunkte(bg.BasisKontextMenue.Items)))
                             if (p is ToolStripMenuItem && string.IsNullOrEmpty(p.Text))
                                 f.Add("Menüpunkt " + p.ImageIndex);
-                        // Statuszeilentext beim Verweilen der Maus
-                        foreach (ToolStripMenuItem p in bg.ProgrammMenueItems.Concat(bg.KontextMenueItems)
-                            .Concat(g.ProgrammMenueItems).Concat(g.KontextMenueItems).Concat(g.RaumgrafikMenueItems)
-                            .Concat(g.RaumgrafikKontextMenueItems).Concat(g.ZuschauerpositionMenueItems)
-                            .Concat(g.ZuschauerpositionKontextMenueItems))
-                        {
-                            bg.StBar.Items[0].Text = "";
-                            Ausloesen(p, "OnMouseHover", EventArgs.Empty);
-                            if (string.IsNullOrEmpty(bg.StBar.Items[0].Text))
-                                f.Add("Statuszeile " + p.Text);
-                        }
+                        // Statuszeile beim Verweilen der Maus: der Hilfetext des Menüpunkts; Menü zu: Bereit-Text
+                        foreach (var (Punkte, Texte) in new[] { (bg.ProgrammMenueItems, BASIS_TEXTE.ProgrammMenueTexte),
+                            (bg.KontextMenueItems, BASIS_TEXTE.KontextMenueTexte), (g.ProgrammMenueItems, PPM_MENUE_TEXTE.PPMMenueTexte),
+                            (g.KontextMenueItems, PPM_MENUE_TEXTE.KontextMenueTexte), (g.RaumgrafikMenueItems, PPM_MENUE_TEXTE.RaumgrafikMenueTexte),
+                            (g.RaumgrafikKontextMenueItems, PPM_MENUE_TEXTE.RaumgrafikMenueTexte),
+                            (g.ZuschauerpositionMenueItems, PPM_MENUE_TEXTE.RaumpositionMenueTexte),
+                            (g.ZuschauerpositionKontextMenueItems, PPM_MENUE_TEXTE.RaumpositionMenueTexte) })
+                            for (int i = 0; i < Punkte.Length; i++)
+                            {
+                                Rufe(Punkte[i], "OnMouseHover", EventArgs.Empty);
+                                if (bg.StBar.Items[0].Text != Texte[l - 1, i, 1])
+                                    f.Add("Statuszeile " + Punkte[i].Text);
+                            }
+                        Rufe(bg.BasisHauptMenue, "OnMenuDeactivate", EventArgs.Empty);
+                        if (bg.StBar.Items[0].Text != PPM_TEXTE.ProjektTexte[l - 1, 2])
+                            f.Add("Statuszeile nach dem Menü");
                         // Dialog: Seiten, Gruppen, Schaltflächen mit Text, Tooltip und F1-Hilfe
                         if (!d.Text.StartsWith(new PPM_DIALOG_TEXTE().Dialogtexte[l - 1, 0] + ": "))
                             f.Add("Titel " + d.Text);
-                        ToolTip Tipp = K<ToolTip>(d, "DialogToolTip");
-                        HelpProvider Hilfe = K<HelpProvider>(d, "DialogHilfe");
+                        ToolTip Tipp = Feld<ToolTip>(d, "DialogToolTip");
+                        HelpProvider Hilfe = Feld<HelpProvider>(d, "DialogHilfe");
                         foreach (Control c in Kontrollen(d))
                         {
                             if ((c is ButtonBase || c is GroupBox || c is TabPage) && string.IsNullOrEmpty(c.Text))
@@ -205,7 +147,7 @@ namespace PPM.Tests
                     Hauptmenue_loesen(pm);
                     pm.ErzeugeFormMenues(ref bg.BasisHauptMenue, ref bg.BasisKontextMenue, Sprache);
                 });
-                Abbrechen(pm);
+                Dialog_abbrechen();
             }
         }
 
@@ -216,38 +158,35 @@ namespace PPM.Tests
             PERPETUUM_MOBILE pm = PM;
             PPMOBILE_GLOBALS g = pm.PPMGlobals;
             int Seite = g.PPMDialogSeite, v = g.Kugel_v, Neu = v == 7 ? 5 : 7;
-            PPMOBILE_DIALOG d = Oeffnen(pm, 1);
+            PPMOBILE_DIALOG d = Dialog_oeffnen(1);
             try
             {
                 Assert.Same(pm, Ui(() => d.Owner));
                 Eingeben(d, "Ballbewegung_TextBox", Neu.ToString());
-                Ui(() => K<Button>(d, "OK").PerformClick());
-                Assert.True(Warten(() => Offen(pm) == null && d.IsDisposed));
+                Ui(() => Feld<Button>(d, "OK").PerformClick());
+                Assert.True(Warten(() => Dialog == null && d.IsDisposed));
                 Assert.Equal(Neu, g.Kugel_v);
                 Assert.Equal(1, g.PPMDialogSeite);
                 Assert.False(g.PPMDialog_Init);
 
                 // Strg+D über die Tastenverarbeitung des Programmfensters (Kürzel des Menüpunkts)
-                Func<bool> StrgD = () => Ui(() =>
-                {
-                    Message m = Message.Create(pm.Handle, 0x100, (IntPtr)Keys.D, IntPtr.Zero);
-                    return (bool)typeof(Form).GetMethod("ProcessCmdKey", Alle).Invoke(pm, new object[] { m, Keys.Control | Keys.D });
-                });
+                Func<bool> StrgD = () => Ui(() => (bool)Rufe(pm, "ProcessCmdKey",
+                    Message.Create(pm.Handle, 0x100, (IntPtr)Keys.D, IntPtr.Zero), Keys.Control | Keys.D));
                 Assert.True(StrgD());
-                Assert.True(Warten(() => Offen(pm) != null && Offen(pm).Visible && g.PPMDialog_Init));
-                d = Offen(pm);
+                Assert.True(Warten(() => Dialog != null && Dialog.Visible && g.PPMDialog_Init));
+                d = Dialog;
                 // öffnet auf der zuletzt mit OK verlassenen Seite, mit dem behaltenen Wert
-                Assert.Equal(1, Ui(() => K<TabControl>(d, "tabControl1").SelectedIndex));
+                Assert.Equal(1, Ui(() => Feld<TabControl>(d, "tabControl1").SelectedIndex));
                 Assert.Equal(Neu.ToString(), Text(d, "Ballbewegung_TextBox"));
                 // ein zweites Strg+D holt denselben Dialog nach vorn
                 Assert.True(StrgD());
-                Assert.Same(d, Offen(pm));
+                Assert.Same(d, Dialog);
                 Eingeben(d, "Ballbewegung_TextBox", v.ToString());
                 Assert.Equal(v, g.Kugel_v);
             }
             finally
             {
-                Abbrechen(pm);
+                Dialog_abbrechen();
                 g.PPMDialogSeite = Seite;
             }
         }
@@ -258,7 +197,7 @@ namespace PPM.Tests
             PERPETUUM_MOBILE pm = PM;
             PPMOBILE_GLOBALS g = pm.PPMGlobals;
             BASIS_GLOBALS bg = BGlobals;
-            PPMOBILE_DIALOG d = Oeffnen(pm, 0);
+            PPMOBILE_DIALOG d = Dialog_oeffnen(0);
             try
             {
                 int w = g.Soll_Wartezeit == 5 ? 6 : 5;
@@ -274,22 +213,24 @@ namespace PPM.Tests
                 bool i = g.int_Arithmetik;
                 Klicken(d, "int_Arithmetik_CheckBox");
                 Assert.Equal(!i, g.int_Arithmetik);
-                // synchron: Bildrücklauf-Test an, Aufrufregler gesperrt; aus: wieder frei
+                // synchron: Bildrücklauf-Test an, sein Ergebnis (etwa 60 Aufrufe) in der Animation,
+                // Aufrufregler gesperrt; aus: wieder frei
                 Klicken(d, "synchron_CheckBox");
                 Assert.True(g.SynchronSignal);
-                Assert.False(Ui(() => K<ScrollBar>(d, "Aufrufe_ScrollBar").Enabled));
+                Assert.InRange(pm.PPMobile.PPM_Aufruf_Anz, 54, 66);
+                Assert.False(Ui(() => Feld<ScrollBar>(d, "Aufrufe_ScrollBar").Enabled || !Feld<CheckBox>(d, "synchron_CheckBox").Checked));
                 Klicken(d, "synchron_CheckBox");
                 Assert.False(g.SynchronSignal);
-                Assert.True(Ui(() => K<ScrollBar>(d, "Aufrufe_ScrollBar").Enabled));
+                Assert.True(Ui(() => Feld<ScrollBar>(d, "Aufrufe_ScrollBar").Enabled));
                 bool p = bg.Pause;
-                Ui(() => K<Button>(d, "PauseButton").PerformClick());
+                Ui(() => Feld<Button>(d, "PauseButton").PerformClick());
                 Assert.Equal(!p, bg.Pause);
-                Ui(() => K<Button>(d, "PauseButton").PerformClick());
+                Ui(() => Feld<Button>(d, "PauseButton").PerformClick());
                 Assert.Equal(p, bg.Pause);
             }
             finally
             {
-                Abbrechen(pm);
+                Dialog_abbrechen();
             }
         }
 
@@ -298,12 +239,12 @@ namespace PPM.Tests
         {
             PERPETUUM_MOBILE pm = PM;
             PPMOBILE_GLOBALS g = pm.PPMGlobals;
-            PPMOBILE_DIALOG d = Oeffnen(pm, 1);
+            PPMOBILE_DIALOG d = Dialog_oeffnen(1);
             try
             {
                 Eingeben(d, "Ballbewegung_TextBox", "9");
                 Assert.Equal(9, g.Kugel_v);
-                Assert.Equal(9, Ui(() => K<ScrollBar>(d, "Ballbewegung_ScrollBar").Value));
+                Assert.Equal(9, Ui(() => Feld<ScrollBar>(d, "Ballbewegung_ScrollBar").Value));
                 // der Regler läuft über die Enden um: 13 -> 0, -1 -> 12
                 Schieben(d, "Ballbewegung_ScrollBar", 13);
                 Assert.Equal(0, g.Kugel_v);
@@ -335,7 +276,7 @@ namespace PPM.Tests
             }
             finally
             {
-                Abbrechen(pm);
+                Dialog_abbrechen();
             }
         }
 
@@ -344,8 +285,7 @@ namespace PPM.Tests
         {
             PERPETUUM_MOBILE pm = PM;
             PPMOBILE_GLOBALS g = pm.PPMGlobals;
-            string Sensordatei = Path.GetTempFileName();
-            PPMOBILE_DIALOG d = Oeffnen(pm, 2);
+            PPMOBILE_DIALOG d = Dialog_oeffnen(2);
             try
             {
                 Eingeben(d, "Schwerkraft_TextBox", "40");
@@ -366,31 +306,17 @@ namespace PPM.Tests
                 Assert.Equal(16f, g.Ballbewegung.Y);
                 Assert.Equal("16", Text(d, "BWR_Y_TextBox"));
                 // Neigungssensor ohne Sensor: Hinweis, der Simulator übernimmt; aus: Simulator aus
-                d.BeginInvoke(new Action(() => Ausloesen(K<Control>(d, "BWR_BSSensor_CheckBox"), "OnClick", EventArgs.Empty)));
-                Assert.Equal(PPM_TEXTE.MessageBoxTexte[BGlobals.User_Language - 1, 4], Meldungstext());
+                d.BeginInvoke(new Action(() => Rufe(Feld<Control>(d, "BWR_BSSensor_CheckBox"), "OnClick", EventArgs.Empty)));
+                Assert.Equal(PPM_TEXTE.MessageBoxTexte[BGlobals.User_Language - 1, 4], Meldung_schliessen());
                 Assert.True(Warten(() => g.Bbw_BSSimulator && g.Bbw_BSSensor && !g.Bbw_zufaellig));
                 Klicken(d, "BWR_BSSensor_CheckBox");
                 Assert.False(g.Bbw_BSSimulator || g.Bbw_BSSensor);
                 Klicken(d, "BWR_zufaellig_CheckBox");
                 Assert.True(g.Bbw_zufaellig);
-
-                // mit Sensor: die Bewegungsrichtung folgt der Beschleunigung, der Zufall geht aus
-                File.WriteAllText(Sensordatei, "a 1 0 0\n");
-                Environment.SetEnvironmentVariable("PPM_SENSORDATEI", Sensordatei);
-                Klicken(d, "BWR_BSSensor_CheckBox");
-                Assert.Null(Meldung_schliessen(300));
-                Assert.True(g.Bbw_BSSensor);
-                Assert.False(g.Bbw_zufaellig);
-                Assert.True(Warten(() => g.Ballbewegung.X > 16 && K<TextBox>(d, "BWR_X_TextBox").Text == g.Ballbewegung.X.ToString()));
-                Klicken(d, "BWR_BSSensor_CheckBox");
-                Assert.False(g.Bbw_BSSensor);
-                Assert.Null(BGlobals.BPrj.BSSensor);
             }
             finally
             {
-                Environment.SetEnvironmentVariable("PPM_SENSORDATEI", null);
-                File.Delete(Sensordatei);
-                Abbrechen(pm);
+                Dialog_abbrechen();
             }
         }
 
@@ -399,13 +325,13 @@ namespace PPM.Tests
         {
             PERPETUUM_MOBILE pm = PM;
             PPMOBILE_GLOBALS g = pm.PPMGlobals;
-            PPMOBILE_DIALOG d = Oeffnen(pm, 3);
+            PPMOBILE_DIALOG d = Dialog_oeffnen(3);
             try
             {
                 foreach (var (Knopf, Grafik) in new[] { ("RGMuster2RadioButton", 1), ("RGdurchsichtigRadioButton", 3),
                     ("RGkeineRadioButton", 4), ("RGFarbenRadioButton", 2) })
                 {
-                    Klicken(d, Knopf);
+                    Ui(() => Klicken(d, Knopf));
                     Assert.True(Warten(() => g.Raumgrafik == Grafik));
                 }
                 // Objektarten als Bits: Kugel 1, Fußball 2, Handball 4
@@ -420,7 +346,7 @@ namespace PPM.Tests
             }
             finally
             {
-                Abbrechen(pm);
+                Dialog_abbrechen();
             }
         }
 
@@ -429,14 +355,16 @@ namespace PPM.Tests
         {
             PERPETUUM_MOBILE pm = PM;
             PPMOBILE_GLOBALS g = pm.PPMGlobals;
-            PPMOBILE_DIALOG d = Oeffnen(pm, 4);
+            PPMOBILE_DIALOG d = Dialog_oeffnen(4);
             try
             {
-                // die laufende Animation bekommt die neue Ballzahl
-                int n = g.Kugelmax == 2 ? 3 : 2;
-                Eingeben(d, "Ballanzahl_TextBox", n.ToString());
-                Assert.Equal(n, g.Kugelmax);
-                Assert.True(Warten(() => pm.PPMobile.PPMKgVw.Kugel_Anz == n));
+                // die laufende Animation bekommt die neue Ballzahl (weniger, mehr, weniger)
+                foreach (int n in new[] { 1, 3, 2 })
+                {
+                    Eingeben(d, "Ballanzahl_TextBox", n.ToString());
+                    Assert.Equal(n, g.Kugelmax);
+                    Assert.True(Warten(() => pm.PPMobile.PPMKgVw.Kugel_Anz == n && Kugeln(pm).Count == n));
+                }
                 int gr = g.KgGrFaktor == 1 ? 2 : 1;
                 Eingeben(d, "Ballgroesse_TextBox", gr.ToString());
                 Assert.Equal(gr, g.KgGrFaktor);
@@ -446,7 +374,7 @@ namespace PPM.Tests
                 Assert.Equal(v == 0, g.KgGrvariabel != 0);
                 if (g.Formgroesse_aktiv)
                     Klicken(d, "Formgroesse_checkBox");
-                Assert.True(Ui(() => K<TextBox>(d, "Raumgroesse_X_TextBox").Enabled));
+                Assert.True(Ui(() => Feld<TextBox>(d, "Raumgroesse_X_TextBox").Enabled));
                 Eingeben(d, "Raumgroesse_X_TextBox", "3");
                 Eingeben(d, "Raumgroesse_Y_TextBox", "4");
                 Eingeben(d, "Raumgroesse_Z_TextBox", "5");
@@ -454,7 +382,7 @@ namespace PPM.Tests
                 // Formgröße: Breite und Höhe folgen dem Fenster, X und Y gesperrt
                 Klicken(d, "Formgroesse_checkBox");
                 Assert.True(g.Formgroesse_aktiv);
-                Assert.False(Ui(() => K<TextBox>(d, "Raumgroesse_X_TextBox").Enabled || K<ScrollBar>(d, "Raumgroesse_Y_ScrollBar").Enabled));
+                Assert.False(Ui(() => Feld<TextBox>(d, "Raumgroesse_X_TextBox").Enabled || Feld<ScrollBar>(d, "Raumgroesse_Y_ScrollBar").Enabled));
                 Klicken(d, "Formgroesse_checkBox");
                 Assert.False(g.Formgroesse_aktiv);
                 Eingeben(d, "Rotation_TextBox", "10");
@@ -472,37 +400,7 @@ namespace PPM.Tests
             }
             finally
             {
-                Abbrechen(pm);
-            }
-        }
-
-        [Fact]
-        public void Seite_Klang_Thema_und_3D_Klang()
-        {
-            PERPETUUM_MOBILE pm = PM;
-            PPMOBILE_GLOBALS g = pm.PPMGlobals;
-            int Thema = g.Klangthema;
-            bool k3 = g.Klang3D;
-            PPMOBILE_DIALOG d = Oeffnen(pm, 5);
-            try
-            {
-                foreach (var (Knopf, t) in new[] { ("Klang2_RadioButton", 2), ("Klang_aus_RadioButton", 0), ("Klang3_RadioButton", 3) })
-                {
-                    Klicken(d, Knopf);
-                    Assert.Equal(t, g.Klangthema);
-                }
-                Assert.True(Ui(() => K<CheckBox>(d, "Klang3D_CheckBox").Enabled));
-                Klicken(d, "Klang3D_CheckBox");
-                Assert.Equal(!k3, g.Klang3D);
-            }
-            finally
-            {
-                // Abbrechen stellt nur die Werte zurück, der Klang wird wie vom Benutzer zurückgestellt
-                if (g.Klang3D != k3)
-                    Klicken(d, "Klang3D_CheckBox");
-                Klicken(d, Thema == 0 ? "Klang_aus_RadioButton" : "Klang" + Thema + "_RadioButton");
-                Assert.Equal(Thema, g.Klangthema);
-                Abbrechen(pm);
+                Dialog_abbrechen();
             }
         }
 
@@ -512,7 +410,7 @@ namespace PPM.Tests
         {
             PERPETUUM_MOBILE pm = PM;
             PPMOBILE_GLOBALS g = pm.PPMGlobals;
-            PPMOBILE_DIALOG d = Oeffnen(pm);
+            PPMOBILE_DIALOG d = Dialog_oeffnen();
             try
             {
                 var Faelle = new (string Feld, Func<float> Wert, string[] Falsch)[]
@@ -539,7 +437,7 @@ namespace PPM.Tests
             }
             finally
             {
-                Abbrechen(pm);
+                Dialog_abbrechen();
             }
         }
 
@@ -549,7 +447,7 @@ namespace PPM.Tests
         {
             PERPETUUM_MOBILE pm = PM;
             PPMOBILE_GLOBALS g = pm.PPMGlobals;
-            PPMOBILE_DIALOG d = Oeffnen(pm);
+            PPMOBILE_DIALOG d = Dialog_oeffnen();
             Func<string> Stand = () => Ui(() => string.Join(" ", g.Soll_Wartezeit, g.Grafikausgabemodus, g.Kugel_v,
                 g.Kv_impulsiv, g.Positionsmodus, g.PPMSchwerkraftfaktor, g.Ballanordnung, g.Raumgrafik, g.Objekt_Art,
                 g.Kugelmax, g.Raumfaktor.Z, g.Rotation, g.Drehachse.Y));
@@ -569,14 +467,14 @@ namespace PPM.Tests
                 Eingeben(d, "Raumgroesse_Z_TextBox", g.Raumfaktor.Z == 6 ? "7" : "6");
                 Eingeben(d, "Rotation_TextBox", g.Rotation == 30 ? "31" : "30");
                 Assert.NotEqual(Vorher, Stand());
-                Ui(() => K<Button>(d, "Abbrechen").PerformClick());
-                Assert.True(Warten(() => Offen(pm) == null && d.IsDisposed));
+                Ui(() => Feld<Button>(d, "Abbrechen").PerformClick());
+                Assert.True(Warten(() => Dialog == null && d.IsDisposed));
                 Assert.Equal(Vorher, Stand());
                 Assert.False(g.PPMDialog_Init);
             }
             finally
             {
-                Abbrechen(pm);
+                Dialog_abbrechen();
             }
         }
 
@@ -589,15 +487,15 @@ namespace PPM.Tests
             PPMOBILE_GLOBALS g = pm.PPMGlobals;
             BASIS_GLOBALS bg = BGlobals;
             Assert.True(bg.TESTVERSION);
-            PPMOBILE_DIALOG d = Oeffnen(pm);
+            PPMOBILE_DIALOG d = Dialog_oeffnen();
             try
             {
                 string[] Gesperrt = new[] { "PPM_Laden_Button", "PPM_Speichern_Button", "Reaktionsspiel_CheckBox",
                     "Showablauf_CheckBox", "Raumrotation_checkBox", "RGMuster1RadioButton", "Umgebungslicht_GroupBox" }
                     .Concat(Enumerable.Range(4, 11).Select(i => "Klang" + i + "_RadioButton")).ToArray();
-                Assert.Empty(Gesperrt.Where(n => Ui(() => K<Control>(d, n).Enabled)));
-                Assert.True(Ui(() => K<Control>(d, "Klang3_RadioButton").Enabled && K<Control>(d, "Klang_aus_RadioButton").Enabled));
-                Assert.Equal(3, Ui(() => K<ScrollBar>(d, "Ballanzahl_ScrollBar").Maximum));
+                Assert.Empty(Gesperrt.Where(n => Ui(() => Feld<Control>(d, n).Enabled)));
+                Assert.True(Ui(() => Feld<Control>(d, "Klang3_RadioButton").Enabled && Feld<Control>(d, "Klang_aus_RadioButton").Enabled));
+                Assert.Equal(3, Ui(() => Feld<ScrollBar>(d, "Ballanzahl_ScrollBar").Maximum));
                 Assert.Equal(3, g.PPMKUGELMAX_ANZ);
                 Assert.False(g.Showablauf || g.Raumrotation || g.Mit_Blocker);
                 // die Menüs sperren beim Aufklappen Kanonischer Ablauf, Rotation und das erste Muster
@@ -615,10 +513,14 @@ namespace PPM.Tests
                 Assert.False(Ui(() => g.ProgrammMenueItems[0].Enabled || g.ProgrammMenueItems[1].Enabled
                     || g.KontextMenueItems[0].Enabled || g.KontextMenueItems[1].Enabled
                     || g.RaumgrafikMenueItems[0].Enabled || g.RaumgrafikKontextMenueItems[0].Enabled));
+                // jeder Klick ins Programmmenü klemmt die Ballzahl auf 3, auch in der laufenden Animation
+                Ui_gesperrt(() => { g.Kugelmax = 5; g.ProgrammMenueItems[3].PerformClick(); });
+                Assert.Equal(3, g.Kugelmax);
+                Assert.True(Warten(() => pm.PPMobile.PPMKgVw.Kugel_Anz == 3));
             }
             finally
             {
-                Abbrechen(pm);
+                Dialog_abbrechen();
             }
         }
 
@@ -626,45 +528,38 @@ namespace PPM.Tests
         [Fact]
         public void Hilfe_und_F1_erreichen_die_Hilfe()
         {
-            PERPETUUM_MOBILE pm = PM;
             BASIS_GLOBALS bg = BGlobals;
-            string Protokoll = Path.GetTempFileName();
-            string Betrachter = Environment.GetEnvironmentVariable("MONO_HELP_VIEWER");
-            string Log = Environment.GetEnvironmentVariable("PPM_DESKTOP_LOG");
-            Environment.SetEnvironmentVariable("MONO_HELP_VIEWER", Path.Combine(Path.GetDirectoryName(Quelle()), "../../stubs/Hilfeanzeige.sh"));
-            Environment.SetEnvironmentVariable("PPM_DESKTOP_LOG", Protokoll);
-            PPMOBILE_DIALOG d = Oeffnen(pm);
-            try
+            Mit_Hilfeprotokoll(Protokoll =>
             {
-                string Datei = "Perpetuum_mobile_7_0_" + new[] { "Deutsch", "English", "Spanish", "Portuguese", "Italian", "French", "other" }[bg.Help_Language - 1] + ".chm";
-                string[] Seiten = { "ppmprogramm", "ppmo44mu", "ppmbasis2", "ppmo7kks", "ppmo4r6z", "ppmo8ppd" };
-                for (int s = 0; s < 6; s++)
+                PPMOBILE_DIALOG d = Dialog_oeffnen();
+                try
                 {
-                    Ui(() => K<TabControl>(d, "tabControl1").SelectedIndex = s);
-                    Ui(() => K<Button>(d, "Hilfe").PerformClick());
-                    string Zeile = "Hilfe: " + Datei + "::/html/" + Seiten[s] + ".htm";
-                    Assert.True(Warten(() => File.ReadAllLines(Protokoll).Contains(Zeile), 5000, false), Zeile);
+                    string[] Seiten = { "ppmprogramm", "ppmo44mu", "ppmbasis2", "ppmo7kks", "ppmo4r6z", "ppmo8ppd" };
+                    for (int s = 0; s < 6; s++)
+                    {
+                        Ui(() => Feld<TabControl>(d, "tabControl1").SelectedIndex = s);
+                        Ui(() => Feld<Button>(d, "Hilfe").PerformClick());
+                        string Zeile = "Hilfe: " + Hilfedatei + "::/html/" + Seiten[s] + ".htm";
+                        Assert.True(Warten(() => File.ReadAllLines(Protokoll).Contains(Zeile), 5000, false), Zeile);
+                    }
+                    // F1 auf dem Tempofeld: der HelpProvider zeigt dessen Hilfetext
+                    string Text = new PPM_DIALOG_TEXTE().Basis_Texte[bg.Help_Language - 1, 0, 2];
+                    Ui(() =>
+                    {
+                        Feld<TabControl>(d, "tabControl1").SelectedIndex = 1;
+                        d.ActiveControl = Feld<TextBox>(d, "Ballbewegung_TextBox");
+                        Rufe(d.ActiveControl, "OnHelpRequested", new HelpEventArgs(Control.MousePosition));
+                    });
+                    Assert.Equal(Text, Ui(() => Feld<Control>(Feld<HelpProvider>(d, "DialogHilfe"), "tooltip").Text));
+                    // F1 am Dialog selbst: die Meldung mit der Hilfe der aktiven Kontrolle
+                    d.BeginInvoke(new Action(() => Rufe(d, "OnHelpRequested", new HelpEventArgs(Control.MousePosition))));
+                    Assert.Contains(Text, Meldung_schliessen());
                 }
-                // F1 auf dem Tempofeld: der HelpProvider zeigt dessen Hilfetext
-                string Text = new PPM_DIALOG_TEXTE().Basis_Texte[bg.Help_Language - 1, 0, 2];
-                Ui(() =>
+                finally
                 {
-                    K<TabControl>(d, "tabControl1").SelectedIndex = 1;
-                    d.ActiveControl = K<TextBox>(d, "Ballbewegung_TextBox");
-                    Ausloesen(d.ActiveControl, "OnHelpRequested", new HelpEventArgs(Control.MousePosition));
-                });
-                Assert.Equal(Text, Ui(() => ((Control)typeof(HelpProvider).GetField("tooltip", Alle).GetValue(K<HelpProvider>(d, "DialogHilfe"))).Text));
-                // F1 am Dialog selbst: die Meldung mit der Hilfe der aktiven Kontrolle
-                d.BeginInvoke(new Action(() => Ausloesen(d, "OnHelpRequested", new HelpEventArgs(Control.MousePosition))));
-                Assert.Contains(Text, Meldungstext());
-            }
-            finally
-            {
-                Environment.SetEnvironmentVariable("MONO_HELP_VIEWER", Betrachter);
-                Environment.SetEnvironmentVariable("PPM_DESKTOP_LOG", Log);
-                Abbrechen(pm);
-                File.Delete(Protokoll);
-            }
+                    Dialog_abbrechen();
+                }
+            });
         }
     }
 }

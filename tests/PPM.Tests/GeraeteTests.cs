@@ -3,8 +3,6 @@ using System.Collections.Generic;
 using System.Diagnostics;
 using System.IO;
 using System.Linq;
-using System.Reflection;
-using System.Runtime.CompilerServices;
 using System.Threading;
 using System.Windows.Forms;
 using DirectSound;
@@ -14,29 +12,12 @@ using static PPM.Tests.Programmlauf;
 
 namespace PPM.Tests
 {
-    // Klang, Bildtakt, Sensoren, Hilfe und Links der Infobox
+    // Klang, Sensoren, Hilfe und Links der Infobox
     public class GeraeteTests
     {
         static PPMOBILE_GLOBALS G
         {
             get { return PM.PPMGlobals; }
-        }
-
-        static T Feld<T>(object o, string Name)
-        {
-            return (T)o.GetType().GetField(Name, BindingFlags.NonPublic | BindingFlags.Public | BindingFlags.Instance).GetValue(o);
-        }
-
-        // Mausklick des Benutzers (ein gesperrtes Steuerelement nimmt keinen an)
-        static void Klicken(Control c)
-        {
-            if (c.Enabled)
-                typeof(Control).GetMethod("OnClick", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(c, new object[] { EventArgs.Empty });
-        }
-
-        static void Klicken(PPMOBILE_DIALOG d, string Name)
-        {
-            Ui(() => Klicken(Feld<Control>(d, Name)));
         }
 
         static void Thema_waehlen(PPMOBILE_DIALOG d, int Thema)
@@ -45,15 +26,10 @@ namespace PPM.Tests
         }
 
         // Theater-Dialog über das Programmmenü öffnen; Klang: Thema 1, falls der Klang aus ist.
-        // Danach Thema zurück und der Dialog wieder zu (mit OK), wenn er vorher zu war.
+        // Danach das Thema zurück (Abbrechen stellt nur den Wert zurück) und Abbrechen.
         static void Mit_Dialog(Action<PPMOBILE_DIALOG> Aktion, bool Klang = false)
         {
-            bool offen = Ui(() => Theater.TheaterGlobals.PPMobile_Dialog != null);
-            PPMOBILE_DIALOG d = Ui(() =>
-            {
-                PM.PPMGlobals.ProgrammMenueItems[4].PerformClick();
-                return Theater.TheaterGlobals.PPMobile_Dialog;
-            });
+            PPMOBILE_DIALOG d = Dialog_oeffnen();
             int Thema = G.Klangthema;
             try
             {
@@ -65,8 +41,7 @@ namespace PPM.Tests
             finally
             {
                 Thema_waehlen(d, Thema);
-                if (!offen)
-                    Ui(() => Feld<Button>(d, "OK").PerformClick());
+                Dialog_abbrechen();
             }
         }
 
@@ -97,14 +72,6 @@ namespace PPM.Tests
             string Datei = Path.GetTempFileName();
             File.WriteAllText(Datei, Inhalt);
             return Datei;
-        }
-
-        static List<PPMKUGEL> Baelle()
-        {
-            List<PPMKUGEL> Liste = new List<PPMKUGEL>();
-            for (PPMKUGEL k = PM.PPMobile.PPMKgVw.First; k != null; k = k.Next)
-                Liste.Add(k);
-            return Liste;
         }
 
         [Fact]
@@ -152,7 +119,7 @@ namespace PPM.Tests
                     Assert.True(Warten(() => Enumerable.Range(1, 7).All(k => Gespielt(k).Length > 0), 20000));
 
                     System.Drawing.Rectangle r = G.KugelRect;
-                    int[] Dm = Baelle().Select(k => k.Kugel_d_Decke).ToArray();
+                    int[] Dm = Kugeln(PM).Select(k => k.Kugel_d_Decke).ToArray();
                     Func<int, Func<Vector3, bool>, bool> An = (k, Wand) => Gespielt(k).All(b => Wand(b.Position));
                     Assert.True(An(4, p => p.X == r.Left));
                     Assert.True(An(5, p => Dm.Contains(r.Right - (int)p.X)));
@@ -198,39 +165,12 @@ namespace PPM.Tests
             }, true);
         }
 
-        [Fact]
-        public void Kasten_synchron_fuehrt_den_Ablauftest_aus_und_zeigt_sein_Ergebnis()
-        {
-            Mit_Dialog(d =>
-            {
-                CheckBox Synchron = Feld<CheckBox>(d, "synchron_CheckBox");
-                ScrollBar Aufrufe = Feld<ScrollBar>(d, "Aufrufe_ScrollBar");
-                bool vorher = G.SynchronSignal;
-                try
-                {
-                    if (vorher)
-                        Klicken(d, "synchron_CheckBox");
-                    Assert.False(G.SynchronSignal);
-                    Assert.True(Ui(() => Aufrufe.Enabled));
-
-                    Klicken(d, "synchron_CheckBox");
-                    Assert.True(G.SynchronSignal);
-                    Assert.True(Ui(() => Synchron.Checked && !Aufrufe.Enabled));
-                    Assert.InRange(PM.PPMobile.PPM_Aufruf_Anz, 54, 66);
-                }
-                finally
-                {
-                    if (G.SynchronSignal != vorher)
-                        Klicken(d, "synchron_CheckBox");
-                }
-            });
-        }
-
         // Ballbewegung und Richtungen der Bälle nach der Aktion zurück
         static void Mit_Ballrichtungen(Action Aktion)
         {
+            PERPETUUM_MOBILE pm = PM;
             BASIS_GLOBALS.PointF3D Ballbewegung = G.Ballbewegung;
-            Dictionary<PPMKUGEL, BASIS_GLOBALS.PointF3D> Richtungen = Ui(() => Baelle().ToDictionary(k => k, k => k.Bb_v));
+            Dictionary<PPMKUGEL, BASIS_GLOBALS.PointF3D> Richtungen = Ui(() => Kugeln(pm).ToDictionary(k => k, k => k.Bb_v));
             try
             {
                 Aktion();
@@ -280,53 +220,14 @@ namespace PPM.Tests
                 Mit_Dialog(d => Mit_Sensorkasten(d, () =>
                 {
                     Klicken(d, "BWR_BSSensor_CheckBox");
-                    Assert.True(G.Bbw_BSSensor && !G.Bbw_BSSimulator);
+                    Assert.Null(Meldung_schliessen(300));
+                    Assert.True(G.Bbw_BSSensor && !G.Bbw_BSSimulator && !G.Bbw_zufaellig);
                     Assert.NotNull(PM.BSSensor);
-                    // 0,5 g nach rechts: alle Bälle sammeln sich an der rechten Wand
-                    Assert.True(Warten(() => G.Ballbewegung.X == 0.5f * G.KugelRect.Width / 4 && G.Ballbewegung.Y == 0));
-                    Assert.True(Warten(() => Baelle().All(k => k.Pos.X + k.Kugel_d_Decke >= G.KugelRect.Right - k.Kugel_d_Decke), 10000));
+                    // 0,5 g nach rechts (im Dialog angezeigt): alle Bälle sammeln sich an der rechten Wand
+                    Assert.True(Warten(() => G.Ballbewegung.X == 0.5f * G.KugelRect.Width / 4 && G.Ballbewegung.Y == 0
+                        && Feld<TextBox>(d, "BWR_X_TextBox").Text == G.Ballbewegung.X.ToString()));
+                    Assert.True(Warten(() => Kugeln(PM).All(k => k.Pos.X + k.Kugel_d_Decke >= G.KugelRect.Right - k.Kugel_d_Decke), 10000));
                 }));
-            }
-            finally
-            {
-                Environment.SetEnvironmentVariable("PPM_SENSORDATEI", null);
-                File.Delete(Datei);
-            }
-        }
-
-        [Fact]
-        public void Ohne_Messwertdatei_laufen_Simulator_und_Meldung()
-        {
-            Environment.SetEnvironmentVariable("PPM_SENSORDATEI", null);
-            Mit_Dialog(d => Mit_Sensorkasten(d, () =>
-            {
-                Theater.BeginInvoke(new Action(() => Klicken(Feld<Control>(d, "BWR_BSSensor_CheckBox"))));
-                // Monos Meldungsfenster zeichnet seinen Text selbst (kein Steuerelement)
-                Form Meldung = null;
-                Assert.True(Warten(() => (Meldung = Application.OpenForms.Cast<Form>().FirstOrDefault(f => f.GetType().Name == "MessageBoxForm")) != null, 5000, false));
-                Assert.Equal(PPM_TEXTE.MessageBoxTexte[BGlobals.User_Language - 1, (int)PPM_TEXTE.MessageBoxTexte1.BS_Sensor_K_Init], Feld<string>(Meldung, "msgbox_text"));
-                Assert.NotNull(Meldung_schliessen());
-                Assert.True(Warten(() => G.Bbw_BSSensor && G.Bbw_BSSimulator));
-                Assert.Null(PM.BSSensor);
-            }));
-        }
-
-        [Fact]
-        public void Umgebungslicht_ist_im_Test_gesperrt_und_aendert_die_Helligkeit_nicht()
-        {
-            string Datei = Sensordatei("l 500\n");
-            Environment.SetEnvironmentVariable("PPM_SENSORDATEI", Datei);
-            try
-            {
-                Mit_Dialog(d =>
-                {
-                    int Licht = G.Umgebungslichtwert;
-                    Assert.False(Ui(() => Feld<GroupBox>(d, "Umgebungslicht_GroupBox").Enabled));
-                    Klicken(d, "Umgebungslicht_CheckBox");
-                    Thread.Sleep(500);
-                    Assert.False(G.Lichtsensor_aktiv);
-                    Assert.Equal(Licht, G.Umgebungslichtwert);
-                });
             }
             finally
             {
@@ -338,27 +239,11 @@ namespace PPM.Tests
         [Fact]
         public void Suchen_erreicht_die_Hilfeanzeige_mit_Datei_und_Thema()
         {
-            string Protokoll = Path.GetTempFileName();
-            string Anzeige = Environment.GetEnvironmentVariable("MONO_HELP_VIEWER");
-            Environment.SetEnvironmentVariable("MONO_HELP_VIEWER", Path.Combine(Projektordner(), "stubs", "Hilfeanzeige.sh"));
-            Environment.SetEnvironmentVariable("PPM_DESKTOP_LOG", Protokoll);
-            try
+            Mit_Hilfeprotokoll(Protokoll =>
             {
-                string Sprache = new[] { "Deutsch", "English", "Spanish", "Portuguese", "Italian", "French", "other" }[BGlobals.Help_Language - 1];
                 Ui(() => BGlobals.HilfeMenueItems[2].PerformClick());
-                Assert.True(Warten(() => File.ReadAllText(Protokoll).Contains("Hilfe: Perpetuum_mobile_7_0_" + Sprache + ".chm::/html/ppmo8wol.htm"), 5000, false));
-            }
-            finally
-            {
-                Environment.SetEnvironmentVariable("MONO_HELP_VIEWER", Anzeige);
-                Environment.SetEnvironmentVariable("PPM_DESKTOP_LOG", null);
-                File.Delete(Protokoll);
-            }
-        }
-
-        static string Projektordner([CallerFilePath] string Datei = "")
-        {
-            return Path.GetFullPath(Path.Combine(Path.GetDirectoryName(Datei), "..", ".."));
+                Assert.True(Warten(() => File.ReadAllText(Protokoll).Contains("Hilfe: " + Hilfedatei + "::/html/ppmo8wol.htm"), 5000, false));
+            });
         }
 
         [Fact]
@@ -369,9 +254,7 @@ namespace PPM.Tests
             string Ordner = Path.Combine(Path.GetTempPath(), "tdev_" + Guid.NewGuid().ToString("N"));
             string Protokoll = Path.Combine(Ordner, "Protokoll");
             string Pfad = Environment.GetEnvironmentVariable("PATH");
-            Theater.BeginInvoke(new Action(() => BGlobals.HilfeMenueItems[3].PerformClick()));
-            ABOUTBOX Info = null;
-            Assert.True(Warten(() => (Info = Application.OpenForms.OfType<ABOUTBOX>().FirstOrDefault()) != null, 5000, false));
+            ABOUTBOX Info = Infofenster_oeffnen();
             try
             {
                 LinkLabel Links = Ui(() => Info.textBoxDescription.Controls.OfType<LinkLabel>().Single());
@@ -384,8 +267,7 @@ namespace PPM.Tests
                 Process.Start(new ProcessStartInfo("chmod", "+x \"" + Oeffner + "\"") { UseShellExecute = false }).WaitForExit();
                 Environment.SetEnvironmentVariable("PATH", Ordner + ":" + Pfad);
 
-                Ui(() => typeof(LinkLabel).GetMethod("OnLinkClicked", BindingFlags.NonPublic | BindingFlags.Instance)
-                    .Invoke(Links, new object[] { new LinkLabelLinkClickedEventArgs(Link) }));
+                Ui(() => Rufe(Links, "OnLinkClicked", new LinkLabelLinkClickedEventArgs(Link)));
                 Assert.True(Warten(() => File.Exists(Protokoll) && File.ReadAllText(Protokoll).Contains("/" + Adresse), 5000, false));
             }
             finally
@@ -448,23 +330,6 @@ namespace PPM.Tests
                 File.Move(Datei + ".weg", Datei);
                 ds.PPMKlangthema(G.KugelRect, G.Raumtiefe, G.Klangthema, G.Klang3D);
             }
-        }
-
-        [Fact]
-        public void Bildtakt_60_Hz_und_Ablauftest_mit_Aufrufzahl_ueber_0()
-        {
-            DIRECTDRAW dd = G.DDraw;
-            dd.WfVertRetrace();
-            Stopwatch Zeit = Stopwatch.StartNew();
-            for (int i = 0; i < 30; i++)
-                dd.WfVertRetrace();
-            Assert.InRange(Zeit.ElapsedMilliseconds, 29L * 1000 / 60, 36L * 1000 / 60);
-
-            bool Synchron = false;
-            int Aufrufe = 0;
-            dd.SynchronAblauftest(false, ref Synchron, ref Aufrufe);
-            Assert.True(Synchron);
-            Assert.InRange(Aufrufe, 54, 66);
         }
 
         [Fact]

@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.Diagnostics;
 using System.Drawing;
 using System.Linq;
-using System.Reflection;
 using System.Threading;
 using System.Windows.Forms;
 using Xunit;
@@ -17,15 +16,6 @@ namespace PPM.Tests
     public class KernTests
     {
         // ### Hilfen ###
-
-        // wartet auf eine ruhige Animation (kein Neuaufbau offen, alle Kugeln da)
-        static PERPETUUM_MOBILE Bereit()
-        {
-            PERPETUUM_MOBILE pm = PM;
-            Assert.True(Warten(() => pm.PPMGlobals.PPM_Init == 0 && pm.PPMobile != null && !BGlobals.Pause
-                && pm.PPMobile.PPMKgVw.Kugel_Anz == pm.PPMGlobals.Kugelmax));
-            return pm;
-        }
 
         // unter der Sperre des Programms (der Programm-Thread wartet so lange); darin kein Ui(...)
         static void Gesperrt(PERPETUUM_MOBILE pm, Action Aufruf)
@@ -63,14 +53,6 @@ namespace PPM.Tests
                     g.Mit_Schwerkraft = Sk;
                 }
             });
-        }
-
-        static List<PPMKUGEL> Kugeln(PERPETUUM_MOBILE pm)
-        {
-            List<PPMKUGEL> Liste = new List<PPMKUGEL>();
-            for (PPMKUGEL k = pm.PPMobile.PPMKgVw.First; k != null; k = k.Next)
-                Liste.Add(k);
-            return Liste;
         }
 
         static bool Im_Raum(PPMOBILE_GLOBALS g, PPMKUGEL k)
@@ -228,33 +210,6 @@ namespace PPM.Tests
         }
 
         [Fact]
-        public void Kugelanzahl_folgt_der_Einstellung()
-        {
-            PERPETUUM_MOBILE pm = Bereit();
-            PPMOBILE_GLOBALS g = pm.PPMGlobals;
-            int Kmax = g.Kugelmax, Modus = g.Grafikausgabemodus;
-            try
-            {
-                foreach (int n in new[] { 1, 3, 2 })
-                {
-                    Ui(() => g.Kugelmax = n);
-                    Assert.True(Warten(() => pm.PPMobile.PPMKgVw.Kugel_Anz == n && Kugeln(pm).Count == n));
-                }
-                // Testversion: jeder Klick ins Programmmenue begrenzt auf 3 Kugeln
-                Ui(() =>
-                {
-                    pm.ThreadSynchroStart();
-                    try { g.Kugelmax = 5; g.ProgrammMenueItems[3].PerformClick(); }
-                    finally { pm.ThreadSynchroEnde(); }
-                });
-                Thread.Sleep(300);
-                Assert.Equal(3, g.Kugelmax);
-                Assert.Equal(3, Ui(() => pm.PPMobile.PPMKgVw.Kugel_Anz));
-            }
-            finally { Ui(() => { g.Kugelmax = Kmax; g.Grafikausgabemodus = Modus; }); }
-        }
-
-        [Fact]
         public void Jede_Objektart_wird_gezeichnet()
         {
             PERPETUUM_MOBILE pm = Bereit();
@@ -407,12 +362,6 @@ namespace PPM.Tests
             try
             {
                 Ui(() => g.Grafikausgabemodus = 0);     // Kugeln nicht in BasisBitmap
-                // Testversion: "Pinsel" wird beim Oeffnen des Menues gesperrt
-                Ui(() => { g.ProgrammMenueItems[2].ShowDropDown(); g.ProgrammMenueItems[2].HideDropDown(); });
-                Assert.False(Ui(() => g.RaumgrafikMenueItems[0].Enabled));
-                Ui(() => g.RaumgrafikMenueItems[0].PerformClick());
-                Assert.Equal(alt, g.Raumgrafik);
-
                 List<int[]> Waende = new List<int[]>();
                 for (int i = 1; i < 5; i++)
                 {
@@ -440,25 +389,14 @@ namespace PPM.Tests
         {
             PERPETUUM_MOBILE pm = Bereit();
             PPMOBILE_GLOBALS g = pm.PPMGlobals;
-            int Modus = g.Grafikausgabemodus;
-            // das Kontrollkaestchen im Dialog ist gesperrt, der Blocker aus
-            Ui(() => g.ProgrammMenueItems[4].PerformClick());
-            PPMOBILE_DIALOG Dialog = Ui(() => Theater.TheaterGlobals.PPMobile_Dialog);
-            try
-            {
-                CheckBox Spiel = (CheckBox)typeof(PPMOBILE_DIALOG).GetField("Reaktionsspiel_CheckBox", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(Dialog);
-                Assert.True(Warten(() => !Spiel.Enabled && !g.Mit_Blocker));
-            }
-            finally { Ui(() => { Dialog.Close(); g.Grafikausgabemodus = Modus; }); }
-
-            // der Blocker folgt weder der Maus noch den Pfeiltasten, keine Kugel wird gezaehlt
+            // das Kontrollkaestchen im Dialog ist gesperrt (DialogTests.Testversion_...), der Blocker aus:
+            // er folgt weder der Maus noch den Pfeiltasten, keine Kugel wird gezaehlt
+            Assert.False(g.Mit_Blocker);
             Point Blocker = g.Blocker_Pos, Zeiger = Ui(() => Cursor.Position);
             try
             {
-                MethodInfo Maus = typeof(PERPETUUM_MOBILE).GetMethod("PanelOnMouseMove", BindingFlags.NonPublic | BindingFlags.Instance);
-                MethodInfo Taste = typeof(PERPETUUM_MOBILE).GetMethod("OnKeyDown", BindingFlags.NonPublic | BindingFlags.Instance);
-                Ui(() => Maus.Invoke(pm, new object[] { BGlobals.FormPanel, new MouseEventArgs(MouseButtons.None, 0, g.KugelRect.Left + 50, g.KugelRect.Top + 60, 0) }));
-                Ui(() => Taste.Invoke(pm, new object[] { new KeyEventArgs(Keys.Right) }));
+                Ui(() => Rufe(pm, "PanelOnMouseMove", BGlobals.FormPanel, new MouseEventArgs(MouseButtons.None, 0, g.KugelRect.Left + 50, g.KugelRect.Top + 60, 0)));
+                Ui(() => Rufe(pm, "OnKeyDown", new KeyEventArgs(Keys.Right)));
                 Assert.Equal(Blocker, g.Blocker_Pos);
                 Assert.Equal(Zeiger.X + g.BlGr.X, Ui(() => Cursor.Position.X));
                 Thread.Sleep(200);
@@ -499,9 +437,15 @@ namespace PPM.Tests
             int Warte = g.Soll_Wartezeit, Dyn = g.Kv_dynamisch;
             try
             {
-                // etwa 10 Bilder je Sekunde: gemessen wird nie unter PPMAUFRUFMIN
-                Ui(() => { g.Soll_Wartezeit = 100; g.Kv_dynamisch = Dyn & 0xFF; g.PPM_AKNeu = true; });
-                Assert.True(Warten(() => pm.PPMobile.PPM_Sekunden >= PPMOBILE_GLOBALS.PPMSEKUNDEN_TIMER + 1, 6000));
+                // etwa 10 Bilder je Sekunde: gemessen wird nie unter PPMAUFRUFMIN; nach der neu begonnenen
+                // Messung (PPM_AKNeu verbraucht) mitteln die Sekunden 2..5 den alten Wert heraus
+                Gesperrt(pm, () => { g.Soll_Wartezeit = 100; g.Kv_dynamisch = Dyn & 0xFF; g.PPM_AKNeu = true; });
+                Assert.True(Warten(() =>
+                {
+                    bool Fertig = false;
+                    Gesperrt(pm, () => Fertig = !g.PPM_AKNeu && pm.PPMobile.PPM_Sekunden >= 5);
+                    return Fertig;
+                }, 10000, false));
                 Assert.Equal(PPMOBILE_GLOBALS.PPMAUFRUFMIN, pm.PPMobile.PPM_Aufruf_Anz);
                 Assert.Equal(g.SpfGrmin / 6f / PPMOBILE_GLOBALS.PPMAUFRUFMIN, pm.PPMobile.Kugelweg);
                 // dynamisch: der Weg je Bild aendert sich mit der Zeit

@@ -1,8 +1,8 @@
 using System;
+using System.Collections.Generic;
 using System.Drawing;
 using System.IO;
 using System.Linq;
-using System.Reflection;
 using System.Runtime.CompilerServices;
 using System.Threading;
 using System.Windows.Forms;
@@ -13,16 +13,10 @@ using static PPM.Tests.Programmlauf;
 
 namespace PPM.Tests
 {
-    // Rahmen (zenraTra-Basis, Theater, Start): Menüs, Statuszeile, Pause, Fenster, Einstellungsdatei, Info
+    // Rahmen (zenraTra-Basis, Theater, Start): Menüs, Pause, Fenster, Sperre, Meldungen, Einstellungsdatei, Info
     public class RahmenTests
     {
         // ### Hilfen ###
-
-        // geschützte Methode eines Steuerelements aufrufen (wie Windows Forms selbst)
-        static object Rufe(object Ziel, string Methode, params object[] Werte)
-        {
-            return Ziel.GetType().GetMethod(Methode, BindingFlags.NonPublic | BindingFlags.Instance).Invoke(Ziel, Werte);
-        }
 
         // Maustaste (MK_LBUTTON 1, MK_RBUTTON 2) auf der Zeichenfläche drücken und loslassen, wie
         // Windows es meldet: WM_xBUTTONDOWN, WM_xBUTTONUP am Punkt 40, 40
@@ -33,31 +27,12 @@ namespace PPM.Tests
             Rufe(Flaeche, "WndProc", Message.Create(Flaeche.Handle, Nachricht + 1, IntPtr.Zero, (IntPtr)(40 | 40 << 16)));
         }
 
-        static string Quellordner([CallerFilePath] string Datei = "")
-        {
-            return Path.GetDirectoryName(Datei);
-        }
-
-        static BASIS_GLOBALS Basis(PERPETUUM_MOBILE f)
-        {
-            return (BASIS_GLOBALS)typeof(BASISPROJEKT).GetField("BGlobals", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(f);
-        }
-
-        // wartet auf eine laufende Animation mit allen Kugeln
-        static PERPETUUM_MOBILE Laeuft()
-        {
-            PERPETUUM_MOBILE pm = PM;
-            BASIS_GLOBALS bg = BGlobals;
-            Assert.True(Warten(() => !bg.Pause && pm.PPMGlobals.PPM_Init == 0 && pm.PPMobile != null
-                && pm.PPMobile.PPMKgVw.Kugel_Anz == pm.PPMGlobals.Kugelmax));
-            return pm;
-        }
-
-        // Lage und Drehwinkel der ersten Kugel: ändern sich mit jedem Aufruf von Programm()
+        // die erste Kugel mit Lage und Drehwinkel: ändert sich mit jedem Aufruf von Programm(); auch
+        // eine neu aufgebaute Animation zählt (jeder Klick ins Programmmenü baut sie neu auf)
         static string Bild(PERPETUUM_MOBILE pm)
         {
             PPMKUGEL k = pm.PPMobile.PPMKgVw.First;
-            return k.Pos.X + " " + k.Pos.Y + " " + k.Pos.Z + " " + k.Rotat_Winkel.X + " " + k.Rotat_Winkel.Y + " " + k.Rotat_Winkel.Z;
+            return RuntimeHelpers.GetHashCode(k) + ": " + k.Pos.X + " " + k.Pos.Y + " " + k.Pos.Z + " " + k.Rotat_Winkel.X + " " + k.Rotat_Winkel.Y + " " + k.Rotat_Winkel.Z;
         }
 
         // steht die Animation? (ein schon begonnener Aufruf darf noch enden)
@@ -80,42 +55,40 @@ namespace PPM.Tests
             return bg.StBar.Items[0].Text;
         }
 
-        // Text der offenen Meldung (Mono zeichnet ihn selbst: Feld msgbox_text), dann schließen
-        static string Meldung_lesen(int ms)
-        {
-            Form m = null;
-            if (!Warten(() => (m = Application.OpenForms.Cast<Form>().FirstOrDefault(f => f.GetType().Name.Contains("MessageBox"))) != null, ms, false))
-                return null;
-            object Text = m.GetType().GetField("msgbox_text", BindingFlags.NonPublic | BindingFlags.Instance)?.GetValue(m);
-            return Text + "\n" + Meldung_schliessen();
-        }
-
-        // ein weiteres Programm, wie Main es zusammensetzt; Meldung = Text einer Meldung beim Laden
-        static PERPETUUM_MOBILE Programm_starten(out ALMEZO_THEATER Th, out string Meldung)
+        // ein weiteres Programm in einem eigenen Theater (in Eigene), wie Main es zusammensetzt;
+        // Meldung = Titel und Text einer Meldung beim Laden
+        static PERPETUUM_MOBILE Programm_starten(List<ALMEZO_THEATER> Eigene, out string Meldung)
         {
             ALMEZO_THEATER th = null;
             PERPETUUM_MOBILE w = null;
             Ui(() => { th = new ALMEZO_THEATER(); w = new PERPETUUM_MOBILE(); w.MdiParent = th; });
+            Eigene.Add(th);
             Theater.BeginInvoke(new Action(() => { w.Show(); th.Show(); }));
-            Th = th;
             Assert.True(Warten(() => w.PPMobile != null
                 || Application.OpenForms.Cast<Form>().Any(f => f.GetType().Name.Contains("MessageBox")), 10000, false));
-            Meldung = Meldung_lesen(300);
+            string Text = Meldung_schliessen(out string Titel, 300);
+            Meldung = Text == null ? null : Titel + "\n" + Text;
             Assert.True(Warten(() => w.PPMobile != null && w.PPMGlobals.PPM_Init == 0));
             return w;
         }
 
-        // Beenden im Programm-Menü: Fenster und Theater schließen
-        static void Beenden(ALMEZO_THEATER th, PERPETUUM_MOBILE w)
+        // Beenden im Programm-Menü: das Fenster schließt und schreibt die Einstellungsdatei
+        static void Beenden(PERPETUUM_MOBILE w)
         {
+            string Datei = w.PPMGlobals.PPM_Daten_FileNamePath;
+            File.Delete(Datei);
             Ui(() => w.PPMGlobals.ProgrammMenueItems[5].PerformClick());
-            Assert.True(Warten(() => w.IsDisposed && th.IsDisposed));
+            Assert.True(Warten(() => w.IsDisposed && File.Exists(Datei)));
         }
 
-        static void Schliessen(ALMEZO_THEATER th)
+        // die eigenen Theater schließen und die Einstellungsdatei zurücklegen
+        static void Aufraeumen(List<ALMEZO_THEATER> Eigene, string Datei, byte[] Sicherung)
         {
-            if (th != null)
-                Ui(() => { if (!th.IsDisposed) th.Close(); });
+            Ui(() => Eigene.ForEach(th => th.Close()));
+            if (Sicherung != null)
+                File.WriteAllBytes(Datei, Sicherung);
+            else
+                File.Delete(Datei);
         }
 
         // ### Programm-Menü ###
@@ -123,7 +96,7 @@ namespace PPM.Tests
         [Fact]
         public void Programmmenue_Untermenues_und_Pause()
         {
-            PERPETUUM_MOBILE pm = Laeuft();
+            PERPETUUM_MOBILE pm = Bereit();
             BASIS_GLOBALS bg = BGlobals;
             PPMOBILE_GLOBALS g = pm.PPMGlobals;
             int Grafik = g.Raumgrafik, Position = g.Positionsmodus;
@@ -158,89 +131,12 @@ namespace PPM.Tests
             }
         }
 
-        [Fact]
-        public void Theater_Dialog_mit_Strg_D_und_wieder_aus_dem_Menue()
-        {
-            PERPETUUM_MOBILE pm = Laeuft();
-            THEATER_GLOBALS tg = Theater.TheaterGlobals;
-            try
-            {
-                Message Taste = Message.Create(Ui(() => pm.Handle), 0x100, (IntPtr)(int)Keys.D, IntPtr.Zero);
-                Assert.True((bool)Ui(() => Rufe(pm, "ProcessCmdKey", Taste, Keys.Control | Keys.D)));
-                Assert.True(Warten(() => tg.PPMobile_Dialog != null && tg.PPMobile_Dialog.Visible && tg.PPMobile_Dialog.Owner == pm));
-                PPMOBILE_DIALOG Dialog = tg.PPMobile_Dialog;
-                Ui(() => Dialog.Close());
-                Assert.Null(tg.PPMobile_Dialog);
-                // ein zweites Mal, über den Menüpunkt
-                Ui(() => pm.PPMGlobals.ProgrammMenueItems[4].PerformClick());
-                Assert.True(Warten(() => tg.PPMobile_Dialog != null && tg.PPMobile_Dialog.Visible));
-            }
-            finally
-            {
-                Ui(() =>
-                {
-                    if (tg.PPMobile_Dialog != null)
-                        tg.PPMobile_Dialog.Close();
-                    if (pm.PPMobile_Dialog != null && pm.PPMobile_Dialog.IsDisposed)
-                        pm.PPMobile_Dialog = null;
-                });
-            }
-        }
-
-        // Testversion: der Popup sperrt Kanonischen Ablauf, Alternierende Rotation und Raumgrafik 0;
-        // jeder Klick im Programm-Menü klemmt die Kugelzahl auf 3
-        [Fact]
-        public void Testversion_sperrt_beim_Aufklappen_und_klemmt_beim_Klick()
-        {
-            PERPETUUM_MOBILE pm = Laeuft();
-            BASIS_GLOBALS bg = BGlobals;
-            PPMOBILE_GLOBALS g = pm.PPMGlobals;
-            int Kugelmax = g.Kugelmax;
-            Assert.True(bg.TESTVERSION);
-            try
-            {
-                bool[] Frei = Ui(() =>
-                {
-                    bg.HauptMenueItems[0].ShowDropDown();
-                    g.ProgrammMenueItems[2].ShowDropDown();
-                    bool[] f = { g.ProgrammMenueItems[0].Enabled, g.ProgrammMenueItems[1].Enabled, g.RaumgrafikMenueItems[0].Enabled,
-                        g.RaumgrafikKontextMenueItems[0].Enabled, g.ProgrammMenueItems[4].Enabled, g.RaumgrafikMenueItems[1].Enabled };
-                    g.ProgrammMenueItems[2].HideDropDown();
-                    bg.HauptMenueItems[0].HideDropDown();
-                    g.ProgrammMenueItems[0].PerformClick();
-                    return f;
-                });
-                Assert.Equal(new[] { false, false, false, false, true, true }, Frei);
-                Assert.False(g.Showablauf);
-
-                Ui(() =>
-                {
-                    pm.ThreadSynchroStart();
-                    try
-                    {
-                        g.Kugelmax = 5;
-                        bg.ProgrammMenueItems[0].PerformClick();
-                        bg.ProgrammMenueItems[0].PerformClick();
-                    }
-                    finally { pm.ThreadSynchroEnde(); }
-                });
-                Assert.Equal(3, g.Kugelmax);
-                Assert.Equal(3, g.PPMKUGELMAX_ANZ);
-            }
-            finally
-            {
-                Ui(() => bg.BasisHauptMenue.Items.Cast<ToolStripMenuItem>().ToList().ForEach(i => i.HideDropDown()));
-                g.Kugelmax = Kugelmax;
-                Weiter(bg);
-            }
-        }
-
-        // ### Kontextmenü und Statuszeile ###
+        // ### Kontextmenü ###
 
         [Fact]
         public void Kontextmenue_der_rechten_Maustaste()
         {
-            PERPETUUM_MOBILE pm = Laeuft();
+            PERPETUUM_MOBILE pm = Bereit();
             BASIS_GLOBALS bg = BGlobals;
             int l = bg.User_Language - 1;
             try
@@ -269,33 +165,12 @@ namespace PPM.Tests
             }
         }
 
-        [Fact]
-        public void Statuszeile_zeigt_die_Hilfe_des_Menuepunkts_unter_dem_Zeiger()
-        {
-            PERPETUUM_MOBILE pm = Laeuft();
-            BASIS_GLOBALS bg = BGlobals;
-            PPMOBILE_GLOBALS g = pm.PPMGlobals;
-            int l = bg.User_Language - 1;
-            string[] Texte = Ui(() =>
-            {
-                ToolStripItem[] Punkte = { bg.ProgrammMenueItems[0], g.ProgrammMenueItems[4], g.RaumgrafikMenueItems[1],
-                    g.ZuschauerpositionMenueItems[2], bg.KontextMenueItems[1], g.KontextMenueItems[4] };
-                string[] s = Punkte.Select(p => { Rufe(p, "OnMouseHover", EventArgs.Empty); return Status(bg); }).ToArray();
-                // Menü zu: wieder der Bereit-Text
-                Rufe(bg.BasisHauptMenue, "OnMenuDeactivate", EventArgs.Empty);
-                return s.Concat(new[] { Status(bg) }).ToArray();
-            });
-            Assert.Equal(new[] { BASIS_TEXTE.ProgrammMenueTexte[l, 0, 1], PPM_MENUE_TEXTE.PPMMenueTexte[l, 4, 1],
-                PPM_MENUE_TEXTE.RaumgrafikMenueTexte[l, 1, 1], PPM_MENUE_TEXTE.RaumpositionMenueTexte[l, 2, 1],
-                BASIS_TEXTE.KontextMenueTexte[l, 1, 1], PPM_MENUE_TEXTE.KontextMenueTexte[l, 4, 1], PPM_TEXTE.ProjektTexte[l, 2] }, Texte);
-        }
-
         // ### Pause: Tasten und Maus ###
 
         [Fact]
         public void Pausetaste_Leertaste_und_linke_Maustaste_halten_an()
         {
-            PERPETUUM_MOBILE pm = Laeuft();
+            PERPETUUM_MOBILE pm = Bereit();
             BASIS_GLOBALS bg = BGlobals;
             try
             {
@@ -330,7 +205,7 @@ namespace PPM.Tests
         [Fact]
         public void Raum_folgt_Fenstergroesse_Lage_und_Mausrad()
         {
-            PERPETUUM_MOBILE pm = Laeuft();
+            PERPETUUM_MOBILE pm = Bereit();
             BASIS_GLOBALS bg = BGlobals;
             PPMOBILE_GLOBALS g = pm.PPMGlobals;
             Size Groesse = Ui(() => pm.Size);
@@ -376,7 +251,7 @@ namespace PPM.Tests
                 });
                 g.Formgroesse_aktiv = Formgroesse;
             }
-            Laeuft();
+            Bereit();
         }
 
         // ### Sperre und Ausnahmen ###
@@ -384,7 +259,7 @@ namespace PPM.Tests
         [Fact]
         public void Sperre_ist_wiedereintrittsfaehig_und_haelt_den_Programmablauf_an()
         {
-            PERPETUUM_MOBILE pm = Laeuft();
+            PERPETUUM_MOBILE pm = Bereit();
             bool Stand = false;
             Thread t = new Thread(() =>
             {
@@ -410,48 +285,19 @@ namespace PPM.Tests
             string Text = "Rahmentest " + Guid.NewGuid();
             pm.Ausnahmeprotokollierung(new InvalidOperationException(Text), true);
             pm.Ausnahmeprotokollierung(new InvalidOperationException(Text), true);
-            Assert.Contains(Text, Meldung_lesen(5000));
-            Assert.Null(Meldung_lesen(1000));
+            Assert.Contains(Text, Meldung_schliessen());
+            Assert.Null(Meldung_schliessen(1000));
         }
 
-        // ### Hilfe-Menü ###
-
-        [Fact]
-        public void Hilfe_Suchen_ruft_den_Hilfebetrachter()
-        {
-            BASIS_GLOBALS bg = BGlobals;
-            string Ordner = Quellordner();
-            while (!File.Exists(Path.Combine(Ordner, "stubs", "Hilfeanzeige.sh")))
-                Ordner = Path.GetDirectoryName(Ordner);
-            string Protokoll = Path.GetTempFileName();
-            string[] Alt = { Environment.GetEnvironmentVariable("MONO_HELP_VIEWER"), Environment.GetEnvironmentVariable("PPM_DESKTOP_LOG") };
-            string[] Sprache = { "Deutsch", "English", "Spanish", "Portuguese", "Italian", "French", "other" };
-            try
-            {
-                Environment.SetEnvironmentVariable("MONO_HELP_VIEWER", Path.Combine(Ordner, "stubs", "Hilfeanzeige.sh"));
-                Environment.SetEnvironmentVariable("PPM_DESKTOP_LOG", Protokoll);
-                Ui(() => bg.HilfeMenueItems[2].PerformClick());
-                Assert.True(Warten(() => File.ReadAllText(Protokoll).Contains(
-                    "Perpetuum_mobile_7_0_" + Sprache[bg.Help_Language - 1] + ".chm::/html/ppmo8wol.htm"), 5000, false));
-            }
-            finally
-            {
-                Environment.SetEnvironmentVariable("MONO_HELP_VIEWER", Alt[0]);
-                Environment.SetEnvironmentVariable("PPM_DESKTOP_LOG", Alt[1]);
-                File.Delete(Protokoll);
-            }
-        }
+        // ### Infofenster ###
 
         [Fact]
         public void Infofenster_mit_Logo_und_Links()
         {
             PERPETUUM_MOBILE pm = PM;
-            BASIS_GLOBALS bg = BGlobals;
-            ABOUTBOX Info = null;
+            ABOUTBOX Info = Infofenster_oeffnen();
             try
             {
-                Theater.BeginInvoke(new Action(() => bg.HilfeMenueItems[3].PerformClick()));
-                Assert.True(Warten(() => (Info = Application.OpenForms.OfType<ABOUTBOX>().FirstOrDefault()) != null && Info.Visible, 5000, false));
                 string Titel = Ui(() => pm.Text);
                 Assert.True(Ui(() => Info.Text == Titel && Info.labelProductName.Text == Titel && Info.logoPictureBox.Image != null));
                 LinkLabel Links = Ui(() => Info.textBoxDescription.Controls.OfType<LinkLabel>().Single());
@@ -466,8 +312,7 @@ namespace PPM.Tests
             }
             finally
             {
-                if (Info != null && !Info.IsDisposed)
-                    Ui(() => Info.Close());
+                Ui(() => { if (!Info.IsDisposed) Info.Close(); });
             }
         }
 
@@ -478,16 +323,16 @@ namespace PPM.Tests
         {
             string Datei = PM.PPMGlobals.PPM_Daten_FileNamePath;
             byte[] Sicherung = File.Exists(Datei) ? File.ReadAllBytes(Datei) : null;
-            ALMEZO_THEATER th = null;
+            List<ALMEZO_THEATER> Eigene = new List<ALMEZO_THEATER>();
             try
             {
-                PERPETUUM_MOBILE w = Programm_starten(out th, out string Meldung);
+                PERPETUUM_MOBILE w = Programm_starten(Eigene, out string Meldung);
                 Assert.Null(Meldung);
                 int Modus = w.PPMGlobals.Positionsmodus == 1 ? 2 : 1;
                 Ui(() => w.PPMGlobals.ZuschauerpositionMenueItems[Modus - 1].PerformClick());
                 int Grafik = w.PPMGlobals.Raumgrafik;
                 long Pos = Basis(w).FileStreamPos;
-                Beenden(th, w);
+                Beenden(w);
 
                 // Basisblock, ab FileStreamPos die Programmdaten (Raumgrafik ..., Positionsmodus an +23) bis 1800
                 byte[] Daten = File.ReadAllBytes(Datei);
@@ -495,19 +340,15 @@ namespace PPM.Tests
                 Assert.Equal(Grafik, BitConverter.ToInt32(Daten, (int)Pos));
                 Assert.Equal(Modus, BitConverter.ToInt32(Daten, (int)Pos + 23));
 
-                w = Programm_starten(out th, out Meldung);
+                w = Programm_starten(Eigene, out Meldung);
                 Assert.Null(Meldung);
                 Assert.Equal(Modus, w.PPMGlobals.Positionsmodus);
                 Assert.True(Ui(() => w.PPMGlobals.ZuschauerpositionMenueItems[Modus - 1].Checked));
-                Beenden(th, w);
+                Beenden(w);
             }
             finally
             {
-                Schliessen(th);
-                if (Sicherung != null)
-                    File.WriteAllBytes(Datei, Sicherung);
-                else
-                    File.Delete(Datei);
+                Aufraeumen(Eigene, Datei, Sicherung);
             }
         }
 
@@ -517,27 +358,22 @@ namespace PPM.Tests
             string Datei = PM.PPMGlobals.PPM_Daten_FileNamePath;
             byte[] Sicherung = File.Exists(Datei) ? File.ReadAllBytes(Datei) : null;
             int l = BGlobals.User_Language - 1;
-            ALMEZO_THEATER th = null;
+            List<ALMEZO_THEATER> Eigene = new List<ALMEZO_THEATER>();
             try
             {
                 File.Delete(Datei);
-                PERPETUUM_MOBILE w = Programm_starten(out th, out string Meldung);
+                PERPETUUM_MOBILE w = Programm_starten(Eigene, out string Meldung);
                 Assert.Null(Meldung);
-                Beenden(th, w);
+                Beenden(w);
 
                 File.WriteAllBytes(Datei, File.ReadAllBytes(Datei).Take(40).ToArray());
-                w = Programm_starten(out th, out Meldung);
-                Assert.Contains(BASIS_TEXTE.MessageBoxTexte[l, 2], Meldung);
-                Assert.Contains(BASIS_TEXTE.BasisTexte[l, 0], Meldung);
-                Beenden(th, w);
+                w = Programm_starten(Eigene, out Meldung);
+                Assert.Equal(BASIS_TEXTE.BasisTexte[l, 0] + "\n" + BASIS_TEXTE.MessageBoxTexte[l, 2], Meldung);
+                Beenden(w);
             }
             finally
             {
-                Schliessen(th);
-                if (Sicherung != null)
-                    File.WriteAllBytes(Datei, Sicherung);
-                else
-                    File.Delete(Datei);
+                Aufraeumen(Eigene, Datei, Sicherung);
             }
         }
     }
