@@ -493,7 +493,7 @@ namespace PPM.Tests
                 string[] Gesperrt = new[] { "PPM_Laden_Button", "PPM_Speichern_Button", "Reaktionsspiel_CheckBox",
                     "Showablauf_CheckBox", "Raumrotation_checkBox", "RGMuster1RadioButton", "Umgebungslicht_GroupBox" }
                     .Concat(Enumerable.Range(4, 11).Select(i => "Klang" + i + "_RadioButton")).ToArray();
-                Assert.Empty(Gesperrt.Where(n => Ui(() => Feld<Control>(d, n).Enabled)));
+                Assert.DoesNotContain(Gesperrt, n => Ui(() => Feld<Control>(d, n).Enabled));
                 Assert.True(Ui(() => Feld<Control>(d, "Klang3_RadioButton").Enabled && Feld<Control>(d, "Klang_aus_RadioButton").Enabled));
                 Assert.Equal(3, Ui(() => Feld<ScrollBar>(d, "Ballanzahl_ScrollBar").Maximum));
                 Assert.Equal(3, g.PPMKUGELMAX_ANZ);
