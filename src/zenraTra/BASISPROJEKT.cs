@@ -78,31 +78,16 @@ namespace zenraTra
         {
         }
 
-        // Initialisierungsdatei: Aktion 1 lesen, 2 schreiben; liefert den vollen Dateinamen
+        // Initialisierungsdatei: Aktion 1 lesen, 2 schreiben; liefert den vollen Dateinamen.
+        // Der Basisblock enthält nur Kennung, Länge und Sprachen; beim Lesen ist nichts zu übernehmen,
+        // denn die Sprachen bestimmt die Oberflächenkultur bei jedem Start.
         public virtual string Programm_Init(int Aktion, string FileName)
         {
             string Dateiname = DirectoryPath + FileName.Replace('\\', Path.DirectorySeparatorChar);
 
-            try
+            if (Aktion == 2)
             {
-                if (Aktion == 1)
-                {
-                    if (File.Exists(Dateiname))
-                    {
-                        using (BinaryReader InitReader = new BinaryReader(File.OpenRead(Dateiname)))
-                        {
-                            // nur ein vollständiger Basisblock wird übernommen
-                            if (InitReader.BaseStream.Length >= BASISBLOCK_LAENGE &&
-                                InitReader.ReadInt32() == BASISKENNUNG && InitReader.ReadInt32() == BASISBLOCK_LAENGE)
-                            {
-                                // gespeicherte Sprachen (die Oberfläche bestimmt sie beim Start neu)
-                                InitReader.ReadInt32();
-                                InitReader.ReadInt32();
-                            }
-                        }
-                    }
-                }
-                else if (Aktion == 2)
+                try
                 {
                     Directory.CreateDirectory(Path.GetDirectoryName(Dateiname));
                     using (BinaryWriter InitWriter = new BinaryWriter(File.Create(Dateiname)))
@@ -113,12 +98,12 @@ namespace zenraTra
                         InitWriter.Write(BGlobals.Help_Language);
                     }
                 }
-            }
-            catch
-            {
-                MessageBox.Show(BASIS_TEXTE.MessageBoxTexte[BGlobals.User_Language - 1, Aktion == 1 ? 2 : 3],
-                    BASIS_TEXTE.BasisTexte[BGlobals.User_Language - 1, 0],
-                    MessageBoxButtons.OK, MessageBoxIcon.Exclamation, MessageBoxDefaultButton.Button1);
+                catch
+                {
+                    MessageBox.Show(BASIS_TEXTE.MessageBoxTexte[BGlobals.User_Language - 1, 3],
+                        BASIS_TEXTE.BasisTexte[BGlobals.User_Language - 1, 0],
+                        MessageBoxButtons.OK, MessageBoxIcon.Exclamation, MessageBoxDefaultButton.Button1);
+                }
             }
             // Programmdaten folgen dem Basisblock
             BGlobals.FileStreamPos = BASISBLOCK_LAENGE;
