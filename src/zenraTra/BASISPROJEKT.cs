@@ -211,13 +211,7 @@ namespace zenraTra
             ThreadSynchroStart();
             try
             {
-                if (BGlobals.GDIPlus != null)
-                    BGlobals.GDIPlus.Dispose();
-                if (BGlobals.BitmapGrafik != null)
-                    BGlobals.BitmapGrafik.Dispose();
-                if (BGlobals.BasisBitmap != null)
-                    BGlobals.BasisBitmap.Dispose();
-
+                Grafik_freigeben();
                 BGlobals.BasisBitmap = new Bitmap(Groesse.Width, Groesse.Height);
                 BGlobals.BitmapGrafik = Graphics.FromImage(BGlobals.BasisBitmap);
                 BGlobals.BitmapGrafik.Clear(BackColor);
@@ -435,14 +429,7 @@ namespace zenraTra
             if (disposing)
             {
                 Programm_beenden();
-                if (BGlobals.GDIPlus != null)
-                    BGlobals.GDIPlus.Dispose();
-                if (BGlobals.BitmapGrafik != null)
-                    BGlobals.BitmapGrafik.Dispose();
-                if (BGlobals.BasisBitmap != null)
-                    BGlobals.BasisBitmap.Dispose();
-                BGlobals.GDIPlus = BGlobals.BitmapGrafik = null;
-                BGlobals.BasisBitmap = null;
+                Grafik_freigeben();
             }
             base.Dispose(disposing);
         }
@@ -485,6 +472,19 @@ namespace zenraTra
         }
 
         #endregion Events =======================================================================
+
+        // Zeichenflächen-Grafik und Bitmap freigeben
+        private void Grafik_freigeben()
+        {
+            if (BGlobals.GDIPlus != null)
+                BGlobals.GDIPlus.Dispose();
+            if (BGlobals.BitmapGrafik != null)
+                BGlobals.BitmapGrafik.Dispose();
+            if (BGlobals.BasisBitmap != null)
+                BGlobals.BasisBitmap.Dispose();
+            BGlobals.GDIPlus = BGlobals.BitmapGrafik = null;
+            BGlobals.BasisBitmap = null;
+        }
 
         // Pause umschalten und in beiden Menüs anzeigen
         private void Pause_umschalten()
