@@ -33,6 +33,7 @@ namespace PPM
             this.PPMDrawObj_MT = PPMDrawObj_MT;
 
             PPMGlobals.PPM_Init = 0;    // Auftrag angenommen
+            PPMGlobals.Showraum_zeichnen = 1;   // erster Schritt zeichnet den Raum neu (loescht die Bilder der alten Kugeln)
             PPM_Aufruf_Anz = PPMOBILE_GLOBALS.PPMAUFRUFMIN;
             PPM_Sekunden = Kugel_Hoch = Aufrufe = 0;
             Messbeginn = Dyn_Beginn = Environment.TickCount;

@@ -412,10 +412,40 @@ namespace PPM.Tests
         {
             PERPETUUM_MOBILE pm = Bereit();
             PPMOBILE_GLOBALS g = pm.PPMGlobals;
-            // PPM_Init: einmal neu aufbauen, nicht in jedem Bild
+            // PPM_Init (Ziffertaste 3: Kugelgroesse): einmal neu aufbauen, nicht in jedem Bild; der erste
+            // Schritt zeichnet den ganzen Raum neu, kein Bild alter Kugeln (hier Magenta) bleibt stehen
             PPMOBILE alt = pm.PPMobile;
-            Ui(() => g.PPM_Init = 2);
-            Assert.True(Warten(() => pm.PPMobile != alt && g.PPM_Init == 0));
+            BASIS_GLOBALS bg = BGlobals;
+            int Gr = g.KgGrFaktor, Modus = g.Grafikausgabemodus;
+            Rectangle r = g.KugelRect;
+            try
+            {
+                Gesperrt(pm, () =>
+                {
+                    g.Grafikausgabemodus = 0;
+                    Bilder(pm, 1);
+                    // das Fensterbild als Bitmap, wie in Ausgabemodi_zeichnen_dieselbe_Szene
+                    Graphics Bildschirm = bg.GDIPlus;
+                    using (Bitmap Schirm = new Bitmap(bg.BasisBitmap))
+                    using (Graphics gr = Graphics.FromImage(Schirm))
+                    {
+                        gr.FillRectangle(Brushes.Magenta, r);
+                        bg.GDIPlus = gr;
+                        try
+                        {
+                            Rufe(pm, "OnKeyDown", new KeyEventArgs(Keys.D3));
+                            Rufe(pm, "Programm");
+                        }
+                        finally { bg.GDIPlus = Bildschirm; }
+                        Assert.Equal(3, g.KgGrFaktor);
+                        Assert.NotSame(alt, pm.PPMobile);
+                        alt = pm.PPMobile;
+                        Assert.Equal(0, Zaehle(Schirm, (x, y) => Schirm.GetPixel(x, y).ToArgb() == Color.Magenta.ToArgb()));
+                    }
+                });
+            }
+            finally { Ui(() => { g.Grafikausgabemodus = Modus; Rufe(pm, "OnKeyDown", new KeyEventArgs(Keys.D0 + Gr % 10)); }); }
+            Assert.True(Warten(() => pm.PPMobile != alt && g.PPM_Init == 0 && g.KgGrFaktor == Gr));
             PPMOBILE neu = Ui(() => pm.PPMobile);
             Thread.Sleep(300);
             Assert.Same(neu, Ui(() => pm.PPMobile));
