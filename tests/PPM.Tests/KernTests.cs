@@ -32,6 +32,18 @@ namespace PPM.Tests
                 pm.PPMobile.PPMobile();
         }
 
+        // das Fensterbild als Bitmap: die Ausgabe des Aufrufs geht in Schirm, wie bei den Schaltflaechen des Dialogs (nur unter der Sperre)
+        static void Ins_Bild(BASIS_GLOBALS bg, Bitmap Schirm, Action Aufruf)
+        {
+            Graphics Bildschirm = bg.GDIPlus;
+            using (Graphics gr = Graphics.FromImage(Schirm))
+            {
+                bg.GDIPlus = gr;
+                try { Aufruf(); }
+                finally { bg.GDIPlus = Bildschirm; }
+            }
+        }
+
         // n Kugeln ohne Schwerkraft unter der Sperre, danach Einstellungen zurueck
         static void Mit_Kugeln(PERPETUUM_MOBILE pm, int n, Action<PPMOBILE_GLOBALS> Test)
         {
@@ -273,17 +285,13 @@ namespace PPM.Tests
                     Schirm[m] = new Bitmap(Raum);
                     Gesperrt(pm, () =>
                     {
-                        Graphics Bildschirm = bg.GDIPlus;
-                        using (Graphics gr = Graphics.FromImage(Schirm[m]))
+                        Ins_Bild(bg, Schirm[m], () =>
                         {
-                            // wie die Schaltflaechen des Dialogs
-                            bg.GDIPlus = gr;
                             g.Grafikausgabemodus = m;
                             g.PPM_AKNeu = true;
                             g.Showraum_zeichnen = 1;
-                            try { Bilder(pm, 2); }
-                            finally { bg.GDIPlus = Bildschirm; }
-                        }
+                            Bilder(pm, 2);
+                        });
                         if (m == 1)     // Grafikausgabe_Ende gibt die Bilder je Kugel frei
                             Assert.All(Kugeln(pm), k => Assert.Null(k.BmAusgabe));
                     });
@@ -424,19 +432,15 @@ namespace PPM.Tests
                 {
                     g.Grafikausgabemodus = 0;
                     Bilder(pm, 1);
-                    // das Fensterbild als Bitmap, wie in Ausgabemodi_zeichnen_dieselbe_Szene
-                    Graphics Bildschirm = bg.GDIPlus;
                     using (Bitmap Schirm = new Bitmap(bg.BasisBitmap))
-                    using (Graphics gr = Graphics.FromImage(Schirm))
                     {
-                        gr.FillRectangle(Brushes.Magenta, r);
-                        bg.GDIPlus = gr;
-                        try
+                        using (Graphics gr = Graphics.FromImage(Schirm))
+                            gr.FillRectangle(Brushes.Magenta, r);
+                        Ins_Bild(bg, Schirm, () =>
                         {
                             Rufe(pm, "OnKeyDown", new KeyEventArgs(Keys.D3));
                             Rufe(pm, "Programm");
-                        }
-                        finally { bg.GDIPlus = Bildschirm; }
+                        });
                         Assert.Equal(3, g.KgGrFaktor);
                         Assert.NotSame(alt, pm.PPMobile);
                         alt = pm.PPMobile;
