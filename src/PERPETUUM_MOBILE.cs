@@ -843,21 +843,24 @@ namespace PPM
             else
             {
                 ToolStripMenuItem ToolMenue = (ToolStripMenuItem)menue;
-                PPMGlobals.Raumgrafik = ToolMenue.ImageIndex;
-                // defaultmäßig neue Bitmap-Ableitung mit Showraum
-                if (PPMGlobals.Raumgrafik == 3 && BGlobals.Multimedia_Anzeige == false)
+                ThreadSynchroStart();
+                try
                 {
-                    PPMGlobals.Gr_Init |= 1;
-                    ThreadSynchroStart();
-                    try { PPMShowraum.Showraum(true, false); }
-                    finally { ThreadSynchroEnde(); }
+                    PPMGlobals.Raumgrafik = ToolMenue.ImageIndex;
+                    // defaultmäßig neue Bitmap-Ableitung mit Showraum
+                    if (PPMGlobals.Raumgrafik == 3 && BGlobals.Multimedia_Anzeige == false)
+                    {
+                        PPMGlobals.Gr_Init |= 1;
+                        PPMShowraum.Showraum(true, false);
+                    }
+                    else
+                    {
+                        // Showraum-Nachzeichnung anstoßen
+                        PPMGlobals.Showraum_zeichnen = 2;
+                        BGlobals.Pause_Aussetzen = true;
+                    }
                 }
-                else
-                {
-                    // Showraum-Nachzeichnung anstoßen
-                    PPMGlobals.Showraum_zeichnen = 2;
-                    BGlobals.Pause_Aussetzen = true;
-                }
+                finally { ThreadSynchroEnde(); }
 
                 ALMEZO_THEATER theater = MdiParent as ALMEZO_THEATER;
                 if ((theater != null) && (theater.TheaterGlobals.PPMobile_Dialog != null))
