@@ -148,7 +148,7 @@ namespace PPM
 			try
 			   {
 			   strHelp = DialogHilfe.GetHelpString(contrHelpasked);
-			   if (strHelp.Length > 0)
+			   if (!String.IsNullOrEmpty(strHelp))
 				  MessageBox.Show(strHelp,
 								  PPM_TEXTE.ProjektTexte[helpl, 0],
 								  MessageBoxButtons.OK,

@@ -554,6 +554,10 @@ namespace PPM.Tests
                     // F1 am Dialog selbst: die Meldung mit der Hilfe der aktiven Kontrolle
                     d.BeginInvoke(new Action(() => Rufe(d, "OnHelpRequested", new HelpEventArgs(Control.MousePosition))));
                     Assert.Contains(Text, Meldung_schliessen());
+                    // F1 auf einer Kontrolle ohne Hilfetext: der allgemeine Hinweis des Dialogs
+                    Ui(() => d.ActiveControl = Feld<ScrollBar>(d, "Ballbewegung_ScrollBar"));
+                    d.BeginInvoke(new Action(() => Rufe(d, "OnHelpRequested", new HelpEventArgs(Control.MousePosition))));
+                    Assert.Equal(new PPM_DIALOG_TEXTE().Dialogtexte[bg.Help_Language - 1, 7], Meldung_schliessen());
                 }
                 finally
                 {
