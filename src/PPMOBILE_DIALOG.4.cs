@@ -783,7 +783,7 @@ public partial class PPMOBILE_DIALOG : System.Windows.Forms.Form
 
                 // With DirectSound not usable only the flag changes; Klang_Init disables the check
                 // box in that case.
-                if (this.PPMGlobals.DSound.DirectSoundOK == true)
+                if (this.PPMGlobals.DSound != null && this.PPMGlobals.DSound.DirectSoundOK == true)
                 {
                     // aktuelle Ballklangquellen auf neu setzen
                     this.PPMGlobals.DSound.Set3DBuffer(this.PPMGlobals.Klang3D, this.PPMGlobals.KugelRect, this.PPMGlobals.Raumtiefe, 

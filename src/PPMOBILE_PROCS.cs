@@ -63,8 +63,11 @@ namespace PPM
                 {
                     PPMGlobals.DSound.Sound_Ausg = false;
                 }
-                new PPMKlangthema_Delegate( PPMGlobals.DSound.PPMKlangthema ).BeginInvoke( PPMGlobals.KugelRect, PPMGlobals.Raumtiefe,
-                   PPMGlobals.Klangthema, PPMGlobals.Klang3D, null, null );
+                if ( PPMGlobals.DSound != null )
+                {
+                    new PPMKlangthema_Delegate( PPMGlobals.DSound.PPMKlangthema ).BeginInvoke( PPMGlobals.KugelRect, PPMGlobals.Raumtiefe,
+                       PPMGlobals.Klangthema, PPMGlobals.Klang3D, null, null );
+                }
 
                 if ( PPMGlobals.SynchronSignal && PPMGlobals.DDraw != null )
                 {
@@ -240,7 +243,7 @@ namespace PPM
                 return;
             }
 
-            if ( !PPMGlobals.DSound.DS_Ausg && !PPMGlobals.DSound.Sound_Ausg && PPMGlobals.Klangthema > 0 )
+            if ( PPMGlobals.DSound != null && !PPMGlobals.DSound.DS_Ausg && !PPMGlobals.DSound.Sound_Ausg && PPMGlobals.Klangthema > 0 )
             {
                 Items[0].Text = PPM_TEXTE.ProjektTexte[ BGlobals.User_Language - 1, 4 ];
                 Items[0].ToolTipText = zenraTra.BASIS_TEXTE.BasisTexte[ BGlobals.User_Language - 1, 2 ];
@@ -878,7 +881,7 @@ namespace PPM
                         PPMGlobals.Klangthema = 1;
                     }
 
-                    if ( Klangthema_alt != PPMGlobals.Klangthema )
+                    if ( Klangthema_alt != PPMGlobals.Klangthema && PPMGlobals.DSound != null )
                     {
                         PPMGlobals.DSound.PPMKlangthema( PPMGlobals.KugelRect, PPMGlobals.Raumtiefe,
                             PPMGlobals.Klangthema, PPMGlobals.Klang3D );
