@@ -722,6 +722,7 @@ namespace PPM
 
                 BmAttr.ClearColorKey();
                 BGlobals.GDIPlus.DrawImage(DD_Ausgabebitmap, DD_AusgabeRect, 0, 0, DD_AusgabeRect.Width, DD_AusgabeRect.Height, GraphicsUnit.Pixel, BmAttr);
+                BmAttr.Dispose();
 
                 DD_AusgabeRect = LoeschAnsicht;
             }
@@ -859,9 +860,11 @@ namespace PPM
                 k_Rect.Size = new Size(PPMGlobals.Spielfeld_d, PPMGlobals.Spielfeld_d);
 
                 BGlobals.GDIPlus.DrawImage(BGlobals.BasisBitmap, k_Rect, k_Rect, GraphicsUnit.Pixel);
+                BmAttr.Dispose();
 
             }
             catch (Exception e) { BGlobals.BPrj.Ausnahmeprotokollierung(e, true); }
+            finally { HzDDGrafik.Dispose(); }
         }
 
         private void Bildschirm_Grafikausgabe(int LIndex, object[] KgListe)
@@ -885,6 +888,7 @@ namespace PPM
                         BGlobals.GDIPlus.DrawImage(Kugel.BmAusgabe, Kugel.AusgabeBmRect, 0, 0, Kugel.AusgabeBmRect.Width, Kugel.AusgabeBmRect.Height, GraphicsUnit.Pixel, BmAttr);
                 }
                 Grafikausgabe_Ende();
+                BmAttr.Dispose();
             }
             catch (Exception e) { BGlobals.BPrj.Ausnahmeprotokollierung(e, true); }
         }
@@ -1007,6 +1011,7 @@ namespace PPM
             }
             HzGrBitmap.Dispose();
             HzGrBitmap = null;
+            BmAttr.Dispose();
         }
 
         private void Grafikausgabe_Ende()

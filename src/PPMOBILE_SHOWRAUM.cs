@@ -143,6 +143,7 @@ namespace PPM
                 g1.Clear(BPrj.BackColor);
                 g1.DrawImage(HintergrundBitmap, PPMGlobals.KugelRect.X + PPMGlobals.KugelRect.Width / 2 - PPMGlobals.Spielfeld_d / 2,
                      PPMGlobals.KugelRect.Y + PPMGlobals.KugelRect.Height / 2 - PPMGlobals.Spielfeld_d / 2);
+                g1.Dispose();
                 }
             catch( Exception e1 )
                 {
@@ -1227,6 +1228,7 @@ namespace PPM
                         HatchPlg[3] = ShowraumPlg[0];
 
                         Diffuse_Reflexion(ref hatchColor, Raumfaktor);
+                        hatchbrush.Dispose();
                         hatchbrush = new HatchBrush((HatchStyle)HatchStyle, hatchColor, Color.Empty);
 
                         Ausgabegrafik.FillPolygon(hatchbrush, HatchPlg);
@@ -2000,6 +2002,7 @@ namespace PPM
                     }
 
                 g1.DrawImage(HintergrundBitmap, PPMGlobals.KugelRect.X, PPMGlobals.KugelRect.Y);
+                g1.Dispose();
                 }
             catch( Exception e1 )
                 {
