@@ -129,6 +129,7 @@ namespace PPM
 				Bb_v.X = BGlobals.rand.Next(33) - 16;
 				Bb_v.Y = BGlobals.rand.Next(33) - 16;
 				Bb_v.Z = BGlobals.rand.Next(33) - 16;
+				if(Bb_v.X == 0f && Bb_v.Y == 0f && Bb_v.Z == 0f) Bb_v.X = 1f;
 				Bb_v_Betrag = (float)Math.Sqrt(Bb_v.X * Bb_v.X + Bb_v.Y * Bb_v.Y + Bb_v.Z * Bb_v.Z);
 			}
 			else
@@ -668,7 +669,7 @@ namespace PPM
 				if(!PPMGlobals.Raumrotation)
 					Betrag = Math.Min(Betrag, 2500f);
 				else
-					Betrag = Math.Min(Betrag, 2500f);
+					Betrag = Math.Min(Betrag, 250f);
 			}
 			if(PPMGlobals.Mit_Schwerkraft)
 			{

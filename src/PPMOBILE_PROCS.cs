@@ -828,7 +828,7 @@ namespace PPM
                     KeyName = "Raumtiefe";
                     PPMGlobals.Raumfaktor.Z = GetPPInt( ApplicationName, KeyName, 3, PPMGlobals.PPM_Dateiname.ToString() );
 
-                    if ( PPMGlobals.Raumfaktor.Z > 25 )
+                    if ( PPMGlobals.Raumfaktor.Z > 25 || PPMGlobals.Raumfaktor.Z < 1 )
                     {
                         PPMGlobals.Raumfaktor.Z = 3;
                     }
@@ -1372,6 +1372,7 @@ namespace PPM
             catch ( Exception Ausnahme )
             {// Um den Wert 'Ausnahme' verwenden zu können...
                 string Fehlertext3 = Ausnahme.Message;
+                BPrj.Ausnahmeprotokollierung( Ausnahme, true );
                 return false;
             }
             finally

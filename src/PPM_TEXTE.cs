@@ -102,7 +102,7 @@ namespace PPM
             // language folder in the path differs between rows.
             MessageBoxTexte[0, 0] =
             "Bitte öffnen Sie mit dem Internet Explorer die\n" +
-            "HTML-Datei 'HTMLHelp/Deutsch/ppmo06lj.htm";
+            "HTML-Datei 'HTMLHelp/Deutsch/ppmo06lj.htm'.";
 
             MessageBoxTexte[0, 1] = "frei";
 
