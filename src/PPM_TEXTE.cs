@@ -9,20 +9,9 @@
  */
 namespace PPM
 {
-    /// <summary>
-    /// Declares the class CLS compliant, so the compiler checks its public surface; public
-    /// string[,] fields and a parameterless constructor meet that check.
-    /// </summary>
     [System.CLSCompliant(true)]
     public class PPM_TEXTE : PPM_MENUE_TEXTE
     {
-        /// <summary>
-        /// The static array fields are created by their initializers before any instance
-        /// constructor body runs, so the indexed writes below always find an allocated array. The
-        /// language rules also run the base class constructor before this body. Every index used
-        /// stays inside the declared sizes, so none of these writes throws
-        /// IndexOutOfRangeException.
-        /// </summary>
         public PPM_TEXTE()
         {
             // Column 0 is the title, and it is identical in all six rows, so a change of language
@@ -30,8 +19,7 @@ namespace PPM
             ProjektTexte[0, 0] = "Perpetuum mobile";
             // Column 1 joins its parts with Environment.NewLine, which is "\r\n" on Windows, and
             // two of them leave one blank line between the description and the shop hint. The
-            // leading "" only starts the concatenation chain. The message box texts further down
-            // break lines with a bare "\n" instead.
+            // message box texts further down break lines with a bare "\n" instead.
             ProjektTexte[0, 1] = "" +
             "Grafikanimation mit bewegten Bällen " +
             "und einem rotierenden Showraum!" + System.Environment.NewLine +
@@ -499,9 +487,7 @@ namespace PPM
         public static string[,] ProjektTexte = new string[6, 5];
         /// <summary>
         /// MessageBoxTexte and the two tables below are 6 by 6, and the constructor assigns all 36
-        /// cells of each. The fields are public and not readonly, so other code can replace the
-        /// arrays or single cells, and a later construction writes into whatever array the field
-        /// then refers to.
+        /// cells of each.
         /// </summary>
         public static string[,] MessageBoxTexte = new string[6, 6];
         public static string[,] MessageBoxTexte2 = new string[6, 6];
