@@ -16,7 +16,7 @@ namespace PPM
         readonly BASIS_GLOBALS BGlobals;
         readonly PPMOBILE_GLOBALS PPMGlobals;
         bool[] Aussenansicht;
-        bool Showraum_Polygonwerte;
+        bool Boden_hinten;
 
         Bitmap HintergrundBitmap;
         Graphics HintergrundGrafik;
@@ -124,7 +124,7 @@ namespace PPM
                 HintergrundGrafik = Graphics.FromImage(HintergrundBitmap);
                 Raumfaktorfloat = (float)(PPMGlobals.SrD.ShowraumTiefe.Y * PPMGlobals.Raumfaktor.Z) / PPMGlobals.SrD.Raumtiefe_dynamisch.Y;
 
-                if( !Showraum_Polygonwerte )
+                if( !Boden_hinten )
                     {
                     //Inverse Farberzeugung
                     if( Raumfaktorfloat > 1 )
@@ -447,11 +447,11 @@ namespace PPM
 
             if( Polygon_MaxWert(ShowraumbodenPlg).Z > ShowraumPlgMax_v.Z )
                 {
-                Showraum_Polygonwerte = true;
+                Boden_hinten = true;
                 }
             else
                 {
-                Showraum_Polygonwerte = false;
+                Boden_hinten = false;
                 }
 
             //MinWert für alle 8 Punkte
@@ -477,229 +477,229 @@ namespace PPM
             ref float SRWand_oben_v_Betrag, ref float SRWand_vorne_v_Betrag)
             {
             //Berechnung der Wand-Raummitte-Vektoren
-            PointF3D[] WandVektoren = new PointF3D[6];
+            PointF3D[] Wandmitten = new PointF3D[6];
             bool Band_L_A = false, Band_O_A = false;
             bool Band_R_A = false, Band_U_A = false;
             bool Band_V_A = false, Band_H_A = false;
 
-            WandVektoren[0].X = ShowraumPlg[0].X + (ShowraumbodenPlg[3].X - ShowraumPlg[0].X) / 2;
-            WandVektoren[0].Y = ShowraumPlg[0].Y + (ShowraumbodenPlg[3].Y - ShowraumPlg[0].Y) / 2;
-            WandVektoren[0].Z = ShowraumPlg[0].Z + (ShowraumbodenPlg[3].Z - ShowraumPlg[0].Z) / 2;
+            Wandmitten[0].X = ShowraumPlg[0].X + (ShowraumbodenPlg[3].X - ShowraumPlg[0].X) / 2;
+            Wandmitten[0].Y = ShowraumPlg[0].Y + (ShowraumbodenPlg[3].Y - ShowraumPlg[0].Y) / 2;
+            Wandmitten[0].Z = ShowraumPlg[0].Z + (ShowraumbodenPlg[3].Z - ShowraumPlg[0].Z) / 2;
 
-            WandVektoren[1].X = ShowraumPlg[1].X + (ShowraumbodenPlg[2].X - ShowraumPlg[1].X) / 2;
-            WandVektoren[1].Y = ShowraumPlg[1].Y + (ShowraumbodenPlg[2].Y - ShowraumPlg[1].Y) / 2;
-            WandVektoren[1].Z = ShowraumPlg[1].Z + (ShowraumbodenPlg[2].Z - ShowraumPlg[1].Z) / 2;
+            Wandmitten[1].X = ShowraumPlg[1].X + (ShowraumbodenPlg[2].X - ShowraumPlg[1].X) / 2;
+            Wandmitten[1].Y = ShowraumPlg[1].Y + (ShowraumbodenPlg[2].Y - ShowraumPlg[1].Y) / 2;
+            Wandmitten[1].Z = ShowraumPlg[1].Z + (ShowraumbodenPlg[2].Z - ShowraumPlg[1].Z) / 2;
 
-            WandVektoren[2].X = ShowraumPlg[0].X + (ShowraumbodenPlg[1].X - ShowraumPlg[0].X) / 2;
-            WandVektoren[2].Y = ShowraumPlg[0].Y + (ShowraumbodenPlg[1].Y - ShowraumPlg[0].Y) / 2;
-            WandVektoren[2].Z = ShowraumPlg[0].Z + (ShowraumbodenPlg[1].Z - ShowraumPlg[0].Z) / 2;
+            Wandmitten[2].X = ShowraumPlg[0].X + (ShowraumbodenPlg[1].X - ShowraumPlg[0].X) / 2;
+            Wandmitten[2].Y = ShowraumPlg[0].Y + (ShowraumbodenPlg[1].Y - ShowraumPlg[0].Y) / 2;
+            Wandmitten[2].Z = ShowraumPlg[0].Z + (ShowraumbodenPlg[1].Z - ShowraumPlg[0].Z) / 2;
 
-            WandVektoren[3].X = ShowraumPlg[3].X + (ShowraumbodenPlg[2].X - ShowraumPlg[3].X) / 2;
-            WandVektoren[3].Y = ShowraumPlg[3].Y + (ShowraumbodenPlg[2].Y - ShowraumPlg[3].Y) / 2;
-            WandVektoren[3].Z = ShowraumPlg[3].Z + (ShowraumbodenPlg[2].Z - ShowraumPlg[3].Z) / 2;
+            Wandmitten[3].X = ShowraumPlg[3].X + (ShowraumbodenPlg[2].X - ShowraumPlg[3].X) / 2;
+            Wandmitten[3].Y = ShowraumPlg[3].Y + (ShowraumbodenPlg[2].Y - ShowraumPlg[3].Y) / 2;
+            Wandmitten[3].Z = ShowraumPlg[3].Z + (ShowraumbodenPlg[2].Z - ShowraumPlg[3].Z) / 2;
 
-            WandVektoren[4].X = ShowraumPlg[0].X + (ShowraumPlg[2].X - ShowraumPlg[0].X) / 2;
-            WandVektoren[4].Y = ShowraumPlg[0].Y + (ShowraumPlg[2].Y - ShowraumPlg[0].Y) / 2;
-            WandVektoren[4].Z = ShowraumPlg[0].Z + (ShowraumPlg[2].Z - ShowraumPlg[0].Z) / 2;
+            Wandmitten[4].X = ShowraumPlg[0].X + (ShowraumPlg[2].X - ShowraumPlg[0].X) / 2;
+            Wandmitten[4].Y = ShowraumPlg[0].Y + (ShowraumPlg[2].Y - ShowraumPlg[0].Y) / 2;
+            Wandmitten[4].Z = ShowraumPlg[0].Z + (ShowraumPlg[2].Z - ShowraumPlg[0].Z) / 2;
 
-            WandVektoren[5].X = ShowraumbodenPlg[0].X + (ShowraumbodenPlg[2].X - ShowraumbodenPlg[0].X) / 2;
-            WandVektoren[5].Y = ShowraumbodenPlg[0].Y + (ShowraumbodenPlg[2].Y - ShowraumbodenPlg[0].Y) / 2;
-            WandVektoren[5].Z = ShowraumbodenPlg[0].Z + (ShowraumbodenPlg[2].Z - ShowraumbodenPlg[0].Z) / 2;
+            Wandmitten[5].X = ShowraumbodenPlg[0].X + (ShowraumbodenPlg[2].X - ShowraumbodenPlg[0].X) / 2;
+            Wandmitten[5].Y = ShowraumbodenPlg[0].Y + (ShowraumbodenPlg[2].Y - ShowraumbodenPlg[0].Y) / 2;
+            Wandmitten[5].Z = ShowraumbodenPlg[0].Z + (ShowraumbodenPlg[2].Z - ShowraumbodenPlg[0].Z) / 2;
 
             //Wandanordnungsüberprüfung auf der X-Achse
-            if( WandVektoren[0].X <= WandVektoren[1].X && WandVektoren[0].X <= WandVektoren[2].X &&
-                 WandVektoren[0].X <= WandVektoren[3].X && WandVektoren[0].X <= WandVektoren[4].X &&
-                 WandVektoren[0].X <= WandVektoren[5].X )
+            if( Wandmitten[0].X <= Wandmitten[1].X && Wandmitten[0].X <= Wandmitten[2].X &&
+                 Wandmitten[0].X <= Wandmitten[3].X && Wandmitten[0].X <= Wandmitten[4].X &&
+                 Wandmitten[0].X <= Wandmitten[5].X )
                 {
-                Wandvektoren[0] = WandVektoren[0];
+                Wandvektoren[0] = Wandmitten[0];
                 Band_L_A = true;
                 Band_O_A = true;
 
-                WandVektoren[0].X = WandVektoren[0].Y = WandVektoren[0].Z = int.MaxValue;
-                WandVektoren[1].X = WandVektoren[1].Y = WandVektoren[1].Z = int.MaxValue;
+                Wandmitten[0].X = Wandmitten[0].Y = Wandmitten[0].Z = int.MaxValue;
+                Wandmitten[1].X = Wandmitten[1].Y = Wandmitten[1].Z = int.MaxValue;
                 }
 
-            else if( WandVektoren[1].X <= WandVektoren[0].X && WandVektoren[1].X <= WandVektoren[2].X &&
-                 WandVektoren[1].X <= WandVektoren[3].X && WandVektoren[1].X <= WandVektoren[4].X &&
-                 WandVektoren[1].X <= WandVektoren[5].X )
+            else if( Wandmitten[1].X <= Wandmitten[0].X && Wandmitten[1].X <= Wandmitten[2].X &&
+                 Wandmitten[1].X <= Wandmitten[3].X && Wandmitten[1].X <= Wandmitten[4].X &&
+                 Wandmitten[1].X <= Wandmitten[5].X )
                 {
-                Wandvektoren[0] = WandVektoren[1];
+                Wandvektoren[0] = Wandmitten[1];
                 Band_L_A = true;
                 Band_O_A = true;
 
-                WandVektoren[0].X = WandVektoren[0].Y = WandVektoren[0].Z = int.MaxValue;
-                WandVektoren[1].X = WandVektoren[1].Y = WandVektoren[1].Z = int.MaxValue;
+                Wandmitten[0].X = Wandmitten[0].Y = Wandmitten[0].Z = int.MaxValue;
+                Wandmitten[1].X = Wandmitten[1].Y = Wandmitten[1].Z = int.MaxValue;
                 }
 
-            else if( WandVektoren[2].X <= WandVektoren[0].X &&
-                 WandVektoren[2].X <= WandVektoren[1].X && WandVektoren[2].X <= WandVektoren[3].X &&
-                 WandVektoren[2].X <= WandVektoren[4].X && WandVektoren[2].X <= WandVektoren[5].X )
+            else if( Wandmitten[2].X <= Wandmitten[0].X &&
+                 Wandmitten[2].X <= Wandmitten[1].X && Wandmitten[2].X <= Wandmitten[3].X &&
+                 Wandmitten[2].X <= Wandmitten[4].X && Wandmitten[2].X <= Wandmitten[5].X )
                 {
-                Wandvektoren[0] = WandVektoren[2];
+                Wandvektoren[0] = Wandmitten[2];
                 Band_R_A = true;
                 Band_U_A = true;
 
-                WandVektoren[2].X = WandVektoren[2].Y = WandVektoren[2].Z = int.MaxValue;
-                WandVektoren[3].X = WandVektoren[3].Y = WandVektoren[3].Z = int.MaxValue;
+                Wandmitten[2].X = Wandmitten[2].Y = Wandmitten[2].Z = int.MaxValue;
+                Wandmitten[3].X = Wandmitten[3].Y = Wandmitten[3].Z = int.MaxValue;
                 }
 
-            else if( WandVektoren[3].X <= WandVektoren[0].X &&
-                 WandVektoren[3].X <= WandVektoren[1].X && WandVektoren[3].X <= WandVektoren[2].X &&
-                 WandVektoren[3].X <= WandVektoren[4].X && WandVektoren[3].X <= WandVektoren[5].X )
+            else if( Wandmitten[3].X <= Wandmitten[0].X &&
+                 Wandmitten[3].X <= Wandmitten[1].X && Wandmitten[3].X <= Wandmitten[2].X &&
+                 Wandmitten[3].X <= Wandmitten[4].X && Wandmitten[3].X <= Wandmitten[5].X )
                 {
-                Wandvektoren[0] = WandVektoren[3];
+                Wandvektoren[0] = Wandmitten[3];
                 Band_R_A = true;
                 Band_U_A = true;
 
-                WandVektoren[2].X = WandVektoren[2].Y = WandVektoren[2].Z = int.MaxValue;
-                WandVektoren[3].X = WandVektoren[3].Y = WandVektoren[3].Z = int.MaxValue;
+                Wandmitten[2].X = Wandmitten[2].Y = Wandmitten[2].Z = int.MaxValue;
+                Wandmitten[3].X = Wandmitten[3].Y = Wandmitten[3].Z = int.MaxValue;
                 }
 
-            else if( WandVektoren[4].X <= WandVektoren[0].X &&
-                 WandVektoren[4].X <= WandVektoren[1].X && WandVektoren[4].X <= WandVektoren[2].X &&
-                 WandVektoren[4].X <= WandVektoren[3].X && WandVektoren[4].X <= WandVektoren[5].X )
+            else if( Wandmitten[4].X <= Wandmitten[0].X &&
+                 Wandmitten[4].X <= Wandmitten[1].X && Wandmitten[4].X <= Wandmitten[2].X &&
+                 Wandmitten[4].X <= Wandmitten[3].X && Wandmitten[4].X <= Wandmitten[5].X )
                 {
-                Wandvektoren[0] = WandVektoren[4];
+                Wandvektoren[0] = Wandmitten[4];
                 Band_V_A = true;
                 Band_H_A = true;
 
-                WandVektoren[4].X = WandVektoren[4].Y = WandVektoren[4].Z = int.MaxValue;
-                WandVektoren[5].X = WandVektoren[5].Y = WandVektoren[5].Z = int.MaxValue;
+                Wandmitten[4].X = Wandmitten[4].Y = Wandmitten[4].Z = int.MaxValue;
+                Wandmitten[5].X = Wandmitten[5].Y = Wandmitten[5].Z = int.MaxValue;
                 }
 
-            else if( WandVektoren[5].X <= WandVektoren[0].X &&
-                 WandVektoren[5].X <= WandVektoren[1].X && WandVektoren[5].X <= WandVektoren[2].X &&
-                 WandVektoren[5].X <= WandVektoren[3].X && WandVektoren[5].X <= WandVektoren[4].X )
+            else if( Wandmitten[5].X <= Wandmitten[0].X &&
+                 Wandmitten[5].X <= Wandmitten[1].X && Wandmitten[5].X <= Wandmitten[2].X &&
+                 Wandmitten[5].X <= Wandmitten[3].X && Wandmitten[5].X <= Wandmitten[4].X )
                 {
-                Wandvektoren[0] = WandVektoren[5];
+                Wandvektoren[0] = Wandmitten[5];
                 Band_V_A = true;
                 Band_H_A = true;
 
-                WandVektoren[4].X = WandVektoren[4].Y = WandVektoren[4].Z = int.MaxValue;
-                WandVektoren[5].X = WandVektoren[5].Y = WandVektoren[5].Z = int.MaxValue;
+                Wandmitten[4].X = Wandmitten[4].Y = Wandmitten[4].Z = int.MaxValue;
+                Wandmitten[5].X = Wandmitten[5].Y = Wandmitten[5].Z = int.MaxValue;
                 }
 
             //Wandanordnungsüberprüfung auf der Y-Achse
-            if( !(Band_L_A | Band_O_A) && WandVektoren[0].Y <= WandVektoren[1].Y && WandVektoren[0].Y <= WandVektoren[2].Y &&
-                 WandVektoren[0].Y <= WandVektoren[3].Y && WandVektoren[0].Y <= WandVektoren[4].Y &&
-                 WandVektoren[0].Y <= WandVektoren[5].Y )
+            if( !(Band_L_A | Band_O_A) && Wandmitten[0].Y <= Wandmitten[1].Y && Wandmitten[0].Y <= Wandmitten[2].Y &&
+                 Wandmitten[0].Y <= Wandmitten[3].Y && Wandmitten[0].Y <= Wandmitten[4].Y &&
+                 Wandmitten[0].Y <= Wandmitten[5].Y )
                 {
-                Wandvektoren[1] = WandVektoren[0];
+                Wandvektoren[1] = Wandmitten[0];
 
                 Band_L_A = true;
                 Band_O_A = true;
 
-                WandVektoren[0].X = WandVektoren[0].Y = WandVektoren[0].Z = int.MaxValue;
-                WandVektoren[1].X = WandVektoren[1].Y = WandVektoren[1].Z = int.MaxValue;
+                Wandmitten[0].X = Wandmitten[0].Y = Wandmitten[0].Z = int.MaxValue;
+                Wandmitten[1].X = Wandmitten[1].Y = Wandmitten[1].Z = int.MaxValue;
                 }
 
-            else if( !(Band_L_A | Band_O_A) && WandVektoren[1].Y <= WandVektoren[0].Y && WandVektoren[1].Y <= WandVektoren[2].Y &&
-                 WandVektoren[1].Y <= WandVektoren[3].Y && WandVektoren[1].Y <= WandVektoren[4].Y &&
-                 WandVektoren[1].Y <= WandVektoren[5].Y )
+            else if( !(Band_L_A | Band_O_A) && Wandmitten[1].Y <= Wandmitten[0].Y && Wandmitten[1].Y <= Wandmitten[2].Y &&
+                 Wandmitten[1].Y <= Wandmitten[3].Y && Wandmitten[1].Y <= Wandmitten[4].Y &&
+                 Wandmitten[1].Y <= Wandmitten[5].Y )
                 {
-                Wandvektoren[1] = WandVektoren[1];
+                Wandvektoren[1] = Wandmitten[1];
 
                 Band_L_A = true;
                 Band_O_A = true;
 
-                WandVektoren[0].X = WandVektoren[0].Y = WandVektoren[0].Z = int.MaxValue;
-                WandVektoren[1].X = WandVektoren[1].Y = WandVektoren[1].Z = int.MaxValue;
+                Wandmitten[0].X = Wandmitten[0].Y = Wandmitten[0].Z = int.MaxValue;
+                Wandmitten[1].X = Wandmitten[1].Y = Wandmitten[1].Z = int.MaxValue;
                 }
 
-            else if( !(Band_R_A | Band_U_A) && WandVektoren[2].Y <= WandVektoren[0].Y && WandVektoren[2].Y <= WandVektoren[1].Y &&
-                 WandVektoren[2].Y <= WandVektoren[3].Y && WandVektoren[2].Y <= WandVektoren[4].Y &&
-                 WandVektoren[2].Y <= WandVektoren[5].Y )
+            else if( !(Band_R_A | Band_U_A) && Wandmitten[2].Y <= Wandmitten[0].Y && Wandmitten[2].Y <= Wandmitten[1].Y &&
+                 Wandmitten[2].Y <= Wandmitten[3].Y && Wandmitten[2].Y <= Wandmitten[4].Y &&
+                 Wandmitten[2].Y <= Wandmitten[5].Y )
 
                 {
-                Wandvektoren[1] = WandVektoren[2];
+                Wandvektoren[1] = Wandmitten[2];
 
                 Band_R_A = true;
                 Band_U_A = true;
 
-                WandVektoren[2].X = WandVektoren[2].Y = WandVektoren[2].Z = int.MaxValue;
-                WandVektoren[3].X = WandVektoren[3].Y = WandVektoren[3].Z = int.MaxValue;
+                Wandmitten[2].X = Wandmitten[2].Y = Wandmitten[2].Z = int.MaxValue;
+                Wandmitten[3].X = Wandmitten[3].Y = Wandmitten[3].Z = int.MaxValue;
                 }
 
-            else if( !(Band_R_A | Band_U_A) && WandVektoren[3].Y <= WandVektoren[0].Y && WandVektoren[3].Y <= WandVektoren[1].Y &&
-                 WandVektoren[3].Y <= WandVektoren[2].Y && WandVektoren[3].Y <= WandVektoren[4].Y &&
-                 WandVektoren[3].Y <= WandVektoren[5].Y )
+            else if( !(Band_R_A | Band_U_A) && Wandmitten[3].Y <= Wandmitten[0].Y && Wandmitten[3].Y <= Wandmitten[1].Y &&
+                 Wandmitten[3].Y <= Wandmitten[2].Y && Wandmitten[3].Y <= Wandmitten[4].Y &&
+                 Wandmitten[3].Y <= Wandmitten[5].Y )
                 {
-                Wandvektoren[1] = WandVektoren[3];
+                Wandvektoren[1] = Wandmitten[3];
 
                 Band_R_A = true;
                 Band_U_A = true;
 
-                WandVektoren[2].X = WandVektoren[2].Y = WandVektoren[2].Z = int.MaxValue;
-                WandVektoren[3].X = WandVektoren[3].Y = WandVektoren[3].Z = int.MaxValue;
+                Wandmitten[2].X = Wandmitten[2].Y = Wandmitten[2].Z = int.MaxValue;
+                Wandmitten[3].X = Wandmitten[3].Y = Wandmitten[3].Z = int.MaxValue;
                 }
 
-            else if( !(Band_V_A | Band_H_A) && WandVektoren[4].Y <= WandVektoren[0].Y && WandVektoren[4].Y <= WandVektoren[1].Y &&
-                 WandVektoren[4].Y <= WandVektoren[2].Y && WandVektoren[4].Y <= WandVektoren[3].Y &&
-                 WandVektoren[4].Y <= WandVektoren[5].Y )
+            else if( !(Band_V_A | Band_H_A) && Wandmitten[4].Y <= Wandmitten[0].Y && Wandmitten[4].Y <= Wandmitten[1].Y &&
+                 Wandmitten[4].Y <= Wandmitten[2].Y && Wandmitten[4].Y <= Wandmitten[3].Y &&
+                 Wandmitten[4].Y <= Wandmitten[5].Y )
                 {
-                Wandvektoren[1] = WandVektoren[4];
+                Wandvektoren[1] = Wandmitten[4];
 
                 Band_V_A = true;
                 Band_H_A = true;
 
-                WandVektoren[4].X = WandVektoren[4].Y = WandVektoren[4].Z = int.MaxValue;
-                WandVektoren[5].X = WandVektoren[5].Y = WandVektoren[5].Z = int.MaxValue;
+                Wandmitten[4].X = Wandmitten[4].Y = Wandmitten[4].Z = int.MaxValue;
+                Wandmitten[5].X = Wandmitten[5].Y = Wandmitten[5].Z = int.MaxValue;
                 }
 
-            else if( !(Band_V_A | Band_H_A) && WandVektoren[5].Y <= WandVektoren[0].Y && WandVektoren[5].Y <= WandVektoren[1].Y &&
-                 WandVektoren[5].Y <= WandVektoren[2].Y && WandVektoren[5].Y <= WandVektoren[3].Y &&
-                 WandVektoren[5].Y <= WandVektoren[4].Y )
+            else if( !(Band_V_A | Band_H_A) && Wandmitten[5].Y <= Wandmitten[0].Y && Wandmitten[5].Y <= Wandmitten[1].Y &&
+                 Wandmitten[5].Y <= Wandmitten[2].Y && Wandmitten[5].Y <= Wandmitten[3].Y &&
+                 Wandmitten[5].Y <= Wandmitten[4].Y )
                 {
-                Wandvektoren[1] = WandVektoren[5];
+                Wandvektoren[1] = Wandmitten[5];
 
                 Band_V_A = true;
                 Band_H_A = true;
 
-                WandVektoren[4].X = WandVektoren[4].Y = WandVektoren[4].Z = int.MaxValue;
-                WandVektoren[5].X = WandVektoren[5].Y = WandVektoren[5].Z = int.MaxValue;
+                Wandmitten[4].X = Wandmitten[4].Y = Wandmitten[4].Z = int.MaxValue;
+                Wandmitten[5].X = Wandmitten[5].Y = Wandmitten[5].Z = int.MaxValue;
                 }
 
             //Wandanordnungsüberprüfung auf der Z-Achse
-            if( !(Band_L_A | Band_O_A) && WandVektoren[0].Z <= WandVektoren[1].Z && WandVektoren[0].Z <= WandVektoren[2].Z &&
-                 WandVektoren[0].Z <= WandVektoren[3].Z && WandVektoren[0].Z <= WandVektoren[4].Z &&
-                 WandVektoren[0].Z <= WandVektoren[5].Z )
+            if( !(Band_L_A | Band_O_A) && Wandmitten[0].Z <= Wandmitten[1].Z && Wandmitten[0].Z <= Wandmitten[2].Z &&
+                 Wandmitten[0].Z <= Wandmitten[3].Z && Wandmitten[0].Z <= Wandmitten[4].Z &&
+                 Wandmitten[0].Z <= Wandmitten[5].Z )
                 {
-                Wandvektoren[2] = WandVektoren[0];
+                Wandvektoren[2] = Wandmitten[0];
                 }
 
-            else if( !(Band_L_A | Band_O_A) && WandVektoren[1].Z <= WandVektoren[0].Z && WandVektoren[1].Z <= WandVektoren[2].Z &&
-                 WandVektoren[1].Z <= WandVektoren[3].Z && WandVektoren[1].Z <= WandVektoren[4].Z &&
-                 WandVektoren[1].Z <= WandVektoren[5].Z )
+            else if( !(Band_L_A | Band_O_A) && Wandmitten[1].Z <= Wandmitten[0].Z && Wandmitten[1].Z <= Wandmitten[2].Z &&
+                 Wandmitten[1].Z <= Wandmitten[3].Z && Wandmitten[1].Z <= Wandmitten[4].Z &&
+                 Wandmitten[1].Z <= Wandmitten[5].Z )
                 {
-                Wandvektoren[2] = WandVektoren[1];
+                Wandvektoren[2] = Wandmitten[1];
                 }
 
-            else if( !(Band_R_A | Band_U_A) && WandVektoren[2].Z <= WandVektoren[0].Z && WandVektoren[2].Z <= WandVektoren[1].Z &&
-                 WandVektoren[2].Z <= WandVektoren[3].Z && WandVektoren[2].Z <= WandVektoren[4].Z &&
-                 WandVektoren[2].Z <= WandVektoren[5].Z )
+            else if( !(Band_R_A | Band_U_A) && Wandmitten[2].Z <= Wandmitten[0].Z && Wandmitten[2].Z <= Wandmitten[1].Z &&
+                 Wandmitten[2].Z <= Wandmitten[3].Z && Wandmitten[2].Z <= Wandmitten[4].Z &&
+                 Wandmitten[2].Z <= Wandmitten[5].Z )
                 {
-                Wandvektoren[2] = WandVektoren[2];
+                Wandvektoren[2] = Wandmitten[2];
                 }
 
-            else if( !(Band_R_A | Band_U_A) && WandVektoren[3].Z <= WandVektoren[0].Z && WandVektoren[3].Z <= WandVektoren[1].Z &&
-                 WandVektoren[3].Z <= WandVektoren[2].Z && WandVektoren[3].Z <= WandVektoren[4].Z &&
-                 WandVektoren[3].Z <= WandVektoren[5].Z )
+            else if( !(Band_R_A | Band_U_A) && Wandmitten[3].Z <= Wandmitten[0].Z && Wandmitten[3].Z <= Wandmitten[1].Z &&
+                 Wandmitten[3].Z <= Wandmitten[2].Z && Wandmitten[3].Z <= Wandmitten[4].Z &&
+                 Wandmitten[3].Z <= Wandmitten[5].Z )
                 {
-                Wandvektoren[2] = WandVektoren[3];
+                Wandvektoren[2] = Wandmitten[3];
                 }
 
-            else if( !(Band_V_A | Band_H_A) && WandVektoren[4].Z <= WandVektoren[0].Z && WandVektoren[4].Z <= WandVektoren[1].Z &&
-                 WandVektoren[4].Z <= WandVektoren[2].Z && WandVektoren[4].Z <= WandVektoren[3].Z &&
-                 WandVektoren[4].Z <= WandVektoren[5].Z )
+            else if( !(Band_V_A | Band_H_A) && Wandmitten[4].Z <= Wandmitten[0].Z && Wandmitten[4].Z <= Wandmitten[1].Z &&
+                 Wandmitten[4].Z <= Wandmitten[2].Z && Wandmitten[4].Z <= Wandmitten[3].Z &&
+                 Wandmitten[4].Z <= Wandmitten[5].Z )
                 {
-                Wandvektoren[2] = WandVektoren[4];
+                Wandvektoren[2] = Wandmitten[4];
                 }
 
-            else if( !(Band_V_A | Band_H_A) && WandVektoren[5].Z <= WandVektoren[0].Z && WandVektoren[5].Z <= WandVektoren[1].Z &&
-                 WandVektoren[5].Z <= WandVektoren[2].Z && WandVektoren[5].Z <= WandVektoren[3].Z &&
-                 WandVektoren[5].Z <= WandVektoren[4].Z )
+            else if( !(Band_V_A | Band_H_A) && Wandmitten[5].Z <= Wandmitten[0].Z && Wandmitten[5].Z <= Wandmitten[1].Z &&
+                 Wandmitten[5].Z <= Wandmitten[2].Z && Wandmitten[5].Z <= Wandmitten[3].Z &&
+                 Wandmitten[5].Z <= Wandmitten[4].Z )
                 {
-                Wandvektoren[2] = WandVektoren[5];
+                Wandvektoren[2] = Wandmitten[5];
                 }
 
             SRWand_links_Normal_v = Wandvektoren[0] - Showraummitte_v;
@@ -979,16 +979,16 @@ namespace PPM
                     BPrj.MdiParent.Visible = false;
                     Thread.Sleep(200);
 
-                    System.Drawing.Point screenBits;
+                    System.Drawing.Point ulClient;
                     System.Drawing.Point ulScreen;
 
                     if( PPMGlobals.Raumrotation )
-                        screenBits = new System.Drawing.Point(ShowraumRect.X + ShowraumRect.Width / 2 - PPMGlobals.Spielfeld_d / 2, ShowraumRect.Y +
+                        ulClient = new System.Drawing.Point(ShowraumRect.X + ShowraumRect.Width / 2 - PPMGlobals.Spielfeld_d / 2, ShowraumRect.Y +
                             ShowraumRect.Height / 2 - PPMGlobals.Spielfeld_d / 2);
                     else
-                        screenBits = new System.Drawing.Point(ShowraumRect.Left, ShowraumRect.Top);
+                        ulClient = new System.Drawing.Point(ShowraumRect.Left, ShowraumRect.Top);
 
-                    ulScreen = BPrj.PointToScreen(screenBits);
+                    ulScreen = BPrj.PointToScreen(ulClient);
                     if( PPMGlobals.Raumrotation )
                         {
                         System.Drawing.Size bitSize = new System.Drawing.Size(PPMGlobals.Spielfeld_d, PPMGlobals.Spielfeld_d);
@@ -1809,7 +1809,7 @@ namespace PPM
             LHilfsvektor.X = LStart_Anf.X - LStart_End.X;
             LHilfsvektor.Y = LStart_Anf.Y - LStart_End.Y;
 
-            PointF v1 = new PointF(LZiel_Anf.X - LZiel_End.X, LZiel_Anf.Y - LZiel_End.Y);
+            PointF LZielvektor = new PointF(LZiel_Anf.X - LZiel_End.X, LZiel_Anf.Y - LZiel_End.Y);
 
             if( LAnzahl.Y > LAnzahl.X )
                 {
@@ -1818,8 +1818,8 @@ namespace PPM
                 else
                     LAbstand_Start.X = 0.0f;
 
-                if( v1.Y != 0 )
-                    LAbstand_Ziel.X = Math.Abs(LAbstand_Ziel.Y * v1.X / v1.Y);
+                if( LZielvektor.Y != 0 )
+                    LAbstand_Ziel.X = Math.Abs(LAbstand_Ziel.Y * LZielvektor.X / LZielvektor.Y);
                 else
                     LAbstand_Ziel.X = 0.0f;
 
@@ -1835,8 +1835,8 @@ namespace PPM
                 else
                     LAbstand_Start.Y = 0;
 
-                if( v1.X != 0 )
-                    LAbstand_Ziel.Y = Math.Abs(LAbstand_Ziel.X * v1.Y / v1.X);
+                if( LZielvektor.X != 0 )
+                    LAbstand_Ziel.Y = Math.Abs(LAbstand_Ziel.X * LZielvektor.Y / LZielvektor.X);
                 else
                     LAbstand_Ziel.Y = 0;
 
@@ -1855,8 +1855,8 @@ namespace PPM
 
             Pen lpen = new Pen(Color.Black, 1);
 
-            int steigung = LAnzahl.Y > LAnzahl.X ? (int)LAnzahl.Y : (int)LAnzahl.X;
-            while( steigung-- > 0 )
+            int Linienanzahl = LAnzahl.Y > LAnzahl.X ? (int)LAnzahl.Y : (int)LAnzahl.X;
+            while( Linienanzahl-- > 0 )
                 {
                 Ausgabegrafik.DrawLine(lpen, LStart_Anf.X, LStart_Anf.Y, LZiel_Anf.X, LZiel_Anf.Y);
                 LStart_Anf.Y = LStart_Anf.Y + LAbstand_Start.Y;
@@ -2018,13 +2018,13 @@ namespace PPM
         void Showraumboden(System.Drawing.Rectangle ShowraumRect, float Raumfaktor, Point3D ZuschauerPos, ref System.Drawing.Rectangle ShowraumBodenRect)
             {
             //Bodenrechtecksberechnung
-            int Kontrollvariable = (int)(ShowraumRect.Height / (Raumfaktor * 0.6f + 1));
-            ShowraumBodenRect.Y = ShowraumRect.Top + ShowraumRect.Height / 2 - Kontrollvariable / 2;
-            ShowraumBodenRect.Height = Kontrollvariable;
+            int Bodenseite = (int)(ShowraumRect.Height / (Raumfaktor * 0.6f + 1));
+            ShowraumBodenRect.Y = ShowraumRect.Top + ShowraumRect.Height / 2 - Bodenseite / 2;
+            ShowraumBodenRect.Height = Bodenseite;
 
-            Kontrollvariable = (int)(ShowraumRect.Width / (Raumfaktor * 0.6f + 1));
-            ShowraumBodenRect.X = ShowraumRect.Left + ShowraumRect.Width / 2 - Kontrollvariable / 2;
-            ShowraumBodenRect.Width = Kontrollvariable;
+            Bodenseite = (int)(ShowraumRect.Width / (Raumfaktor * 0.6f + 1));
+            ShowraumBodenRect.X = ShowraumRect.Left + ShowraumRect.Width / 2 - Bodenseite / 2;
+            ShowraumBodenRect.Width = Bodenseite;
 
             //Zuschauerposition im Bezug zum Showraumrechteck
             ZuschauerPos.X -= ShowraumRect.Left;
@@ -2074,16 +2074,16 @@ namespace PPM
                     BPrj.MdiParent.Visible = false;
                     Thread.Sleep(200);
 
-                    System.Drawing.Point screenBits;
+                    System.Drawing.Point ulClient;
                     System.Drawing.Point ulScreen;
 
                     if( PPMGlobals.Raumrotation )
-                        screenBits = new System.Drawing.Point(ShowraumRect.X + ShowraumRect.Width / 2 - PPMGlobals.Spielfeld_d / 2, ShowraumRect.Y +
+                        ulClient = new System.Drawing.Point(ShowraumRect.X + ShowraumRect.Width / 2 - PPMGlobals.Spielfeld_d / 2, ShowraumRect.Y +
                             ShowraumRect.Height / 2 - PPMGlobals.Spielfeld_d / 2);
                     else
-                        screenBits = new System.Drawing.Point(ShowraumRect.Left, ShowraumRect.Top);
+                        ulClient = new System.Drawing.Point(ShowraumRect.Left, ShowraumRect.Top);
 
-                    ulScreen = BPrj.PointToScreen(screenBits);
+                    ulScreen = BPrj.PointToScreen(ulClient);
                     if( PPMGlobals.Raumrotation )
                         {
                         System.Drawing.Size bitSize = new System.Drawing.Size(PPMGlobals.Spielfeld_d, PPMGlobals.Spielfeld_d);
@@ -2716,7 +2716,7 @@ namespace PPM
             LHilfsvektor.X = LStart_Anf.X - LStart_End.X;
             LHilfsvektor.Y = LStart_Anf.Y - LStart_End.Y;
 
-            PointF v1 = new PointF(LZiel_Anf.X - LZiel_End.X, LZiel_Anf.Y - LZiel_End.Y);
+            PointF LZielvektor = new PointF(LZiel_Anf.X - LZiel_End.X, LZiel_Anf.Y - LZiel_End.Y);
 
             if( LAnzahl.Y > LAnzahl.X )
                 {
@@ -2725,8 +2725,8 @@ namespace PPM
                 else
                     LAbstand_Start.X = 0.0f;
 
-                if( v1.Y != 0 )
-                    LAbstand_Ziel.X = Math.Abs(LAbstand_Ziel.Y * v1.X / v1.Y);
+                if( LZielvektor.Y != 0 )
+                    LAbstand_Ziel.X = Math.Abs(LAbstand_Ziel.Y * LZielvektor.X / LZielvektor.Y);
                 else
                     LAbstand_Ziel.X = 0.0f;
 
@@ -2742,8 +2742,8 @@ namespace PPM
                 else
                     LAbstand_Start.Y = 0;
 
-                if( v1.X != 0 )
-                    LAbstand_Ziel.Y = Math.Abs(LAbstand_Ziel.X * v1.Y / v1.X);
+                if( LZielvektor.X != 0 )
+                    LAbstand_Ziel.Y = Math.Abs(LAbstand_Ziel.X * LZielvektor.Y / LZielvektor.X);
                 else
                     LAbstand_Ziel.Y = 0;
 
@@ -2762,8 +2762,8 @@ namespace PPM
 
             Pen lpen = new Pen(Color.Black, 1);
 
-            int steigung = LAnzahl.Y > LAnzahl.X ? (int)LAnzahl.Y : (int)LAnzahl.X;
-            while( steigung-- > 0 )
+            int Linienanzahl = LAnzahl.Y > LAnzahl.X ? (int)LAnzahl.Y : (int)LAnzahl.X;
+            while( Linienanzahl-- > 0 )
                 {
                 HintergrundGrafik.DrawLine(lpen, LStart_Anf.X, LStart_Anf.Y, LZiel_Anf.X, LZiel_Anf.Y);
                 LStart_Anf.Y = LStart_Anf.Y + LAbstand_Start.Y;
