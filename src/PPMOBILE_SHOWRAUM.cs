@@ -773,7 +773,6 @@ namespace PPM
         void Polygon_Position(ref PointF3D Polygon_v)
             {
             float pz;
-            float ew;
             PointF3D w, f;
 
             //Positionsberechnung
@@ -991,8 +990,7 @@ namespace PPM
                     ulScreen = BPrj.PointToScreen(ulClient);
                     if( PPMGlobals.Raumrotation )
                         {
-                        System.Drawing.Size bitSize = new System.Drawing.Size(PPMGlobals.Spielfeld_d, PPMGlobals.Spielfeld_d);
-                        DesktopGrafik.CopyFromScreen(ulScreen, System.Drawing.Point.Empty, bitSize);
+                        DesktopGrafik.CopyFromScreen(ulScreen, System.Drawing.Point.Empty, new System.Drawing.Size(PPMGlobals.Spielfeld_d, PPMGlobals.Spielfeld_d));
                         }
                     else
                         DesktopGrafik.CopyFromScreen(ulScreen, System.Drawing.Point.Empty, ShowraumRect.Size);
@@ -1513,8 +1511,7 @@ namespace PPM
                                     Color Co_Farbe = Zentralfarbe;
                                     Diffuse_Reflexion(ref Co_Farbe, Raumfaktor);
                                     pBrush.CenterColor = Co_Farbe;
-                                    Color[] SrColors = (Color[])SurroundColor.Clone();
-                                    pBrush.SurroundColors = SrColors;
+                                    pBrush.SurroundColors = (Color[])SurroundColor.Clone();
 
                                     Ausgabegrafik.FillPolygon(pBrush, Plg_Points);
                                     }
@@ -1537,8 +1534,7 @@ namespace PPM
                                     Color Co_Farbe = SurroundColor[0];
                                     Diffuse_Reflexion(ref Co_Farbe, Raumfaktor);
                                     pBrush.CenterColor = Co_Farbe;
-                                    Color[] SrColors = (Color[])SurroundColor.Clone();
-                                    pBrush.SurroundColors = SrColors;
+                                    pBrush.SurroundColors = (Color[])SurroundColor.Clone();
                                     pBrush.SetBlendTriangularShape(0.4f, 0.6f);
 
                                     Ausgabegrafik.FillPolygon(pBrush, Plg_Points);
@@ -1563,8 +1559,7 @@ namespace PPM
                                     Color Co_Farbe = Zentralfarbe;
                                     Diffuse_Reflexion(ref Co_Farbe, Raumfaktor);
                                     pBrush.CenterColor = Co_Farbe;
-                                    Color[] SrColors = (Color[])SurroundColor.Clone();
-                                    pBrush.SurroundColors = SrColors;
+                                    pBrush.SurroundColors = (Color[])SurroundColor.Clone();
 
                                     Ausgabegrafik.FillPolygon(pBrush, Plg_Points);
                                     }
@@ -1592,8 +1587,7 @@ namespace PPM
 
                                     ColorBlend colorBlend = new ColorBlend();
                                     colorBlend.Colors = SrColors;
-                                    float[] positions = { 0.0f, 0.3f, 0.7f, 1.0f };
-                                    colorBlend.Positions = positions;
+                                    colorBlend.Positions = new float[] { 0.0f, 0.3f, 0.7f, 1.0f };
                                     pBrush.InterpolationColors = colorBlend;
                                     Ausgabegrafik.FillPolygon(pBrush, Plg_Points);
                                     }
@@ -1619,8 +1613,7 @@ namespace PPM
                                     pBrush.CenterColor = Co_Farbe;
                                     pBrush.CenterPoint = new PointF(RaumbodenPlg[0].X + (RaumbodenPlg[1].X - RaumbodenPlg[0].X) / 2,
                                         RaumbodenPlg[0].Y + (RaumbodenPlg[1].Y - RaumbodenPlg[0].Y) / 2);
-                                    Color[] SrColors = (Color[])SurroundColor.Clone();
-                                    pBrush.SurroundColors = SrColors;
+                                    pBrush.SurroundColors = (Color[])SurroundColor.Clone();
 
                                     Ausgabegrafik.FillPolygon(pBrush, Plg_Points);
                                     }
@@ -1649,8 +1642,7 @@ namespace PPM
                                         pBrush.CenterColor = Co_Farbe;
                                         pBrush.CenterPoint = new PointF(ShowraumPlg[0].X + (ShowraumPlg[1].X - ShowraumPlg[0].X) / 2,
                                             ShowraumPlg[0].Y + (ShowraumPlg[1].Y - ShowraumPlg[0].Y) / 2);
-                                        Color[] SrColors = (Color[])SurroundColor.Clone();
-                                        pBrush.SurroundColors = SrColors;
+                                        pBrush.SurroundColors = (Color[])SurroundColor.Clone();
 
                                         Ausgabegrafik.FillPolygon(pBrush, Plg_Points);
                                         }
@@ -2086,8 +2078,7 @@ namespace PPM
                     ulScreen = BPrj.PointToScreen(ulClient);
                     if( PPMGlobals.Raumrotation )
                         {
-                        System.Drawing.Size bitSize = new System.Drawing.Size(PPMGlobals.Spielfeld_d, PPMGlobals.Spielfeld_d);
-                        DesktopGrafik.CopyFromScreen(ulScreen, System.Drawing.Point.Empty, bitSize);
+                        DesktopGrafik.CopyFromScreen(ulScreen, System.Drawing.Point.Empty, new System.Drawing.Size(PPMGlobals.Spielfeld_d, PPMGlobals.Spielfeld_d));
                         }
                     else
                         DesktopGrafik.CopyFromScreen(ulScreen, System.Drawing.Point.Empty, ShowraumRect.Size);
@@ -2504,8 +2495,7 @@ namespace PPM
 
                         ColorBlend colorBlend = new ColorBlend();
                         colorBlend.Colors = SrColors;
-                        float[] positions = { 0.0f, 0.3f, 0.7f, 1.0f };
-                        colorBlend.Positions = positions;
+                        colorBlend.Positions = new float[] { 0.0f, 0.3f, 0.7f, 1.0f };
                         pBrush.InterpolationColors = colorBlend;
                         HintergrundGrafik.FillPolygon(pBrush, Plg_Points);
                         }
@@ -2526,8 +2516,7 @@ namespace PPM
                         Color Co_Farbe = SurroundColor[0];
                         Diffuse_Reflexion(ref Co_Farbe, Raumfaktor);
                         pBrush.CenterColor = Co_Farbe;
-                        Color[] SrColors = (Color[])SurroundColor.Clone();
-                        pBrush.SurroundColors = SrColors;
+                        pBrush.SurroundColors = (Color[])SurroundColor.Clone();
                         pBrush.SetBlendTriangularShape(0.4f, 0.6f);
 
                         HintergrundGrafik.FillPolygon(pBrush, Plg_Points);
@@ -2551,8 +2540,7 @@ namespace PPM
                         Color Co_Farbe = Zentralfarbe;
                         Diffuse_Reflexion(ref Co_Farbe, Raumfaktor);
                         pBrush.CenterColor = Co_Farbe;
-                        Color[] SrColors = (Color[])SurroundColor.Clone();
-                        pBrush.SurroundColors = SrColors;
+                        pBrush.SurroundColors = (Color[])SurroundColor.Clone();
 
                         HintergrundGrafik.FillPolygon(pBrush, Plg_Points);
                         }
@@ -2575,8 +2563,7 @@ namespace PPM
                         Color Co_Farbe = Zentralfarbe;
                         Diffuse_Reflexion(ref Co_Farbe, Raumfaktor);
                         pBrush.CenterColor = Co_Farbe;
-                        Color[] SrColors = (Color[])SurroundColor.Clone();
-                        pBrush.SurroundColors = SrColors;
+                        pBrush.SurroundColors = (Color[])SurroundColor.Clone();
 
                         HintergrundGrafik.FillPolygon(pBrush, Plg_Points);
                         }
@@ -2600,8 +2587,7 @@ namespace PPM
                         pBrush.CenterColor = Co_Farbe;
                         pBrush.CenterPoint = new PointF(RaumbodenPlg[0].X + (RaumbodenPlg[1].X - RaumbodenPlg[0].X) / 2,
                             RaumbodenPlg[0].Y + (RaumbodenPlg[1].Y - RaumbodenPlg[0].Y) / 2);
-                        Color[] SrColors = (Color[])SurroundColor.Clone();
-                        pBrush.SurroundColors = SrColors;
+                        pBrush.SurroundColors = (Color[])SurroundColor.Clone();
 
                         HintergrundGrafik.FillPolygon(pBrush, Plg_Points);
                         }
