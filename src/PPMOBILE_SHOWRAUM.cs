@@ -204,7 +204,7 @@ namespace PPM
 
             if( PPMGlobals.Raumumdrehungen == 0 && PPMGlobals.Positionsmodus != 4 ) return;
 
-            Drehgeschw = PPMGlobals.Raumumdrehungen * (2 * 3.1416f) * 0.125f;
+            Drehgeschw = PPMGlobals.Raumumdrehungen * (2 * 3.1416f) * PPMOBILE_GLOBALS.SHOWRAUM_U_PRO_S;
 
             float WGeschwindigkeit = 0f;
             if( PPMGlobals.Positionsmodus == 4 )
@@ -776,7 +776,7 @@ namespace PPM
             PointF3D w, f;
 
             //Positionsberechnung
-            pz = Polygon_v.Z * PPMGlobals.Raumfaktor.Z / PPMGlobals.SrD.Raumtiefe_dynamisch.Y * 0.6f + 1;
+            pz = Polygon_v.Z * PPMGlobals.Raumfaktor.Z / PPMGlobals.SrD.Raumtiefe_dynamisch.Y * PPMOBILE_GLOBALS.GRAFIKFAKTOR + 1;
             w = default;
 
             f = Polygon_v - PPMGlobals.Raummitte;
@@ -2010,11 +2010,11 @@ namespace PPM
         void Showraumboden(System.Drawing.Rectangle ShowraumRect, float Raumfaktor, Point3D ZuschauerPos, ref System.Drawing.Rectangle ShowraumBodenRect)
             {
             //Bodenrechtecksberechnung
-            int Bodenseite = (int)(ShowraumRect.Height / (Raumfaktor * 0.6f + 1));
+            int Bodenseite = (int)(ShowraumRect.Height / (Raumfaktor * PPMOBILE_GLOBALS.GRAFIKFAKTOR + 1));
             ShowraumBodenRect.Y = ShowraumRect.Top + ShowraumRect.Height / 2 - Bodenseite / 2;
             ShowraumBodenRect.Height = Bodenseite;
 
-            Bodenseite = (int)(ShowraumRect.Width / (Raumfaktor * 0.6f + 1));
+            Bodenseite = (int)(ShowraumRect.Width / (Raumfaktor * PPMOBILE_GLOBALS.GRAFIKFAKTOR + 1));
             ShowraumBodenRect.X = ShowraumRect.Left + ShowraumRect.Width / 2 - Bodenseite / 2;
             ShowraumBodenRect.Width = Bodenseite;
 
