@@ -16,7 +16,7 @@ namespace PPM
         readonly BASIS_GLOBALS BGlobals;
         readonly PPMOBILE_GLOBALS PPMGlobals;
         bool[] Aussenansicht;
-        bool Showraum_Polygonwerte;
+        bool Boden_hinten;
 
         Bitmap HintergrundBitmap;
         Graphics HintergrundGrafik;
@@ -124,7 +124,7 @@ namespace PPM
                 HintergrundGrafik = Graphics.FromImage(HintergrundBitmap);
                 Raumfaktorfloat = (float)(PPMGlobals.SrD.ShowraumTiefe.Y * PPMGlobals.Raumfaktor.Z) / PPMGlobals.SrD.Raumtiefe_dynamisch.Y;
 
-                if( !Showraum_Polygonwerte )
+                if( !Boden_hinten )
                     {
                     //Inverse Farberzeugung
                     if( Raumfaktorfloat > 1 )
@@ -204,7 +204,7 @@ namespace PPM
 
             if( PPMGlobals.Raumumdrehungen == 0 && PPMGlobals.Positionsmodus != 4 ) return;
 
-            Drehgeschw = PPMGlobals.Raumumdrehungen * (2 * 3.1416f) * 0.125f;
+            Drehgeschw = PPMGlobals.Raumumdrehungen * (2 * 3.1416f) * PPMOBILE_GLOBALS.SHOWRAUM_U_PRO_S;
 
             float WGeschwindigkeit = 0f;
             if( PPMGlobals.Positionsmodus == 4 )
@@ -447,11 +447,11 @@ namespace PPM
 
             if( Polygon_MaxWert(ShowraumbodenPlg).Z > ShowraumPlgMax_v.Z )
                 {
-                Showraum_Polygonwerte = true;
+                Boden_hinten = true;
                 }
             else
                 {
-                Showraum_Polygonwerte = false;
+                Boden_hinten = false;
                 }
 
             //MinWert für alle 8 Punkte
@@ -477,229 +477,229 @@ namespace PPM
             ref float SRWand_oben_v_Betrag, ref float SRWand_vorne_v_Betrag)
             {
             //Berechnung der Wand-Raummitte-Vektoren
-            PointF3D[] WandVektoren = new PointF3D[6];
+            PointF3D[] Wandmitten = new PointF3D[6];
             bool Band_L_A = false, Band_O_A = false;
             bool Band_R_A = false, Band_U_A = false;
             bool Band_V_A = false, Band_H_A = false;
 
-            WandVektoren[0].X = ShowraumPlg[0].X + (ShowraumbodenPlg[3].X - ShowraumPlg[0].X) / 2;
-            WandVektoren[0].Y = ShowraumPlg[0].Y + (ShowraumbodenPlg[3].Y - ShowraumPlg[0].Y) / 2;
-            WandVektoren[0].Z = ShowraumPlg[0].Z + (ShowraumbodenPlg[3].Z - ShowraumPlg[0].Z) / 2;
+            Wandmitten[0].X = ShowraumPlg[0].X + (ShowraumbodenPlg[3].X - ShowraumPlg[0].X) / 2;
+            Wandmitten[0].Y = ShowraumPlg[0].Y + (ShowraumbodenPlg[3].Y - ShowraumPlg[0].Y) / 2;
+            Wandmitten[0].Z = ShowraumPlg[0].Z + (ShowraumbodenPlg[3].Z - ShowraumPlg[0].Z) / 2;
 
-            WandVektoren[1].X = ShowraumPlg[1].X + (ShowraumbodenPlg[2].X - ShowraumPlg[1].X) / 2;
-            WandVektoren[1].Y = ShowraumPlg[1].Y + (ShowraumbodenPlg[2].Y - ShowraumPlg[1].Y) / 2;
-            WandVektoren[1].Z = ShowraumPlg[1].Z + (ShowraumbodenPlg[2].Z - ShowraumPlg[1].Z) / 2;
+            Wandmitten[1].X = ShowraumPlg[1].X + (ShowraumbodenPlg[2].X - ShowraumPlg[1].X) / 2;
+            Wandmitten[1].Y = ShowraumPlg[1].Y + (ShowraumbodenPlg[2].Y - ShowraumPlg[1].Y) / 2;
+            Wandmitten[1].Z = ShowraumPlg[1].Z + (ShowraumbodenPlg[2].Z - ShowraumPlg[1].Z) / 2;
 
-            WandVektoren[2].X = ShowraumPlg[0].X + (ShowraumbodenPlg[1].X - ShowraumPlg[0].X) / 2;
-            WandVektoren[2].Y = ShowraumPlg[0].Y + (ShowraumbodenPlg[1].Y - ShowraumPlg[0].Y) / 2;
-            WandVektoren[2].Z = ShowraumPlg[0].Z + (ShowraumbodenPlg[1].Z - ShowraumPlg[0].Z) / 2;
+            Wandmitten[2].X = ShowraumPlg[0].X + (ShowraumbodenPlg[1].X - ShowraumPlg[0].X) / 2;
+            Wandmitten[2].Y = ShowraumPlg[0].Y + (ShowraumbodenPlg[1].Y - ShowraumPlg[0].Y) / 2;
+            Wandmitten[2].Z = ShowraumPlg[0].Z + (ShowraumbodenPlg[1].Z - ShowraumPlg[0].Z) / 2;
 
-            WandVektoren[3].X = ShowraumPlg[3].X + (ShowraumbodenPlg[2].X - ShowraumPlg[3].X) / 2;
-            WandVektoren[3].Y = ShowraumPlg[3].Y + (ShowraumbodenPlg[2].Y - ShowraumPlg[3].Y) / 2;
-            WandVektoren[3].Z = ShowraumPlg[3].Z + (ShowraumbodenPlg[2].Z - ShowraumPlg[3].Z) / 2;
+            Wandmitten[3].X = ShowraumPlg[3].X + (ShowraumbodenPlg[2].X - ShowraumPlg[3].X) / 2;
+            Wandmitten[3].Y = ShowraumPlg[3].Y + (ShowraumbodenPlg[2].Y - ShowraumPlg[3].Y) / 2;
+            Wandmitten[3].Z = ShowraumPlg[3].Z + (ShowraumbodenPlg[2].Z - ShowraumPlg[3].Z) / 2;
 
-            WandVektoren[4].X = ShowraumPlg[0].X + (ShowraumPlg[2].X - ShowraumPlg[0].X) / 2;
-            WandVektoren[4].Y = ShowraumPlg[0].Y + (ShowraumPlg[2].Y - ShowraumPlg[0].Y) / 2;
-            WandVektoren[4].Z = ShowraumPlg[0].Z + (ShowraumPlg[2].Z - ShowraumPlg[0].Z) / 2;
+            Wandmitten[4].X = ShowraumPlg[0].X + (ShowraumPlg[2].X - ShowraumPlg[0].X) / 2;
+            Wandmitten[4].Y = ShowraumPlg[0].Y + (ShowraumPlg[2].Y - ShowraumPlg[0].Y) / 2;
+            Wandmitten[4].Z = ShowraumPlg[0].Z + (ShowraumPlg[2].Z - ShowraumPlg[0].Z) / 2;
 
-            WandVektoren[5].X = ShowraumbodenPlg[0].X + (ShowraumbodenPlg[2].X - ShowraumbodenPlg[0].X) / 2;
-            WandVektoren[5].Y = ShowraumbodenPlg[0].Y + (ShowraumbodenPlg[2].Y - ShowraumbodenPlg[0].Y) / 2;
-            WandVektoren[5].Z = ShowraumbodenPlg[0].Z + (ShowraumbodenPlg[2].Z - ShowraumbodenPlg[0].Z) / 2;
+            Wandmitten[5].X = ShowraumbodenPlg[0].X + (ShowraumbodenPlg[2].X - ShowraumbodenPlg[0].X) / 2;
+            Wandmitten[5].Y = ShowraumbodenPlg[0].Y + (ShowraumbodenPlg[2].Y - ShowraumbodenPlg[0].Y) / 2;
+            Wandmitten[5].Z = ShowraumbodenPlg[0].Z + (ShowraumbodenPlg[2].Z - ShowraumbodenPlg[0].Z) / 2;
 
             //Wandanordnungsüberprüfung auf der X-Achse
-            if( WandVektoren[0].X <= WandVektoren[1].X && WandVektoren[0].X <= WandVektoren[2].X &&
-                 WandVektoren[0].X <= WandVektoren[3].X && WandVektoren[0].X <= WandVektoren[4].X &&
-                 WandVektoren[0].X <= WandVektoren[5].X )
+            if( Wandmitten[0].X <= Wandmitten[1].X && Wandmitten[0].X <= Wandmitten[2].X &&
+                 Wandmitten[0].X <= Wandmitten[3].X && Wandmitten[0].X <= Wandmitten[4].X &&
+                 Wandmitten[0].X <= Wandmitten[5].X )
                 {
-                Wandvektoren[0] = WandVektoren[0];
+                Wandvektoren[0] = Wandmitten[0];
                 Band_L_A = true;
                 Band_O_A = true;
 
-                WandVektoren[0].X = WandVektoren[0].Y = WandVektoren[0].Z = int.MaxValue;
-                WandVektoren[1].X = WandVektoren[1].Y = WandVektoren[1].Z = int.MaxValue;
+                Wandmitten[0].X = Wandmitten[0].Y = Wandmitten[0].Z = int.MaxValue;
+                Wandmitten[1].X = Wandmitten[1].Y = Wandmitten[1].Z = int.MaxValue;
                 }
 
-            else if( WandVektoren[1].X <= WandVektoren[0].X && WandVektoren[1].X <= WandVektoren[2].X &&
-                 WandVektoren[1].X <= WandVektoren[3].X && WandVektoren[1].X <= WandVektoren[4].X &&
-                 WandVektoren[1].X <= WandVektoren[5].X )
+            else if( Wandmitten[1].X <= Wandmitten[0].X && Wandmitten[1].X <= Wandmitten[2].X &&
+                 Wandmitten[1].X <= Wandmitten[3].X && Wandmitten[1].X <= Wandmitten[4].X &&
+                 Wandmitten[1].X <= Wandmitten[5].X )
                 {
-                Wandvektoren[0] = WandVektoren[1];
+                Wandvektoren[0] = Wandmitten[1];
                 Band_L_A = true;
                 Band_O_A = true;
 
-                WandVektoren[0].X = WandVektoren[0].Y = WandVektoren[0].Z = int.MaxValue;
-                WandVektoren[1].X = WandVektoren[1].Y = WandVektoren[1].Z = int.MaxValue;
+                Wandmitten[0].X = Wandmitten[0].Y = Wandmitten[0].Z = int.MaxValue;
+                Wandmitten[1].X = Wandmitten[1].Y = Wandmitten[1].Z = int.MaxValue;
                 }
 
-            else if( WandVektoren[2].X <= WandVektoren[0].X &&
-                 WandVektoren[2].X <= WandVektoren[1].X && WandVektoren[2].X <= WandVektoren[3].X &&
-                 WandVektoren[2].X <= WandVektoren[4].X && WandVektoren[2].X <= WandVektoren[5].X )
+            else if( Wandmitten[2].X <= Wandmitten[0].X &&
+                 Wandmitten[2].X <= Wandmitten[1].X && Wandmitten[2].X <= Wandmitten[3].X &&
+                 Wandmitten[2].X <= Wandmitten[4].X && Wandmitten[2].X <= Wandmitten[5].X )
                 {
-                Wandvektoren[0] = WandVektoren[2];
+                Wandvektoren[0] = Wandmitten[2];
                 Band_R_A = true;
                 Band_U_A = true;
 
-                WandVektoren[2].X = WandVektoren[2].Y = WandVektoren[2].Z = int.MaxValue;
-                WandVektoren[3].X = WandVektoren[3].Y = WandVektoren[3].Z = int.MaxValue;
+                Wandmitten[2].X = Wandmitten[2].Y = Wandmitten[2].Z = int.MaxValue;
+                Wandmitten[3].X = Wandmitten[3].Y = Wandmitten[3].Z = int.MaxValue;
                 }
 
-            else if( WandVektoren[3].X <= WandVektoren[0].X &&
-                 WandVektoren[3].X <= WandVektoren[1].X && WandVektoren[3].X <= WandVektoren[2].X &&
-                 WandVektoren[3].X <= WandVektoren[4].X && WandVektoren[3].X <= WandVektoren[5].X )
+            else if( Wandmitten[3].X <= Wandmitten[0].X &&
+                 Wandmitten[3].X <= Wandmitten[1].X && Wandmitten[3].X <= Wandmitten[2].X &&
+                 Wandmitten[3].X <= Wandmitten[4].X && Wandmitten[3].X <= Wandmitten[5].X )
                 {
-                Wandvektoren[0] = WandVektoren[3];
+                Wandvektoren[0] = Wandmitten[3];
                 Band_R_A = true;
                 Band_U_A = true;
 
-                WandVektoren[2].X = WandVektoren[2].Y = WandVektoren[2].Z = int.MaxValue;
-                WandVektoren[3].X = WandVektoren[3].Y = WandVektoren[3].Z = int.MaxValue;
+                Wandmitten[2].X = Wandmitten[2].Y = Wandmitten[2].Z = int.MaxValue;
+                Wandmitten[3].X = Wandmitten[3].Y = Wandmitten[3].Z = int.MaxValue;
                 }
 
-            else if( WandVektoren[4].X <= WandVektoren[0].X &&
-                 WandVektoren[4].X <= WandVektoren[1].X && WandVektoren[4].X <= WandVektoren[2].X &&
-                 WandVektoren[4].X <= WandVektoren[3].X && WandVektoren[4].X <= WandVektoren[5].X )
+            else if( Wandmitten[4].X <= Wandmitten[0].X &&
+                 Wandmitten[4].X <= Wandmitten[1].X && Wandmitten[4].X <= Wandmitten[2].X &&
+                 Wandmitten[4].X <= Wandmitten[3].X && Wandmitten[4].X <= Wandmitten[5].X )
                 {
-                Wandvektoren[0] = WandVektoren[4];
+                Wandvektoren[0] = Wandmitten[4];
                 Band_V_A = true;
                 Band_H_A = true;
 
-                WandVektoren[4].X = WandVektoren[4].Y = WandVektoren[4].Z = int.MaxValue;
-                WandVektoren[5].X = WandVektoren[5].Y = WandVektoren[5].Z = int.MaxValue;
+                Wandmitten[4].X = Wandmitten[4].Y = Wandmitten[4].Z = int.MaxValue;
+                Wandmitten[5].X = Wandmitten[5].Y = Wandmitten[5].Z = int.MaxValue;
                 }
 
-            else if( WandVektoren[5].X <= WandVektoren[0].X &&
-                 WandVektoren[5].X <= WandVektoren[1].X && WandVektoren[5].X <= WandVektoren[2].X &&
-                 WandVektoren[5].X <= WandVektoren[3].X && WandVektoren[5].X <= WandVektoren[4].X )
+            else if( Wandmitten[5].X <= Wandmitten[0].X &&
+                 Wandmitten[5].X <= Wandmitten[1].X && Wandmitten[5].X <= Wandmitten[2].X &&
+                 Wandmitten[5].X <= Wandmitten[3].X && Wandmitten[5].X <= Wandmitten[4].X )
                 {
-                Wandvektoren[0] = WandVektoren[5];
+                Wandvektoren[0] = Wandmitten[5];
                 Band_V_A = true;
                 Band_H_A = true;
 
-                WandVektoren[4].X = WandVektoren[4].Y = WandVektoren[4].Z = int.MaxValue;
-                WandVektoren[5].X = WandVektoren[5].Y = WandVektoren[5].Z = int.MaxValue;
+                Wandmitten[4].X = Wandmitten[4].Y = Wandmitten[4].Z = int.MaxValue;
+                Wandmitten[5].X = Wandmitten[5].Y = Wandmitten[5].Z = int.MaxValue;
                 }
 
             //Wandanordnungsüberprüfung auf der Y-Achse
-            if( !(Band_L_A | Band_O_A) && WandVektoren[0].Y <= WandVektoren[1].Y && WandVektoren[0].Y <= WandVektoren[2].Y &&
-                 WandVektoren[0].Y <= WandVektoren[3].Y && WandVektoren[0].Y <= WandVektoren[4].Y &&
-                 WandVektoren[0].Y <= WandVektoren[5].Y )
+            if( !(Band_L_A | Band_O_A) && Wandmitten[0].Y <= Wandmitten[1].Y && Wandmitten[0].Y <= Wandmitten[2].Y &&
+                 Wandmitten[0].Y <= Wandmitten[3].Y && Wandmitten[0].Y <= Wandmitten[4].Y &&
+                 Wandmitten[0].Y <= Wandmitten[5].Y )
                 {
-                Wandvektoren[1] = WandVektoren[0];
+                Wandvektoren[1] = Wandmitten[0];
 
                 Band_L_A = true;
                 Band_O_A = true;
 
-                WandVektoren[0].X = WandVektoren[0].Y = WandVektoren[0].Z = int.MaxValue;
-                WandVektoren[1].X = WandVektoren[1].Y = WandVektoren[1].Z = int.MaxValue;
+                Wandmitten[0].X = Wandmitten[0].Y = Wandmitten[0].Z = int.MaxValue;
+                Wandmitten[1].X = Wandmitten[1].Y = Wandmitten[1].Z = int.MaxValue;
                 }
 
-            else if( !(Band_L_A | Band_O_A) && WandVektoren[1].Y <= WandVektoren[0].Y && WandVektoren[1].Y <= WandVektoren[2].Y &&
-                 WandVektoren[1].Y <= WandVektoren[3].Y && WandVektoren[1].Y <= WandVektoren[4].Y &&
-                 WandVektoren[1].Y <= WandVektoren[5].Y )
+            else if( !(Band_L_A | Band_O_A) && Wandmitten[1].Y <= Wandmitten[0].Y && Wandmitten[1].Y <= Wandmitten[2].Y &&
+                 Wandmitten[1].Y <= Wandmitten[3].Y && Wandmitten[1].Y <= Wandmitten[4].Y &&
+                 Wandmitten[1].Y <= Wandmitten[5].Y )
                 {
-                Wandvektoren[1] = WandVektoren[1];
+                Wandvektoren[1] = Wandmitten[1];
 
                 Band_L_A = true;
                 Band_O_A = true;
 
-                WandVektoren[0].X = WandVektoren[0].Y = WandVektoren[0].Z = int.MaxValue;
-                WandVektoren[1].X = WandVektoren[1].Y = WandVektoren[1].Z = int.MaxValue;
+                Wandmitten[0].X = Wandmitten[0].Y = Wandmitten[0].Z = int.MaxValue;
+                Wandmitten[1].X = Wandmitten[1].Y = Wandmitten[1].Z = int.MaxValue;
                 }
 
-            else if( !(Band_R_A | Band_U_A) && WandVektoren[2].Y <= WandVektoren[0].Y && WandVektoren[2].Y <= WandVektoren[1].Y &&
-                 WandVektoren[2].Y <= WandVektoren[3].Y && WandVektoren[2].Y <= WandVektoren[4].Y &&
-                 WandVektoren[2].Y <= WandVektoren[5].Y )
+            else if( !(Band_R_A | Band_U_A) && Wandmitten[2].Y <= Wandmitten[0].Y && Wandmitten[2].Y <= Wandmitten[1].Y &&
+                 Wandmitten[2].Y <= Wandmitten[3].Y && Wandmitten[2].Y <= Wandmitten[4].Y &&
+                 Wandmitten[2].Y <= Wandmitten[5].Y )
 
                 {
-                Wandvektoren[1] = WandVektoren[2];
+                Wandvektoren[1] = Wandmitten[2];
 
                 Band_R_A = true;
                 Band_U_A = true;
 
-                WandVektoren[2].X = WandVektoren[2].Y = WandVektoren[2].Z = int.MaxValue;
-                WandVektoren[3].X = WandVektoren[3].Y = WandVektoren[3].Z = int.MaxValue;
+                Wandmitten[2].X = Wandmitten[2].Y = Wandmitten[2].Z = int.MaxValue;
+                Wandmitten[3].X = Wandmitten[3].Y = Wandmitten[3].Z = int.MaxValue;
                 }
 
-            else if( !(Band_R_A | Band_U_A) && WandVektoren[3].Y <= WandVektoren[0].Y && WandVektoren[3].Y <= WandVektoren[1].Y &&
-                 WandVektoren[3].Y <= WandVektoren[2].Y && WandVektoren[3].Y <= WandVektoren[4].Y &&
-                 WandVektoren[3].Y <= WandVektoren[5].Y )
+            else if( !(Band_R_A | Band_U_A) && Wandmitten[3].Y <= Wandmitten[0].Y && Wandmitten[3].Y <= Wandmitten[1].Y &&
+                 Wandmitten[3].Y <= Wandmitten[2].Y && Wandmitten[3].Y <= Wandmitten[4].Y &&
+                 Wandmitten[3].Y <= Wandmitten[5].Y )
                 {
-                Wandvektoren[1] = WandVektoren[3];
+                Wandvektoren[1] = Wandmitten[3];
 
                 Band_R_A = true;
                 Band_U_A = true;
 
-                WandVektoren[2].X = WandVektoren[2].Y = WandVektoren[2].Z = int.MaxValue;
-                WandVektoren[3].X = WandVektoren[3].Y = WandVektoren[3].Z = int.MaxValue;
+                Wandmitten[2].X = Wandmitten[2].Y = Wandmitten[2].Z = int.MaxValue;
+                Wandmitten[3].X = Wandmitten[3].Y = Wandmitten[3].Z = int.MaxValue;
                 }
 
-            else if( !(Band_V_A | Band_H_A) && WandVektoren[4].Y <= WandVektoren[0].Y && WandVektoren[4].Y <= WandVektoren[1].Y &&
-                 WandVektoren[4].Y <= WandVektoren[2].Y && WandVektoren[4].Y <= WandVektoren[3].Y &&
-                 WandVektoren[4].Y <= WandVektoren[5].Y )
+            else if( !(Band_V_A | Band_H_A) && Wandmitten[4].Y <= Wandmitten[0].Y && Wandmitten[4].Y <= Wandmitten[1].Y &&
+                 Wandmitten[4].Y <= Wandmitten[2].Y && Wandmitten[4].Y <= Wandmitten[3].Y &&
+                 Wandmitten[4].Y <= Wandmitten[5].Y )
                 {
-                Wandvektoren[1] = WandVektoren[4];
+                Wandvektoren[1] = Wandmitten[4];
 
                 Band_V_A = true;
                 Band_H_A = true;
 
-                WandVektoren[4].X = WandVektoren[4].Y = WandVektoren[4].Z = int.MaxValue;
-                WandVektoren[5].X = WandVektoren[5].Y = WandVektoren[5].Z = int.MaxValue;
+                Wandmitten[4].X = Wandmitten[4].Y = Wandmitten[4].Z = int.MaxValue;
+                Wandmitten[5].X = Wandmitten[5].Y = Wandmitten[5].Z = int.MaxValue;
                 }
 
-            else if( !(Band_V_A | Band_H_A) && WandVektoren[5].Y <= WandVektoren[0].Y && WandVektoren[5].Y <= WandVektoren[1].Y &&
-                 WandVektoren[5].Y <= WandVektoren[2].Y && WandVektoren[5].Y <= WandVektoren[3].Y &&
-                 WandVektoren[5].Y <= WandVektoren[4].Y )
+            else if( !(Band_V_A | Band_H_A) && Wandmitten[5].Y <= Wandmitten[0].Y && Wandmitten[5].Y <= Wandmitten[1].Y &&
+                 Wandmitten[5].Y <= Wandmitten[2].Y && Wandmitten[5].Y <= Wandmitten[3].Y &&
+                 Wandmitten[5].Y <= Wandmitten[4].Y )
                 {
-                Wandvektoren[1] = WandVektoren[5];
+                Wandvektoren[1] = Wandmitten[5];
 
                 Band_V_A = true;
                 Band_H_A = true;
 
-                WandVektoren[4].X = WandVektoren[4].Y = WandVektoren[4].Z = int.MaxValue;
-                WandVektoren[5].X = WandVektoren[5].Y = WandVektoren[5].Z = int.MaxValue;
+                Wandmitten[4].X = Wandmitten[4].Y = Wandmitten[4].Z = int.MaxValue;
+                Wandmitten[5].X = Wandmitten[5].Y = Wandmitten[5].Z = int.MaxValue;
                 }
 
             //Wandanordnungsüberprüfung auf der Z-Achse
-            if( !(Band_L_A | Band_O_A) && WandVektoren[0].Z <= WandVektoren[1].Z && WandVektoren[0].Z <= WandVektoren[2].Z &&
-                 WandVektoren[0].Z <= WandVektoren[3].Z && WandVektoren[0].Z <= WandVektoren[4].Z &&
-                 WandVektoren[0].Z <= WandVektoren[5].Z )
+            if( !(Band_L_A | Band_O_A) && Wandmitten[0].Z <= Wandmitten[1].Z && Wandmitten[0].Z <= Wandmitten[2].Z &&
+                 Wandmitten[0].Z <= Wandmitten[3].Z && Wandmitten[0].Z <= Wandmitten[4].Z &&
+                 Wandmitten[0].Z <= Wandmitten[5].Z )
                 {
-                Wandvektoren[2] = WandVektoren[0];
+                Wandvektoren[2] = Wandmitten[0];
                 }
 
-            else if( !(Band_L_A | Band_O_A) && WandVektoren[1].Z <= WandVektoren[0].Z && WandVektoren[1].Z <= WandVektoren[2].Z &&
-                 WandVektoren[1].Z <= WandVektoren[3].Z && WandVektoren[1].Z <= WandVektoren[4].Z &&
-                 WandVektoren[1].Z <= WandVektoren[5].Z )
+            else if( !(Band_L_A | Band_O_A) && Wandmitten[1].Z <= Wandmitten[0].Z && Wandmitten[1].Z <= Wandmitten[2].Z &&
+                 Wandmitten[1].Z <= Wandmitten[3].Z && Wandmitten[1].Z <= Wandmitten[4].Z &&
+                 Wandmitten[1].Z <= Wandmitten[5].Z )
                 {
-                Wandvektoren[2] = WandVektoren[1];
+                Wandvektoren[2] = Wandmitten[1];
                 }
 
-            else if( !(Band_R_A | Band_U_A) && WandVektoren[2].Z <= WandVektoren[0].Z && WandVektoren[2].Z <= WandVektoren[1].Z &&
-                 WandVektoren[2].Z <= WandVektoren[3].Z && WandVektoren[2].Z <= WandVektoren[4].Z &&
-                 WandVektoren[2].Z <= WandVektoren[5].Z )
+            else if( !(Band_R_A | Band_U_A) && Wandmitten[2].Z <= Wandmitten[0].Z && Wandmitten[2].Z <= Wandmitten[1].Z &&
+                 Wandmitten[2].Z <= Wandmitten[3].Z && Wandmitten[2].Z <= Wandmitten[4].Z &&
+                 Wandmitten[2].Z <= Wandmitten[5].Z )
                 {
-                Wandvektoren[2] = WandVektoren[2];
+                Wandvektoren[2] = Wandmitten[2];
                 }
 
-            else if( !(Band_R_A | Band_U_A) && WandVektoren[3].Z <= WandVektoren[0].Z && WandVektoren[3].Z <= WandVektoren[1].Z &&
-                 WandVektoren[3].Z <= WandVektoren[2].Z && WandVektoren[3].Z <= WandVektoren[4].Z &&
-                 WandVektoren[3].Z <= WandVektoren[5].Z )
+            else if( !(Band_R_A | Band_U_A) && Wandmitten[3].Z <= Wandmitten[0].Z && Wandmitten[3].Z <= Wandmitten[1].Z &&
+                 Wandmitten[3].Z <= Wandmitten[2].Z && Wandmitten[3].Z <= Wandmitten[4].Z &&
+                 Wandmitten[3].Z <= Wandmitten[5].Z )
                 {
-                Wandvektoren[2] = WandVektoren[3];
+                Wandvektoren[2] = Wandmitten[3];
                 }
 
-            else if( !(Band_V_A | Band_H_A) && WandVektoren[4].Z <= WandVektoren[0].Z && WandVektoren[4].Z <= WandVektoren[1].Z &&
-                 WandVektoren[4].Z <= WandVektoren[2].Z && WandVektoren[4].Z <= WandVektoren[3].Z &&
-                 WandVektoren[4].Z <= WandVektoren[5].Z )
+            else if( !(Band_V_A | Band_H_A) && Wandmitten[4].Z <= Wandmitten[0].Z && Wandmitten[4].Z <= Wandmitten[1].Z &&
+                 Wandmitten[4].Z <= Wandmitten[2].Z && Wandmitten[4].Z <= Wandmitten[3].Z &&
+                 Wandmitten[4].Z <= Wandmitten[5].Z )
                 {
-                Wandvektoren[2] = WandVektoren[4];
+                Wandvektoren[2] = Wandmitten[4];
                 }
 
-            else if( !(Band_V_A | Band_H_A) && WandVektoren[5].Z <= WandVektoren[0].Z && WandVektoren[5].Z <= WandVektoren[1].Z &&
-                 WandVektoren[5].Z <= WandVektoren[2].Z && WandVektoren[5].Z <= WandVektoren[3].Z &&
-                 WandVektoren[5].Z <= WandVektoren[4].Z )
+            else if( !(Band_V_A | Band_H_A) && Wandmitten[5].Z <= Wandmitten[0].Z && Wandmitten[5].Z <= Wandmitten[1].Z &&
+                 Wandmitten[5].Z <= Wandmitten[2].Z && Wandmitten[5].Z <= Wandmitten[3].Z &&
+                 Wandmitten[5].Z <= Wandmitten[4].Z )
                 {
-                Wandvektoren[2] = WandVektoren[5];
+                Wandvektoren[2] = Wandmitten[5];
                 }
 
             SRWand_links_Normal_v = Wandvektoren[0] - Showraummitte_v;
@@ -773,11 +773,10 @@ namespace PPM
         void Polygon_Position(ref PointF3D Polygon_v)
             {
             float pz;
-            float ew;
             PointF3D w, f;
 
             //Positionsberechnung
-            pz = Polygon_v.Z * PPMGlobals.Raumfaktor.Z / PPMGlobals.SrD.Raumtiefe_dynamisch.Y * 0.6f + 1;
+            pz = Polygon_v.Z * PPMGlobals.Raumfaktor.Z / PPMGlobals.SrD.Raumtiefe_dynamisch.Y * PPMOBILE_GLOBALS.GRAFIKFAKTOR + 1;
             w = default;
 
             f = Polygon_v - PPMGlobals.Raummitte;
@@ -979,20 +978,19 @@ namespace PPM
                     BPrj.MdiParent.Visible = false;
                     Thread.Sleep(200);
 
-                    System.Drawing.Point screenBits;
+                    System.Drawing.Point ulClient;
                     System.Drawing.Point ulScreen;
 
                     if( PPMGlobals.Raumrotation )
-                        screenBits = new System.Drawing.Point(ShowraumRect.X + ShowraumRect.Width / 2 - PPMGlobals.Spielfeld_d / 2, ShowraumRect.Y +
+                        ulClient = new System.Drawing.Point(ShowraumRect.X + ShowraumRect.Width / 2 - PPMGlobals.Spielfeld_d / 2, ShowraumRect.Y +
                             ShowraumRect.Height / 2 - PPMGlobals.Spielfeld_d / 2);
                     else
-                        screenBits = new System.Drawing.Point(ShowraumRect.Left, ShowraumRect.Top);
+                        ulClient = new System.Drawing.Point(ShowraumRect.Left, ShowraumRect.Top);
 
-                    ulScreen = BPrj.PointToScreen(screenBits);
+                    ulScreen = BPrj.PointToScreen(ulClient);
                     if( PPMGlobals.Raumrotation )
                         {
-                        System.Drawing.Size bitSize = new System.Drawing.Size(PPMGlobals.Spielfeld_d, PPMGlobals.Spielfeld_d);
-                        DesktopGrafik.CopyFromScreen(ulScreen, System.Drawing.Point.Empty, bitSize);
+                        DesktopGrafik.CopyFromScreen(ulScreen, System.Drawing.Point.Empty, new System.Drawing.Size(PPMGlobals.Spielfeld_d, PPMGlobals.Spielfeld_d));
                         }
                     else
                         DesktopGrafik.CopyFromScreen(ulScreen, System.Drawing.Point.Empty, ShowraumRect.Size);
@@ -1513,8 +1511,7 @@ namespace PPM
                                     Color Co_Farbe = Zentralfarbe;
                                     Diffuse_Reflexion(ref Co_Farbe, Raumfaktor);
                                     pBrush.CenterColor = Co_Farbe;
-                                    Color[] SrColors = (Color[])SurroundColor.Clone();
-                                    pBrush.SurroundColors = SrColors;
+                                    pBrush.SurroundColors = (Color[])SurroundColor.Clone();
 
                                     Ausgabegrafik.FillPolygon(pBrush, Plg_Points);
                                     }
@@ -1537,8 +1534,7 @@ namespace PPM
                                     Color Co_Farbe = SurroundColor[0];
                                     Diffuse_Reflexion(ref Co_Farbe, Raumfaktor);
                                     pBrush.CenterColor = Co_Farbe;
-                                    Color[] SrColors = (Color[])SurroundColor.Clone();
-                                    pBrush.SurroundColors = SrColors;
+                                    pBrush.SurroundColors = (Color[])SurroundColor.Clone();
                                     pBrush.SetBlendTriangularShape(0.4f, 0.6f);
 
                                     Ausgabegrafik.FillPolygon(pBrush, Plg_Points);
@@ -1563,8 +1559,7 @@ namespace PPM
                                     Color Co_Farbe = Zentralfarbe;
                                     Diffuse_Reflexion(ref Co_Farbe, Raumfaktor);
                                     pBrush.CenterColor = Co_Farbe;
-                                    Color[] SrColors = (Color[])SurroundColor.Clone();
-                                    pBrush.SurroundColors = SrColors;
+                                    pBrush.SurroundColors = (Color[])SurroundColor.Clone();
 
                                     Ausgabegrafik.FillPolygon(pBrush, Plg_Points);
                                     }
@@ -1592,8 +1587,7 @@ namespace PPM
 
                                     ColorBlend colorBlend = new ColorBlend();
                                     colorBlend.Colors = SrColors;
-                                    float[] positions = { 0.0f, 0.3f, 0.7f, 1.0f };
-                                    colorBlend.Positions = positions;
+                                    colorBlend.Positions = new float[] { 0.0f, 0.3f, 0.7f, 1.0f };
                                     pBrush.InterpolationColors = colorBlend;
                                     Ausgabegrafik.FillPolygon(pBrush, Plg_Points);
                                     }
@@ -1619,8 +1613,7 @@ namespace PPM
                                     pBrush.CenterColor = Co_Farbe;
                                     pBrush.CenterPoint = new PointF(RaumbodenPlg[0].X + (RaumbodenPlg[1].X - RaumbodenPlg[0].X) / 2,
                                         RaumbodenPlg[0].Y + (RaumbodenPlg[1].Y - RaumbodenPlg[0].Y) / 2);
-                                    Color[] SrColors = (Color[])SurroundColor.Clone();
-                                    pBrush.SurroundColors = SrColors;
+                                    pBrush.SurroundColors = (Color[])SurroundColor.Clone();
 
                                     Ausgabegrafik.FillPolygon(pBrush, Plg_Points);
                                     }
@@ -1649,8 +1642,7 @@ namespace PPM
                                         pBrush.CenterColor = Co_Farbe;
                                         pBrush.CenterPoint = new PointF(ShowraumPlg[0].X + (ShowraumPlg[1].X - ShowraumPlg[0].X) / 2,
                                             ShowraumPlg[0].Y + (ShowraumPlg[1].Y - ShowraumPlg[0].Y) / 2);
-                                        Color[] SrColors = (Color[])SurroundColor.Clone();
-                                        pBrush.SurroundColors = SrColors;
+                                        pBrush.SurroundColors = (Color[])SurroundColor.Clone();
 
                                         Ausgabegrafik.FillPolygon(pBrush, Plg_Points);
                                         }
@@ -1809,7 +1801,7 @@ namespace PPM
             LHilfsvektor.X = LStart_Anf.X - LStart_End.X;
             LHilfsvektor.Y = LStart_Anf.Y - LStart_End.Y;
 
-            PointF v1 = new PointF(LZiel_Anf.X - LZiel_End.X, LZiel_Anf.Y - LZiel_End.Y);
+            PointF LZielvektor = new PointF(LZiel_Anf.X - LZiel_End.X, LZiel_Anf.Y - LZiel_End.Y);
 
             if( LAnzahl.Y > LAnzahl.X )
                 {
@@ -1818,8 +1810,8 @@ namespace PPM
                 else
                     LAbstand_Start.X = 0.0f;
 
-                if( v1.Y != 0 )
-                    LAbstand_Ziel.X = Math.Abs(LAbstand_Ziel.Y * v1.X / v1.Y);
+                if( LZielvektor.Y != 0 )
+                    LAbstand_Ziel.X = Math.Abs(LAbstand_Ziel.Y * LZielvektor.X / LZielvektor.Y);
                 else
                     LAbstand_Ziel.X = 0.0f;
 
@@ -1835,8 +1827,8 @@ namespace PPM
                 else
                     LAbstand_Start.Y = 0;
 
-                if( v1.X != 0 )
-                    LAbstand_Ziel.Y = Math.Abs(LAbstand_Ziel.X * v1.Y / v1.X);
+                if( LZielvektor.X != 0 )
+                    LAbstand_Ziel.Y = Math.Abs(LAbstand_Ziel.X * LZielvektor.Y / LZielvektor.X);
                 else
                     LAbstand_Ziel.Y = 0;
 
@@ -1855,8 +1847,8 @@ namespace PPM
 
             Pen lpen = new Pen(Color.Black, 1);
 
-            int steigung = LAnzahl.Y > LAnzahl.X ? (int)LAnzahl.Y : (int)LAnzahl.X;
-            while( steigung-- > 0 )
+            int Linienanzahl = LAnzahl.Y > LAnzahl.X ? (int)LAnzahl.Y : (int)LAnzahl.X;
+            while( Linienanzahl-- > 0 )
                 {
                 Ausgabegrafik.DrawLine(lpen, LStart_Anf.X, LStart_Anf.Y, LZiel_Anf.X, LZiel_Anf.Y);
                 LStart_Anf.Y = LStart_Anf.Y + LAbstand_Start.Y;
@@ -2018,13 +2010,13 @@ namespace PPM
         void Showraumboden(System.Drawing.Rectangle ShowraumRect, float Raumfaktor, Point3D ZuschauerPos, ref System.Drawing.Rectangle ShowraumBodenRect)
             {
             //Bodenrechtecksberechnung
-            int Kontrollvariable = (int)(ShowraumRect.Height / (Raumfaktor * 0.6f + 1));
-            ShowraumBodenRect.Y = ShowraumRect.Top + ShowraumRect.Height / 2 - Kontrollvariable / 2;
-            ShowraumBodenRect.Height = Kontrollvariable;
+            int Bodenseite = (int)(ShowraumRect.Height / (Raumfaktor * PPMOBILE_GLOBALS.GRAFIKFAKTOR + 1));
+            ShowraumBodenRect.Y = ShowraumRect.Top + ShowraumRect.Height / 2 - Bodenseite / 2;
+            ShowraumBodenRect.Height = Bodenseite;
 
-            Kontrollvariable = (int)(ShowraumRect.Width / (Raumfaktor * 0.6f + 1));
-            ShowraumBodenRect.X = ShowraumRect.Left + ShowraumRect.Width / 2 - Kontrollvariable / 2;
-            ShowraumBodenRect.Width = Kontrollvariable;
+            Bodenseite = (int)(ShowraumRect.Width / (Raumfaktor * PPMOBILE_GLOBALS.GRAFIKFAKTOR + 1));
+            ShowraumBodenRect.X = ShowraumRect.Left + ShowraumRect.Width / 2 - Bodenseite / 2;
+            ShowraumBodenRect.Width = Bodenseite;
 
             //Zuschauerposition im Bezug zum Showraumrechteck
             ZuschauerPos.X -= ShowraumRect.Left;
@@ -2074,20 +2066,19 @@ namespace PPM
                     BPrj.MdiParent.Visible = false;
                     Thread.Sleep(200);
 
-                    System.Drawing.Point screenBits;
+                    System.Drawing.Point ulClient;
                     System.Drawing.Point ulScreen;
 
                     if( PPMGlobals.Raumrotation )
-                        screenBits = new System.Drawing.Point(ShowraumRect.X + ShowraumRect.Width / 2 - PPMGlobals.Spielfeld_d / 2, ShowraumRect.Y +
+                        ulClient = new System.Drawing.Point(ShowraumRect.X + ShowraumRect.Width / 2 - PPMGlobals.Spielfeld_d / 2, ShowraumRect.Y +
                             ShowraumRect.Height / 2 - PPMGlobals.Spielfeld_d / 2);
                     else
-                        screenBits = new System.Drawing.Point(ShowraumRect.Left, ShowraumRect.Top);
+                        ulClient = new System.Drawing.Point(ShowraumRect.Left, ShowraumRect.Top);
 
-                    ulScreen = BPrj.PointToScreen(screenBits);
+                    ulScreen = BPrj.PointToScreen(ulClient);
                     if( PPMGlobals.Raumrotation )
                         {
-                        System.Drawing.Size bitSize = new System.Drawing.Size(PPMGlobals.Spielfeld_d, PPMGlobals.Spielfeld_d);
-                        DesktopGrafik.CopyFromScreen(ulScreen, System.Drawing.Point.Empty, bitSize);
+                        DesktopGrafik.CopyFromScreen(ulScreen, System.Drawing.Point.Empty, new System.Drawing.Size(PPMGlobals.Spielfeld_d, PPMGlobals.Spielfeld_d));
                         }
                     else
                         DesktopGrafik.CopyFromScreen(ulScreen, System.Drawing.Point.Empty, ShowraumRect.Size);
@@ -2504,8 +2495,7 @@ namespace PPM
 
                         ColorBlend colorBlend = new ColorBlend();
                         colorBlend.Colors = SrColors;
-                        float[] positions = { 0.0f, 0.3f, 0.7f, 1.0f };
-                        colorBlend.Positions = positions;
+                        colorBlend.Positions = new float[] { 0.0f, 0.3f, 0.7f, 1.0f };
                         pBrush.InterpolationColors = colorBlend;
                         HintergrundGrafik.FillPolygon(pBrush, Plg_Points);
                         }
@@ -2526,8 +2516,7 @@ namespace PPM
                         Color Co_Farbe = SurroundColor[0];
                         Diffuse_Reflexion(ref Co_Farbe, Raumfaktor);
                         pBrush.CenterColor = Co_Farbe;
-                        Color[] SrColors = (Color[])SurroundColor.Clone();
-                        pBrush.SurroundColors = SrColors;
+                        pBrush.SurroundColors = (Color[])SurroundColor.Clone();
                         pBrush.SetBlendTriangularShape(0.4f, 0.6f);
 
                         HintergrundGrafik.FillPolygon(pBrush, Plg_Points);
@@ -2551,8 +2540,7 @@ namespace PPM
                         Color Co_Farbe = Zentralfarbe;
                         Diffuse_Reflexion(ref Co_Farbe, Raumfaktor);
                         pBrush.CenterColor = Co_Farbe;
-                        Color[] SrColors = (Color[])SurroundColor.Clone();
-                        pBrush.SurroundColors = SrColors;
+                        pBrush.SurroundColors = (Color[])SurroundColor.Clone();
 
                         HintergrundGrafik.FillPolygon(pBrush, Plg_Points);
                         }
@@ -2575,8 +2563,7 @@ namespace PPM
                         Color Co_Farbe = Zentralfarbe;
                         Diffuse_Reflexion(ref Co_Farbe, Raumfaktor);
                         pBrush.CenterColor = Co_Farbe;
-                        Color[] SrColors = (Color[])SurroundColor.Clone();
-                        pBrush.SurroundColors = SrColors;
+                        pBrush.SurroundColors = (Color[])SurroundColor.Clone();
 
                         HintergrundGrafik.FillPolygon(pBrush, Plg_Points);
                         }
@@ -2600,8 +2587,7 @@ namespace PPM
                         pBrush.CenterColor = Co_Farbe;
                         pBrush.CenterPoint = new PointF(RaumbodenPlg[0].X + (RaumbodenPlg[1].X - RaumbodenPlg[0].X) / 2,
                             RaumbodenPlg[0].Y + (RaumbodenPlg[1].Y - RaumbodenPlg[0].Y) / 2);
-                        Color[] SrColors = (Color[])SurroundColor.Clone();
-                        pBrush.SurroundColors = SrColors;
+                        pBrush.SurroundColors = (Color[])SurroundColor.Clone();
 
                         HintergrundGrafik.FillPolygon(pBrush, Plg_Points);
                         }
@@ -2716,7 +2702,7 @@ namespace PPM
             LHilfsvektor.X = LStart_Anf.X - LStart_End.X;
             LHilfsvektor.Y = LStart_Anf.Y - LStart_End.Y;
 
-            PointF v1 = new PointF(LZiel_Anf.X - LZiel_End.X, LZiel_Anf.Y - LZiel_End.Y);
+            PointF LZielvektor = new PointF(LZiel_Anf.X - LZiel_End.X, LZiel_Anf.Y - LZiel_End.Y);
 
             if( LAnzahl.Y > LAnzahl.X )
                 {
@@ -2725,8 +2711,8 @@ namespace PPM
                 else
                     LAbstand_Start.X = 0.0f;
 
-                if( v1.Y != 0 )
-                    LAbstand_Ziel.X = Math.Abs(LAbstand_Ziel.Y * v1.X / v1.Y);
+                if( LZielvektor.Y != 0 )
+                    LAbstand_Ziel.X = Math.Abs(LAbstand_Ziel.Y * LZielvektor.X / LZielvektor.Y);
                 else
                     LAbstand_Ziel.X = 0.0f;
 
@@ -2742,8 +2728,8 @@ namespace PPM
                 else
                     LAbstand_Start.Y = 0;
 
-                if( v1.X != 0 )
-                    LAbstand_Ziel.Y = Math.Abs(LAbstand_Ziel.X * v1.Y / v1.X);
+                if( LZielvektor.X != 0 )
+                    LAbstand_Ziel.Y = Math.Abs(LAbstand_Ziel.X * LZielvektor.Y / LZielvektor.X);
                 else
                     LAbstand_Ziel.Y = 0;
 
@@ -2762,8 +2748,8 @@ namespace PPM
 
             Pen lpen = new Pen(Color.Black, 1);
 
-            int steigung = LAnzahl.Y > LAnzahl.X ? (int)LAnzahl.Y : (int)LAnzahl.X;
-            while( steigung-- > 0 )
+            int Linienanzahl = LAnzahl.Y > LAnzahl.X ? (int)LAnzahl.Y : (int)LAnzahl.X;
+            while( Linienanzahl-- > 0 )
                 {
                 HintergrundGrafik.DrawLine(lpen, LStart_Anf.X, LStart_Anf.Y, LZiel_Anf.X, LZiel_Anf.Y);
                 LStart_Anf.Y = LStart_Anf.Y + LAbstand_Start.Y;
