@@ -21,20 +21,14 @@ namespace PPM {
         public zenraTra.BASIS_GLOBALS BGlobals;
         public PPMOBILE_GLOBALS PPMGlobals;
         /// <summary>
-        /// Being readonly, this can only be assigned in the constructor or an initializer. The
-        /// constructor creates it before InitializeComponent, so it already exists while the
+        /// The constructor creates it before InitializeComponent, so it already exists while the
         /// controls are being built.
         /// </summary>
         private readonly PPM_DIALOG_TEXTE PPMDlgTexte;
-        /// <summary>
-        /// Not assigned in the constructor, so userlang and helplang hold 0 until other code sets
-        /// them.
-        /// </summary>
         int userlang;
         int helplang;
         /// <summary>
-        /// There is one flag per tab page: Programm, Basis, Basis2, Grafik, Grafik2 and Klang. None
-        /// is assigned in the constructor, so all six start as false when the dialog is created.
+        /// There is one flag per tab page: Programm, Basis, Basis2, Grafik, Grafik2 and Klang.
         /// </summary>
         bool ProgrammInit;
         bool BasisInit;
@@ -42,11 +36,6 @@ namespace PPM {
         bool GrafikInit;
         bool Grafik2Init;
         bool KlangInit;
-        /// <summary>
-        /// A WinForms ToolTip shows hover text only for controls registered with it. A HelpProvider
-        /// shows help for a control when the user presses F1 while that control has focus. Both
-        /// stay inactive until texts or topics are given to them.
-        /// </summary>
         private System.Windows.Forms.ToolTip DialogToolTip;
         private System.Windows.Forms.HelpProvider DialogHilfe;
         private System.Windows.Forms.Button OK;
@@ -64,10 +53,6 @@ namespace PPM {
         private System.Windows.Forms.Button PPM_Laden_Button;
         private System.Windows.Forms.GroupBox AufrufeGroupBox;
         private System.Windows.Forms.VScrollBar Aufrufe_ScrollBar;
-        /// <summary>
-        /// Public rather than private, so code outside this class can read or change its text. The
-        /// same holds for the two score output labels and the three BWR axis labels further down.
-        /// </summary>
         public System.Windows.Forms.Label AufrufeLabel;
         private System.Windows.Forms.CheckBox Reaktionsspiel_CheckBox;
         private System.Windows.Forms.GroupBox AusgabemodusGroupBox;
@@ -77,14 +62,7 @@ namespace PPM {
         private System.Windows.Forms.RadioButton AM_Bildschirm_RadioButton;
         private System.Windows.Forms.RadioButton AM_DruckerBM_RadioButton;
         private System.Windows.Forms.Button InfoButton;
-        /// <summary>
-        /// A Windows Forms Timer raises Tick on the UI thread, so a Tick handler can touch the
-        /// dialog's controls without marshalling. It raises nothing until it is enabled.
-        /// </summary>
         private System.Windows.Forms.Timer PPMDlgSekTimer;
-        /// <summary>
-        /// Not assigned in the constructor, so it starts at 0.
-        /// </summary>
         int AufrufFilterAnzAlt;
         #region Designer Variablen
         private System.Windows.Forms.GroupBox Zuhoererposition_GroupBox;
@@ -131,9 +109,6 @@ namespace PPM {
         private System.Windows.Forms.TextBox BWR_Z_TextBox;
         private System.Windows.Forms.TextBox BWR_Y_TextBox;
         private System.Windows.Forms.TextBox BWR_X_TextBox;
-        /// <summary>
-        /// Public like AufrufeLabel, so other classes can write to these three labels directly.
-        /// </summary>
         public System.Windows.Forms.Label BWR_Z_Label;
         public System.Windows.Forms.Label BWR_Y_Label;
         public System.Windows.Forms.Label BWR_X_Label;
@@ -161,10 +136,6 @@ namespace PPM {
         private System.Windows.Forms.GroupBox Ballgroesse_GroupBox;
         private System.Windows.Forms.VScrollBar Ballgroesse_ScrollBar;
         private System.Windows.Forms.TextBox Ballgroesse_TextBox;
-        /// <summary>
-        /// These checkboxes are independent on/off switches, unlike the radio sets. Any number of
-        /// them can be checked at the same time.
-        /// </summary>
         private System.Windows.Forms.CheckBox BG_variabel_CheckBox;
         private System.Windows.Forms.GroupBox Raumgroesse_GroupBox;
         private System.Windows.Forms.TextBox Raumgroesse_X_TextBox;
@@ -225,11 +196,7 @@ namespace PPM {
             BGlobals = BasisGlobals;
             PPMDlgTexte = new PPM_DIALOG_TEXTE();
             InitializeComponent();
-            // += adds these handlers without removing others. Each new dialog instance attaches
-            // them once, and they go away with the form.
             this.Load += new System.EventHandler(this.LoadHandler);
-            // FormClosing is raised before FormClosed and can stop the close by setting Cancel on
-            // its event args. FormClosed is raised only if the close goes ahead.
             this.FormClosed += new System.Windows.Forms.FormClosedEventHandler(this.PPM_DIALOG_FormClosed);
             this.FormClosing += new System.Windows.Forms.FormClosingEventHandler(this.PPM_DIALOG_FormClosing);
         }
