@@ -272,13 +272,13 @@ namespace PPM
 			  // Parameter auszuwerten und gegebenenfalls zu aendern,
 			  // ist es mit Closing noch nicht zu Ende.
 			  // Muss aber jetzt zu Ende sein. Deshalb:
-			  foreach (Form ppm in Owner.MdiParent.MdiChildren)
+			  foreach (Form frm in Owner.MdiParent.MdiChildren)
 				 {
-				 PERPETUUM_MOBILE parent_ppm = ppm as PERPETUUM_MOBILE;
-				 if (parent_ppm != null)
+				 PERPETUUM_MOBILE ppm = frm as PERPETUUM_MOBILE;
+				 if (ppm != null)
 					{
-					parent_ppm.PPMGlobals.PPMDialogSeite = tabControl1.SelectedIndex;
-					parent_ppm.PPMGlobals.PPMDialog_Init = false;
+					ppm.PPMGlobals.PPMDialogSeite = tabControl1.SelectedIndex;
+					ppm.PPMGlobals.PPMDialog_Init = false;
 					}
 				 }
 			// Dialog wird geschlossen.
@@ -295,87 +295,87 @@ namespace PPM
 			try
 			  {
 			  BGlobals.BPrj.ThreadSynchroStart();
-			  foreach (Form ppm in Owner.MdiParent.MdiChildren)
+			  foreach (Form frm in Owner.MdiParent.MdiChildren)
 				 {
-				 PERPETUUM_MOBILE parent_ppm = ppm as PERPETUUM_MOBILE;
-				 if (parent_ppm != null && parent_ppm.PPMGlobals.PPMDialog_Init)
+				 PERPETUUM_MOBILE ppm = frm as PERPETUUM_MOBILE;
+				 if (ppm != null && ppm.PPMGlobals.PPMDialog_Init)
 					{
 					// Parameter der Kontrollen für alle
-					parent_ppm.PPMGlobals.Soll_Wartezeit = parent_ppm.
+					ppm.PPMGlobals.Soll_Wartezeit = ppm.
 														   PPMGlobals.Soll_Wartezeit_Alt;
-					parent_ppm.PPMGlobals.Grafikausgabemodus = parent_ppm.
+					ppm.PPMGlobals.Grafikausgabemodus = ppm.
 															   PPMGlobals.Grafikausgabemodus_Alt;
-					parent_ppm.PPMGlobals.int_Arithmetik = parent_ppm.
+					ppm.PPMGlobals.int_Arithmetik = ppm.
 														   PPMGlobals.int_Arithmetik_Alt;
-					parent_ppm.PPMGlobals.SynchronSignal = parent_ppm.
+					ppm.PPMGlobals.SynchronSignal = ppm.
 														   PPMGlobals.SynchronSignal_Alt;
-					parent_ppm.PPMGlobals.Mit_Blocker = parent_ppm.
+					ppm.PPMGlobals.Mit_Blocker = ppm.
 														PPMGlobals.Mit_Blocker_Alt;
-					parent_ppm.PPMGlobals.Kugel_v = parent_ppm.
+					ppm.PPMGlobals.Kugel_v = ppm.
 													PPMGlobals.Kugel_v_Alt;
-					parent_ppm.PPMGlobals.Kv_impulsiv = parent_ppm.
+					ppm.PPMGlobals.Kv_impulsiv = ppm.
 													   PPMGlobals.Kv_impulsiv_Alt;
-					parent_ppm.PPMGlobals.Mit_Schwerkraft = parent_ppm.
+					ppm.PPMGlobals.Mit_Schwerkraft = ppm.
 															PPMGlobals.Mit_Schwerkraft_Alt;
-					parent_ppm.PPMGlobals.Kv_dynamisch = parent_ppm.
+					ppm.PPMGlobals.Kv_dynamisch = ppm.
 														 PPMGlobals.Kv_dynamisch_Alt;
-					parent_ppm.PPMGlobals.Showablauf = parent_ppm.
+					ppm.PPMGlobals.Showablauf = ppm.
 													   PPMGlobals.Showablauf_Alt;
-					parent_ppm.PPMGlobals.Positionsmodus = parent_ppm.
+					ppm.PPMGlobals.Positionsmodus = ppm.
 														   PPMGlobals.Positionsmodus_Alt;
-					parent_ppm.PPMGlobals.PPMSchwerkraftfaktor = parent_ppm.
+					ppm.PPMGlobals.PPMSchwerkraftfaktor = ppm.
 																 PPMGlobals.PPMSchwerkraftfaktor_Alt;
-					parent_ppm.PPMGlobals.Ballanordnung = parent_ppm.
+					ppm.PPMGlobals.Ballanordnung = ppm.
 														  PPMGlobals.Ballanordnung_Alt;
-					parent_ppm.PPMGlobals.Bbw_zufaellig = parent_ppm.
+					ppm.PPMGlobals.Bbw_zufaellig = ppm.
 														  PPMGlobals.Bbw_zufaellig_Alt;
-					parent_ppm.PPMGlobals.Bbw_BSSensor = parent_ppm.
+					ppm.PPMGlobals.Bbw_BSSensor = ppm.
 														 PPMGlobals.Bbw_BSSensor_Alt;
-					parent_ppm.PPMGlobals.Ballbewegung = parent_ppm.
+					ppm.PPMGlobals.Ballbewegung = ppm.
 														 PPMGlobals.Ballbewegung_Alt;
 					// Es sind mehrere Menuepunkte ebenfalls im Ansprechen der
 					// PPM-Einstellungen betroffen
-					parent_ppm.PPMGlobals.RaumgrafikMenueItems[parent_ppm.
+					ppm.PPMGlobals.RaumgrafikMenueItems[ppm.
 															   PPMGlobals.Raumgrafik_Alt].PerformClick();
-					parent_ppm.PPMGlobals.Objekt_Art = parent_ppm.
+					ppm.PPMGlobals.Objekt_Art = ppm.
 													   PPMGlobals.Objekt_Art_Alt;
-					parent_ppm.PPMGlobals.Umgebungslichtwert = parent_ppm.
+					ppm.PPMGlobals.Umgebungslichtwert = ppm.
 															   PPMGlobals.Umgebungslichtwert_Alt;
-					parent_ppm.PPMGlobals.Lichtsensor_aktiv = parent_ppm.
+					ppm.PPMGlobals.Lichtsensor_aktiv = ppm.
 															  PPMGlobals.Lichtsensor_aktiv_Alt;
 
-					parent_ppm.PPMGlobals.Kugelmax = parent_ppm.
+					ppm.PPMGlobals.Kugelmax = ppm.
 													 PPMGlobals.Kugelmax_Alt;
-					parent_ppm.PPMGlobals.KgGrFaktor = parent_ppm.
+					ppm.PPMGlobals.KgGrFaktor = ppm.
 													   PPMGlobals.KgGrFaktor_Alt;
-					parent_ppm.PPMGlobals.KgGrvariabel = parent_ppm.
+					ppm.PPMGlobals.KgGrvariabel = ppm.
 														 PPMGlobals.KgGrvariabel_Alt;
-					parent_ppm.PPMGlobals.Raumfaktor = parent_ppm.
+					ppm.PPMGlobals.Raumfaktor = ppm.
 													   PPMGlobals.Raumfaktor_Alt;
-					parent_ppm.PPMGlobals.Formgroesse_aktiv = parent_ppm.
+					ppm.PPMGlobals.Formgroesse_aktiv = ppm.
 															  PPMGlobals.Formgroesse_aktiv_Alt;
-					parent_ppm.PPMGlobals.Rotation = parent_ppm.
+					ppm.PPMGlobals.Rotation = ppm.
 													 PPMGlobals.Rotation_Alt;
-					parent_ppm.PPMGlobals.Rotat_Zufall = parent_ppm.
+					ppm.PPMGlobals.Rotat_Zufall = ppm.
 														 PPMGlobals.Rotat_Zufall_Alt;
-					parent_ppm.PPMGlobals.Drehachse = parent_ppm.
+					ppm.PPMGlobals.Drehachse = ppm.
 													  PPMGlobals.Drehachse_Alt;
-					parent_ppm.PPMGlobals.Raumrotation = parent_ppm.
+					ppm.PPMGlobals.Raumrotation = ppm.
 														 PPMGlobals.Raumrotation_Alt;
-					parent_ppm.PPMGlobals.Raumrotation_Impulsiv = parent_ppm.
+					ppm.PPMGlobals.Raumrotation_Impulsiv = ppm.
 																  PPMGlobals.Raumrotation_Impulsiv_Alt;
-					parent_ppm.PPMGlobals.Raumumdrehungen = parent_ppm.
+					ppm.PPMGlobals.Raumumdrehungen = ppm.
 															PPMGlobals.Raumumdrehungen_Alt;
-					parent_ppm.PPMGlobals.Raumdrehachse = parent_ppm.
+					ppm.PPMGlobals.Raumdrehachse = ppm.
 														  PPMGlobals.Raumdrehachse_Alt;
-					parent_ppm.PPMGlobals.Klangthema = parent_ppm.
+					ppm.PPMGlobals.Klangthema = ppm.
 													   PPMGlobals.Klangthema_Alt;
-					parent_ppm.PPMGlobals.Klang3D = parent_ppm.
+					ppm.PPMGlobals.Klang3D = ppm.
 													PPMGlobals.Klang3D_Alt;
 
-					parent_ppm.PPMGlobals.PPMDialog_Init = false;
+					ppm.PPMGlobals.PPMDialog_Init = false;
 					// Ausgabemodi evtl neu bestimmen
-					parent_ppm.PPMGlobals.Perpetuum_Mobile.PPMProcs.Groessen();
+					ppm.PPMGlobals.Perpetuum_Mobile.PPMProcs.Groessen();
 					}
 				 }
 			  }
