@@ -15,8 +15,7 @@ namespace PPM
 			  {
 			  if (InvokeRequired)
 				 {
-				 LoadHandlerDelegate del = new LoadHandlerDelegate(LoadHandler);
-				 BeginInvoke(del, new object[] { obj, e });
+				 BeginInvoke(new LoadHandlerDelegate(LoadHandler), new object[] { obj, e });
 				 }
 			  else
 				 {
@@ -740,8 +739,7 @@ namespace PPM
 			   {
 			   if (InvokeRequired)
 				  {
-				  DialogDelegate del = new DialogDelegate(Programm_Init);
-				  BeginInvoke(del, new object[] { Kontrollen_Init, Text_Init } );
+				  BeginInvoke(new DialogDelegate(Programm_Init), new object[] { Kontrollen_Init, Text_Init } );
 				  }
 			   else
 				  {
