@@ -84,10 +84,10 @@ namespace PPM
             this.RGkeineRadioButton = new System.Windows.Forms.RadioButton();
             this.Grafik2_TabPage = new System.Windows.Forms.TabPage();
             this.Raumgroesse_GroupBox = new System.Windows.Forms.GroupBox();
-            this.RGLabel_Z = new System.Windows.Forms.Label();
-            this.RGLabel_Y = new System.Windows.Forms.Label();
+            this.Raumgroesse_Z_Label = new System.Windows.Forms.Label();
+            this.Raumgroesse_Y_Label = new System.Windows.Forms.Label();
             this.Formgroesse_checkBox = new System.Windows.Forms.CheckBox();
-            this.RGLabel_X = new System.Windows.Forms.Label();
+            this.Raumgroesse_X_Label = new System.Windows.Forms.Label();
             this.Raumgroesse_Z_ScrollBar = new System.Windows.Forms.VScrollBar();
             this.Raumgroesse_Z_TextBox = new System.Windows.Forms.TextBox();
             this.Raumgroesse_Y_ScrollBar = new System.Windows.Forms.VScrollBar();
@@ -1026,10 +1026,10 @@ namespace PPM
             // 
             // Raumgroesse_GroupBox
             // 
-            this.Raumgroesse_GroupBox.Controls.Add(this.RGLabel_Z);
-            this.Raumgroesse_GroupBox.Controls.Add(this.RGLabel_Y);
+            this.Raumgroesse_GroupBox.Controls.Add(this.Raumgroesse_Z_Label);
+            this.Raumgroesse_GroupBox.Controls.Add(this.Raumgroesse_Y_Label);
             this.Raumgroesse_GroupBox.Controls.Add(this.Formgroesse_checkBox);
-            this.Raumgroesse_GroupBox.Controls.Add(this.RGLabel_X);
+            this.Raumgroesse_GroupBox.Controls.Add(this.Raumgroesse_X_Label);
             this.Raumgroesse_GroupBox.Controls.Add(this.Raumgroesse_Z_ScrollBar);
             this.Raumgroesse_GroupBox.Controls.Add(this.Raumgroesse_Z_TextBox);
             this.Raumgroesse_GroupBox.Controls.Add(this.Raumgroesse_Y_ScrollBar);
@@ -1044,23 +1044,23 @@ namespace PPM
             this.Raumgroesse_GroupBox.TabStop = false;
             this.Raumgroesse_GroupBox.Text = "Raumgröße";
             // 
-            // RGLabel_Z
+            // Raumgroesse_Z_Label
             // 
-            this.RGLabel_Z.AutoSize = true;
-            this.RGLabel_Z.Location = new System.Drawing.Point(77, 75);
-            this.RGLabel_Z.Name = "RGLabel_Z";
-            this.RGLabel_Z.Size = new System.Drawing.Size(14, 13);
-            this.RGLabel_Z.TabIndex = 38;
-            this.RGLabel_Z.Text = "Z";
+            this.Raumgroesse_Z_Label.AutoSize = true;
+            this.Raumgroesse_Z_Label.Location = new System.Drawing.Point(77, 75);
+            this.Raumgroesse_Z_Label.Name = "Raumgroesse_Z_Label";
+            this.Raumgroesse_Z_Label.Size = new System.Drawing.Size(14, 13);
+            this.Raumgroesse_Z_Label.TabIndex = 38;
+            this.Raumgroesse_Z_Label.Text = "Z";
             // 
-            // RGLabel_Y
+            // Raumgroesse_Y_Label
             // 
-            this.RGLabel_Y.AutoSize = true;
-            this.RGLabel_Y.Location = new System.Drawing.Point(77, 49);
-            this.RGLabel_Y.Name = "RGLabel_Y";
-            this.RGLabel_Y.Size = new System.Drawing.Size(14, 13);
-            this.RGLabel_Y.TabIndex = 35;
-            this.RGLabel_Y.Text = "Y";
+            this.Raumgroesse_Y_Label.AutoSize = true;
+            this.Raumgroesse_Y_Label.Location = new System.Drawing.Point(77, 49);
+            this.Raumgroesse_Y_Label.Name = "Raumgroesse_Y_Label";
+            this.Raumgroesse_Y_Label.Size = new System.Drawing.Size(14, 13);
+            this.Raumgroesse_Y_Label.TabIndex = 35;
+            this.Raumgroesse_Y_Label.Text = "Y";
             // 
             // Formgroesse_checkBox
             // 
@@ -1074,14 +1074,14 @@ namespace PPM
             this.Formgroesse_checkBox.UseVisualStyleBackColor = true;
             this.Formgroesse_checkBox.CheckedChanged += new System.EventHandler(this.Grafik2Dialogseite_CheckBox_Click);
             // 
-            // RGLabel_X
+            // Raumgroesse_X_Label
             // 
-            this.RGLabel_X.AutoSize = true;
-            this.RGLabel_X.Location = new System.Drawing.Point(77, 23);
-            this.RGLabel_X.Name = "RGLabel_X";
-            this.RGLabel_X.Size = new System.Drawing.Size(14, 13);
-            this.RGLabel_X.TabIndex = 32;
-            this.RGLabel_X.Text = "X";
+            this.Raumgroesse_X_Label.AutoSize = true;
+            this.Raumgroesse_X_Label.Location = new System.Drawing.Point(77, 23);
+            this.Raumgroesse_X_Label.Name = "Raumgroesse_X_Label";
+            this.Raumgroesse_X_Label.Size = new System.Drawing.Size(14, 13);
+            this.Raumgroesse_X_Label.TabIndex = 32;
+            this.Raumgroesse_X_Label.Text = "X";
             // 
             // Raumgroesse_Z_ScrollBar
             // 

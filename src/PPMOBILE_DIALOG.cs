@@ -140,13 +140,13 @@ namespace PPM {
         private System.Windows.Forms.GroupBox Raumgroesse_GroupBox;
         private System.Windows.Forms.TextBox Raumgroesse_X_TextBox;
         private System.Windows.Forms.VScrollBar Raumgroesse_X_ScrollBar;
-        private System.Windows.Forms.Label RGLabel_X;
+        private System.Windows.Forms.Label Raumgroesse_X_Label;
         private System.Windows.Forms.TextBox Raumgroesse_Y_TextBox;
         private System.Windows.Forms.VScrollBar Raumgroesse_Y_ScrollBar;
-        private System.Windows.Forms.Label RGLabel_Y;
+        private System.Windows.Forms.Label Raumgroesse_Y_Label;
         private System.Windows.Forms.TextBox Raumgroesse_Z_TextBox;
         private System.Windows.Forms.VScrollBar Raumgroesse_Z_ScrollBar;
-        private System.Windows.Forms.Label RGLabel_Z;
+        private System.Windows.Forms.Label Raumgroesse_Z_Label;
         private System.Windows.Forms.CheckBox Formgroesse_checkBox;
         private System.Windows.Forms.GroupBox Rotation_GroupBox;
         private System.Windows.Forms.GroupBox Umdrehungen_GroupBox;
