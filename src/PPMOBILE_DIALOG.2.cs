@@ -103,7 +103,7 @@ namespace PPM
 			// -----------------------------------------------------------
 			TabPage AktuelleSeite = tabControl1.SelectedTab;
 			Point Mpos = AktuelleSeite.PointToClient(Control.MousePosition);
-			if (Control.MouseButtons == 0)
+			if (Control.MouseButtons == MouseButtons.None)
 			   {
 			   // K E I N E  Maustaste gerade gedrueckt
 			   contrHelpasked = ActiveControl;
