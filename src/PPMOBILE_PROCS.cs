@@ -217,22 +217,22 @@ namespace PPM
 
         public void StatusBarText_Init()
         {
-            StatusStrip StaBligeTextz = BGlobals.StBar;
+            StatusStrip Statuszeile = BGlobals.StBar;
 
-            if ( StaBligeTextz == null )
+            if ( Statuszeile == null )
             {
                 return;
             }
 
-            if ( StaBligeTextz.InvokeRequired )
+            if ( Statuszeile.InvokeRequired )
             {
                 Delegate NeuMethode = new StatusBarTextInitDelegate( StatusBarText_Init );
-                StaBligeTextz.BeginInvoke( NeuMethode, new object[] { } );
+                Statuszeile.BeginInvoke( NeuMethode, new object[] { } );
                 return;
             }
 
 
-            ToolStripItemCollection Items = StaBligeTextz.Items;
+            ToolStripItemCollection Items = Statuszeile.Items;
 
             if ( PPMGlobals.PPM_Dateiname.Length != 0 )
             {
@@ -698,7 +698,7 @@ namespace PPM
                 StringBuilder
                     KeyString = new StringBuilder( 10 );
                 int
-                    Boolean = 0;
+                    Wahrheitswert = 0;
 
 
                 if ( PPM_Laden )
@@ -720,12 +720,12 @@ namespace PPM
                     }
 
                     KeyName = "Kv_impulsiv";
-                    Boolean = GetPPInt( ApplicationName, KeyName, 1, PPMGlobals.PPM_Dateiname.ToString() );
-                    PPMGlobals.Kv_impulsiv = ( Boolean == 0 ) ? false : true;
+                    Wahrheitswert = GetPPInt( ApplicationName, KeyName, 1, PPMGlobals.PPM_Dateiname.ToString() );
+                    PPMGlobals.Kv_impulsiv = ( Wahrheitswert == 0 ) ? false : true;
 
                     KeyName = "Schwerkraft";
-                    Boolean = GetPPInt( ApplicationName, KeyName, 0, PPMGlobals.PPM_Dateiname.ToString() );
-                    PPMGlobals.Mit_Schwerkraft = ( Boolean == 0 ) ? false : true;
+                    Wahrheitswert = GetPPInt( ApplicationName, KeyName, 0, PPMGlobals.PPM_Dateiname.ToString() );
+                    PPMGlobals.Mit_Schwerkraft = ( Wahrheitswert == 0 ) ? false : true;
 
                     KeyName = "Kv_dynamisch";
                     PPMGlobals.Kv_dynamisch = GetPPInt( ApplicationName, KeyName, 0, PPMGlobals.PPM_Dateiname.ToString() );
@@ -733,8 +733,8 @@ namespace PPM
                     if ( !BGlobals.TESTVERSION )
                     {
                         KeyName = "Showablauf";
-                        Boolean = GetPPInt( ApplicationName, KeyName, 0, PPMGlobals.PPM_Dateiname.ToString() );
-                        PPMGlobals.Showablauf = ( Boolean == 0 ) ? false : true;
+                        Wahrheitswert = GetPPInt( ApplicationName, KeyName, 0, PPMGlobals.PPM_Dateiname.ToString() );
+                        PPMGlobals.Showablauf = ( Wahrheitswert == 0 ) ? false : true;
                     }
                     else
                     {
@@ -760,8 +760,8 @@ namespace PPM
                     PPMGlobals.Ballbewegung.Z = GetPPInt( ApplicationName, KeyName, 0, PPMGlobals.PPM_Dateiname.ToString() );
 
                     KeyName = "Bbw_zufaellig";
-                    Boolean = GetPPInt( ApplicationName, KeyName, 0, PPMGlobals.PPM_Dateiname.ToString() );
-                    PPMGlobals.Bbw_zufaellig = ( Boolean == 0 ) ? false : true;
+                    Wahrheitswert = GetPPInt( ApplicationName, KeyName, 0, PPMGlobals.PPM_Dateiname.ToString() );
+                    PPMGlobals.Bbw_zufaellig = ( Wahrheitswert == 0 ) ? false : true;
 
                     KeyName = "Ballmax";
                     PPMGlobals.Kugelmax = GetPPInt( ApplicationName, KeyName, 3, PPMGlobals.PPM_Dateiname.ToString() );
@@ -794,8 +794,8 @@ namespace PPM
                     PPMGlobals.Rotation = GetPPInt( ApplicationName, KeyName, 4, PPMGlobals.PPM_Dateiname.ToString() );
 
                     KeyName = "Rotat_Zufall";
-                    Boolean = GetPPInt( ApplicationName, KeyName, 0, PPMGlobals.PPM_Dateiname.ToString() );
-                    PPMGlobals.Rotat_Zufall = ( Boolean == 0 ) ? false : true;
+                    Wahrheitswert = GetPPInt( ApplicationName, KeyName, 0, PPMGlobals.PPM_Dateiname.ToString() );
+                    PPMGlobals.Rotat_Zufall = ( Wahrheitswert == 0 ) ? false : true;
 
                     KeyName = "Drehachse-x";
                     PPMGlobals.Drehachse.X = GetPPInt( ApplicationName, KeyName, 1, PPMGlobals.PPM_Dateiname.ToString() );
@@ -834,14 +834,14 @@ namespace PPM
                     }
 
                     KeyName = "Formgroesse";
-                    Boolean = GetPPInt( ApplicationName, KeyName, 0, PPMGlobals.PPM_Dateiname.ToString() );
-                    PPMGlobals.Formgroesse_aktiv = ( Boolean == 0 ) ? false : true;
+                    Wahrheitswert = GetPPInt( ApplicationName, KeyName, 0, PPMGlobals.PPM_Dateiname.ToString() );
+                    PPMGlobals.Formgroesse_aktiv = ( Wahrheitswert == 0 ) ? false : true;
 
                     if ( !BGlobals.TESTVERSION )
                     {
                         KeyName = "Raumrotation";
-                        Boolean = GetPPInt( ApplicationName, KeyName, 0, PPMGlobals.PPM_Dateiname.ToString() );
-                        PPMGlobals.Raumrotation = ( Boolean == 0 ) ? false : true;
+                        Wahrheitswert = GetPPInt( ApplicationName, KeyName, 0, PPMGlobals.PPM_Dateiname.ToString() );
+                        PPMGlobals.Raumrotation = ( Wahrheitswert == 0 ) ? false : true;
                     }
                     else
                     {
@@ -849,8 +849,8 @@ namespace PPM
                     }
 
                     KeyName = "RR_impulsiv";
-                    Boolean = GetPPInt( ApplicationName, KeyName, 0, PPMGlobals.PPM_Dateiname.ToString() );
-                    PPMGlobals.Raumrotation_Impulsiv = ( Boolean == 0 ) ? false : true;
+                    Wahrheitswert = GetPPInt( ApplicationName, KeyName, 0, PPMGlobals.PPM_Dateiname.ToString() );
+                    PPMGlobals.Raumrotation_Impulsiv = ( Wahrheitswert == 0 ) ? false : true;
 
                     KeyName = "Raumumdrehungen";
                     PPMGlobals.Raumumdrehungen = GetPPInt( ApplicationName, KeyName, 4, PPMGlobals.PPM_Dateiname.ToString() );
@@ -865,8 +865,8 @@ namespace PPM
                     PPMGlobals.Raumdrehachse.Z = GetPPInt( ApplicationName, KeyName, 1, PPMGlobals.PPM_Dateiname.ToString() );
 
                     KeyName = "Klang3D";
-                    Boolean = GetPPInt( ApplicationName, KeyName, 0, PPMGlobals.PPM_Dateiname.ToString() );
-                    PPMGlobals.Klang3D = ( Boolean == 0 ) ? false : true;
+                    Wahrheitswert = GetPPInt( ApplicationName, KeyName, 0, PPMGlobals.PPM_Dateiname.ToString() );
+                    PPMGlobals.Klang3D = ( Wahrheitswert == 0 ) ? false : true;
 
                     int Klangthema_alt = PPMGlobals.Klangthema;
 
@@ -906,14 +906,14 @@ namespace PPM
 
                     KeyName = "Kv_impulsiv";
                     KeyString.Remove( 0, KeyString.Length );
-                    Boolean = ( PPMGlobals.Kv_impulsiv ) ? 1 : 0;
-                    KeyString.Insert( 0, Boolean );
+                    Wahrheitswert = ( PPMGlobals.Kv_impulsiv ) ? 1 : 0;
+                    KeyString.Insert( 0, Wahrheitswert );
                     WritePPString( ApplicationName, KeyName, KeyString, PPMGlobals.PPM_Dateiname.ToString() );
 
                     KeyName = "Schwerkraft";
                     KeyString.Remove( 0, KeyString.Length );
-                    Boolean = ( PPMGlobals.Mit_Schwerkraft ) ? 1 : 0;
-                    KeyString.Insert( 0, Boolean );
+                    Wahrheitswert = ( PPMGlobals.Mit_Schwerkraft ) ? 1 : 0;
+                    KeyString.Insert( 0, Wahrheitswert );
                     WritePPString( ApplicationName, KeyName, KeyString, PPMGlobals.PPM_Dateiname.ToString() );
 
                     KeyName = "Kv_dynamisch";
@@ -923,8 +923,8 @@ namespace PPM
 
                     KeyName = "Showablauf";
                     KeyString.Remove( 0, KeyString.Length );
-                    Boolean = ( PPMGlobals.Showablauf ) ? 1 : 0;
-                    KeyString.Insert( 0, Boolean );
+                    Wahrheitswert = ( PPMGlobals.Showablauf ) ? 1 : 0;
+                    KeyString.Insert( 0, Wahrheitswert );
                     WritePPString( ApplicationName, KeyName, KeyString, PPMGlobals.PPM_Dateiname.ToString() );
 
                     KeyName = "Posmodus";
@@ -959,8 +959,8 @@ namespace PPM
 
                     KeyName = "Bbw_zufaellig";
                     KeyString.Remove( 0, KeyString.Length );
-                    Boolean = ( PPMGlobals.Bbw_zufaellig ) ? 1 : 0;
-                    KeyString.Insert( 0, Boolean );
+                    Wahrheitswert = ( PPMGlobals.Bbw_zufaellig ) ? 1 : 0;
+                    KeyString.Insert( 0, Wahrheitswert );
                     WritePPString( ApplicationName, KeyName, KeyString, PPMGlobals.PPM_Dateiname.ToString() );
 
                     KeyName = "Ballmax";
@@ -990,8 +990,8 @@ namespace PPM
 
                     KeyName = "Rotat_Zufall";
                     KeyString.Remove( 0, KeyString.Length );
-                    Boolean = ( PPMGlobals.Rotat_Zufall ) ? 1 : 0;
-                    KeyString.Insert( 0, Boolean );
+                    Wahrheitswert = ( PPMGlobals.Rotat_Zufall ) ? 1 : 0;
+                    KeyString.Insert( 0, Wahrheitswert );
                     WritePPString( ApplicationName, KeyName, KeyString, PPMGlobals.PPM_Dateiname.ToString() );
 
                     KeyName = "Drehachse-x";
@@ -1031,20 +1031,20 @@ namespace PPM
 
                     KeyName = "Formgroesse";
                     KeyString.Remove( 0, KeyString.Length );
-                    Boolean = ( PPMGlobals.Formgroesse_aktiv ) ? 1 : 0;
-                    KeyString.Insert( 0, Boolean );
+                    Wahrheitswert = ( PPMGlobals.Formgroesse_aktiv ) ? 1 : 0;
+                    KeyString.Insert( 0, Wahrheitswert );
                     WritePPString( ApplicationName, KeyName, KeyString, PPMGlobals.PPM_Dateiname.ToString() );
 
                     KeyName = "Raumrotation";
                     KeyString.Remove( 0, KeyString.Length );
-                    Boolean = ( PPMGlobals.Raumrotation ) ? 1 : 0;
-                    KeyString.Insert( 0, Boolean );
+                    Wahrheitswert = ( PPMGlobals.Raumrotation ) ? 1 : 0;
+                    KeyString.Insert( 0, Wahrheitswert );
                     WritePPString( ApplicationName, KeyName, KeyString, PPMGlobals.PPM_Dateiname.ToString() );
 
                     KeyName = "RR_impulsiv";
                     KeyString.Remove( 0, KeyString.Length );
-                    Boolean = ( PPMGlobals.Raumrotation_Impulsiv ) ? 1 : 0;
-                    KeyString.Insert( 0, Boolean );
+                    Wahrheitswert = ( PPMGlobals.Raumrotation_Impulsiv ) ? 1 : 0;
+                    KeyString.Insert( 0, Wahrheitswert );
                     WritePPString( ApplicationName, KeyName, KeyString, PPMGlobals.PPM_Dateiname.ToString() );
 
                     KeyName = "Raumumdrehungen";
@@ -1069,8 +1069,8 @@ namespace PPM
 
                     KeyName = "Klang3D";
                     KeyString.Remove( 0, KeyString.Length );
-                    Boolean = ( PPMGlobals.Klang3D ) ? 1 : 0;
-                    KeyString.Insert( 0, Boolean );
+                    Wahrheitswert = ( PPMGlobals.Klang3D ) ? 1 : 0;
+                    KeyString.Insert( 0, Wahrheitswert );
                     WritePPString( ApplicationName, KeyName, KeyString, PPMGlobals.PPM_Dateiname.ToString() );
 
                     KeyName = "Klangthema";
