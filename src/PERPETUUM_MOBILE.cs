@@ -864,7 +864,7 @@ namespace PPM
 
                 ALMEZO_THEATER theater = MdiParent as ALMEZO_THEATER;
                 if ((theater != null) && (theater.TheaterGlobals.PPMobile_Dialog != null))
-                    if ((theater.TheaterGlobals.PPMobile_Dialog.Owner == (Form)this))
+                    if ((theater.TheaterGlobals.PPMobile_Dialog.Owner == this))
                         theater.TheaterGlobals.PPMobile_Dialog.Grafik_Init(true, false);
             }
         }
@@ -902,7 +902,7 @@ namespace PPM
             BGlobals.Pause_Aussetzen = true;
             ALMEZO_THEATER theater = MdiParent as ALMEZO_THEATER;
             if ((theater != null) && (theater.TheaterGlobals.PPMobile_Dialog != null))
-                if ((theater.TheaterGlobals.PPMobile_Dialog.Owner == (Form)this))
+                if ((theater.TheaterGlobals.PPMobile_Dialog.Owner == this))
                     theater.TheaterGlobals.PPMobile_Dialog.Basis_Init(true, false);
         }
 
@@ -1139,7 +1139,7 @@ namespace PPM
                         PPMGlobals.neuer_Umgebungslichtwert = true;
                         ALMEZO_THEATER theater = MdiParent as ALMEZO_THEATER;
                         if ((theater != null) && (theater.TheaterGlobals.PPMobile_Dialog != null))
-                            if ((theater.TheaterGlobals.PPMobile_Dialog.Owner == (Form)this))
+                            if ((theater.TheaterGlobals.PPMobile_Dialog.Owner == this))
                                 theater.TheaterGlobals.PPMobile_Dialog.Grafik_Init(true, false);
                     }
                 }

@@ -558,7 +558,7 @@ namespace PPM
 					Kugelmax_h *= 2;
 				}
 
-				KgGrFaktor_max = (int)( 60 * Kugelmax_h / SpfGrmin - 3 + 1 );
+				KgGrFaktor_max = 60 * Kugelmax_h / SpfGrmin - 3 + 1;
 
 
 				if ( KgGrFaktor_max < PPMGlobals.KgGrFaktor )
@@ -595,7 +595,7 @@ namespace PPM
 
 			if ( !Mit_Blocker )
 			{
-				Kv_eff = (float)( SpfGrmin / ( Kugel_d_min * ( 1 + PPMGlobals.Raumfaktor.Z * 0.6f ) ) );
+				Kv_eff = SpfGrmin / ( Kugel_d_min * ( 1 + PPMGlobals.Raumfaktor.Z * 0.6f ) );
 
 				if ( PPMGlobals.KgGrvariabel != 0 )
 				{
