@@ -891,9 +891,7 @@ namespace PPM
         public void RaumpositionMenueOnClick(System.Object obj, System.EventArgs ea)
         {
             ToolStripMenuItem ToolMenue = (ToolStripMenuItem)obj;
-            int Positionsmodus = 0;
-            Positionsmodus = ToolMenue.ImageIndex;
-            PPMGlobals.Positionsmodus = Positionsmodus + 1;
+            PPMGlobals.Positionsmodus = ToolMenue.ImageIndex + 1;
             if (PPMGlobals.DSound.DirectSoundOK)
                 PPMGlobals.DSound.Set3DListener(PPMGlobals.KugelRect, PPMGlobals.Positionsmodus, PPMGlobals.Raumtiefe);
 

@@ -329,9 +329,7 @@ namespace PPM
 			{
 				if ( PPMGlobals.Mit_Blocker )
 				{
-					Point Punkt = new Point( PPMGlobals.Blocker_Pos.X, PPMGlobals.Blocker_Pos.Y );
-
-					Cursor.Position = BPrj.PointToScreen( Punkt );
+					Cursor.Position = BPrj.PointToScreen( PPMGlobals.Blocker_Pos );
 					Cursor.Clip = PPMGlobals.CursorRect;
 
 					TheaterPrj.ALMEZO_THEATER Theater = PPMGlobals.Perpetuum_Mobile.MdiParent as TheaterPrj.ALMEZO_THEATER;
