@@ -92,7 +92,7 @@ namespace PPM
                     InitReader = new BinaryReader(Initdatei);
                     PPMGlobals.Raumgrafik = InitReader.ReadInt32();
                     PPMGlobals.Raumfaktor.Z = InitReader.ReadInt32();
-                    if (PPMGlobals.Raumfaktor.Z > 25) PPMGlobals.Raumfaktor.Z = 25;
+                    if (PPMGlobals.Raumfaktor.Z > PPMOBILE_GLOBALS.RAUMFAKTORMAX) PPMGlobals.Raumfaktor.Z = PPMOBILE_GLOBALS.RAUMFAKTORMAX;
                     PPMGlobals.HatchStyle = InitReader.ReadInt32();
                     PPMGlobals.Kugel_v = InitReader.ReadInt32();
                     if (PPMGlobals.Kugel_v < 0) PPMGlobals.Kugel_v = 3;
@@ -125,9 +125,9 @@ namespace PPM
                     PPMGlobals.Klangthema = InitReader.ReadInt32();
                     PPMGlobals.Klang3D = InitReader.ReadBoolean();
                     PPMGlobals.Raumfaktor.X = InitReader.ReadInt32();
-                    if (PPMGlobals.Raumfaktor.X > 25) PPMGlobals.Raumfaktor.X = 25;
+                    if (PPMGlobals.Raumfaktor.X > PPMOBILE_GLOBALS.RAUMFAKTORMAX) PPMGlobals.Raumfaktor.X = PPMOBILE_GLOBALS.RAUMFAKTORMAX;
                     PPMGlobals.Raumfaktor.Y = InitReader.ReadInt32();
-                    if (PPMGlobals.Raumfaktor.Y > 25) PPMGlobals.Raumfaktor.Y = 25;
+                    if (PPMGlobals.Raumfaktor.Y > PPMOBILE_GLOBALS.RAUMFAKTORMAX) PPMGlobals.Raumfaktor.Y = PPMOBILE_GLOBALS.RAUMFAKTORMAX;
                     PPMGlobals.Formgroesse_aktiv = InitReader.ReadBoolean();
                     PPMGlobals.Raumrotation = InitReader.ReadBoolean();
                     PPMGlobals.Raumrotation_Impulsiv = InitReader.ReadBoolean();
@@ -514,10 +514,10 @@ namespace PPM
                 {
                     PPMGlobals.Raumfaktor.X++;
                     PPMGlobals.Raumfaktor.Y++;
-                    if (PPMGlobals.Raumfaktor.X > 25)
-                        PPMGlobals.Raumfaktor.X = 25;
-                    if (PPMGlobals.Raumfaktor.Y > 25)
-                        PPMGlobals.Raumfaktor.Y = 25;
+                    if (PPMGlobals.Raumfaktor.X > PPMOBILE_GLOBALS.RAUMFAKTORMAX)
+                        PPMGlobals.Raumfaktor.X = PPMOBILE_GLOBALS.RAUMFAKTORMAX;
+                    if (PPMGlobals.Raumfaktor.Y > PPMOBILE_GLOBALS.RAUMFAKTORMAX)
+                        PPMGlobals.Raumfaktor.Y = PPMOBILE_GLOBALS.RAUMFAKTORMAX;
                     PPMGlobals.Raumfaktor_Neu = 255;
                     PPMGlobals.Perpetuum_Mobile.PPMProcs.Groessen();
                 }

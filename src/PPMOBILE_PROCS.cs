@@ -810,7 +810,7 @@ namespace PPM
                     KeyName = "Raumbreite";
                     PPMGlobals.Raumfaktor.X = GetPPInt( ApplicationName, KeyName, 3, PPMGlobals.PPM_Dateiname.ToString() );
 
-                    if ( PPMGlobals.Raumfaktor.X > 25 )
+                    if ( PPMGlobals.Raumfaktor.X > PPMOBILE_GLOBALS.RAUMFAKTORMAX )
                     {
                         PPMGlobals.Raumfaktor.X = 3;
                     }
@@ -818,7 +818,7 @@ namespace PPM
                     KeyName = "Raumhoehe";
                     PPMGlobals.Raumfaktor.Y = GetPPInt( ApplicationName, KeyName, 3, PPMGlobals.PPM_Dateiname.ToString() );
 
-                    if ( PPMGlobals.Raumfaktor.Y > 25 )
+                    if ( PPMGlobals.Raumfaktor.Y > PPMOBILE_GLOBALS.RAUMFAKTORMAX )
                     {
                         PPMGlobals.Raumfaktor.Y = 3;
                     }
@@ -826,7 +826,7 @@ namespace PPM
                     KeyName = "Raumtiefe";
                     PPMGlobals.Raumfaktor.Z = GetPPInt( ApplicationName, KeyName, 3, PPMGlobals.PPM_Dateiname.ToString() );
 
-                    if ( PPMGlobals.Raumfaktor.Z > 25 || PPMGlobals.Raumfaktor.Z < 1 )
+                    if ( PPMGlobals.Raumfaktor.Z > PPMOBILE_GLOBALS.RAUMFAKTORMAX || PPMGlobals.Raumfaktor.Z < 1 )
                     {
                         PPMGlobals.Raumfaktor.Z = 3;
                     }
