@@ -504,9 +504,9 @@ namespace PPM
 			Kugel_d_min = Math.Min( SpfGrmin, FormGrmin ) / 20;
 			Kugel_d_min = Kugel_d_min + ( Kugel_d_min * ( PPMGlobals.KgGrFaktor - 1 ) ) / 3;
 
-			if ( Kugel_d_min < 11 )
+			if ( Kugel_d_min < PPMOBILE_GLOBALS.PPMKUGEL_DMIN )
 			{
-				Kugel_d_min = 11;
+				Kugel_d_min = PPMOBILE_GLOBALS.PPMKUGEL_DMIN;
 			}
 
 
@@ -571,9 +571,9 @@ namespace PPM
 					Kugel_d_min = Math.Min( SpfGrmin, FormGrmin ) / 20;
 					Kugel_d_min = Kugel_d_min + ( Kugel_d_min * ( PPMGlobals.KgGrFaktor - 1 ) ) / 3;
 
-					if ( Kugel_d_min < 11 )
+					if ( Kugel_d_min < PPMOBILE_GLOBALS.PPMKUGEL_DMIN )
 					{
-						Kugel_d_min = 11;
+						Kugel_d_min = PPMOBILE_GLOBALS.PPMKUGEL_DMIN;
 					}
 
 

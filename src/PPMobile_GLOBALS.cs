@@ -444,7 +444,7 @@ namespace PPM
             KugelRect.X = KugelRect.Y = 0;
             KugelRect.Width = KugelRect.Height = 500;
             cxBorder = 2;
-            Kugel_d_min = 11;
+            Kugel_d_min = PPMKUGEL_DMIN;
             BlGr.X = 56;
             BlGr.Y = 11;
             Blocker_Pos.X = PPMROTATION_UD_MAX;
