@@ -518,10 +518,10 @@ namespace PPM
 				}
 				else
 				{
-					Spfdpm = ( SpfGrmin / ( 1.7f * Kugel_d_min ) - 1 );
+					Spfdpm = ( SpfGrmin / ( PPMOBILE_GLOBALS.KUGELMIN_LINIE * Kugel_d_min ) - 1 );
 				}
 
-				Spfdpm /= 0.6f;
+				Spfdpm /= PPMOBILE_GLOBALS.GRAFIKFAKTOR;
 
 				if ( Spfdpm < PPMGlobals.Raumfaktor.Z )
 				{
@@ -542,14 +542,14 @@ namespace PPM
 			{
 				if ( Mit_Blocker )
 				{
-					Kv_eff = 3;
+					Kv_eff = PPMOBILE_GLOBALS.KGMIN_LINIE_BLOCKER;
 				}
 				else
 				{
-					Kv_eff = 1.7f;
+					Kv_eff = PPMOBILE_GLOBALS.KUGELMIN_LINIE;
 				}
 
-				Kugelmax_h = (int)( SpfGrmin / ( 2 * Kv_eff * ( 1 + PPMGlobals.Raumfaktor.Z * 0.6f ) ) );
+				Kugelmax_h = (int)( SpfGrmin / ( 2 * Kv_eff * ( 1 + PPMGlobals.Raumfaktor.Z * PPMOBILE_GLOBALS.GRAFIKFAKTOR ) ) );
 
 				if ( PPMGlobals.KgGrvariabel == 0 && !Mit_Blocker )
 				{
@@ -593,16 +593,16 @@ namespace PPM
 
 			if ( !Mit_Blocker )
 			{
-				Kv_eff = SpfGrmin / ( Kugel_d_min * ( 1 + PPMGlobals.Raumfaktor.Z * 0.6f ) );
+				Kv_eff = SpfGrmin / ( Kugel_d_min * ( 1 + PPMGlobals.Raumfaktor.Z * PPMOBILE_GLOBALS.GRAFIKFAKTOR ) );
 
 				if ( PPMGlobals.KgGrvariabel != 0 )
 				{
 					Kv_eff *= 0.55f;
 				}
 
-				if ( Kv_eff < 1.7f )
+				if ( Kv_eff < PPMOBILE_GLOBALS.KUGELMIN_LINIE )
 				{
-					Kv_eff = 1.7f;
+					Kv_eff = PPMOBILE_GLOBALS.KUGELMIN_LINIE;
 				}
 
 				Kugelmax_h = (int)( Kv_eff * Kv_eff * Kv_eff * PPMGlobals.Raumfaktor.Z );
