@@ -32,7 +32,7 @@ namespace PPM
             PPMProcs        = new PPMOBILE_PROCS       (BGlobals, PPMGlobals);
             PPMShowraum     = new PPMOBILE_SHOWRAUM    (BGlobals, PPMGlobals);
             PPMDrawObj_MT   = new PPMDRAWOBJECT_MT     (BGlobals, PPMGlobals, PPMProcs);
-            PPMGlobals.DSound = new DIRECTSOUND        (BGlobals, PPMGlobals, Handle, 14, 9, PPMOBILE_GLOBALS.PPMBACKBUFFERANZ);
+            PPMGlobals.DSound = new DIRECTSOUND        (BGlobals, PPMGlobals, Handle, PPMOBILE_GLOBALS.PPMKLANGTHEMEN, PPMOBILE_GLOBALS.PPMKLANGDATEIEN, PPMOBILE_GLOBALS.PPMBACKBUFFERANZ);
             PPMGlobals.DDraw = new DIRECTDRAW          (BGlobals, this);
         }
 

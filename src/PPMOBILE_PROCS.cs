@@ -184,7 +184,7 @@ namespace PPM
 
                 if ( PPMGlobals.DSound != null )
                 {
-                    PPMGlobals.DSound.Klangstaerke( 9, 1, 9 );
+                    PPMGlobals.DSound.Klangstaerke( 9, 1, PPMOBILE_GLOBALS.PPMKLANGDATEIEN );
                 }
 
                 PPMGlobals.PPM_AKNeu = true;
