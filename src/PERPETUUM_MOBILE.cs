@@ -235,7 +235,7 @@ namespace PPM
 
             // Form
             AutoScaleBaseSize = new Size(5, 13);
-            MinimumSize = new System.Drawing.Size(150, 200);
+            MinimumSize = new System.Drawing.Size(PPMOBILE_GLOBALS.PPMTRACKMINX, PPMOBILE_GLOBALS.PPMTRACKMINY);
             StartPosition = FormStartPosition.CenterScreen;
             ClientSize = new Size(490, 520);
             BackColor = Color.Bisque;
