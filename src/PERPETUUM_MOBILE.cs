@@ -32,7 +32,7 @@ namespace PPM
             PPMProcs        = new PPMOBILE_PROCS       (BGlobals, PPMGlobals);
             PPMShowraum     = new PPMOBILE_SHOWRAUM    (BGlobals, PPMGlobals);
             PPMDrawObj_MT   = new PPMDRAWOBJECT_MT     (BGlobals, PPMGlobals, PPMProcs);
-            PPMGlobals.DSound = new DIRECTSOUND        (BGlobals, PPMGlobals, Handle, 14, 9, PPMOBILE_GLOBALS.PPMBACKBUFFERANZ);
+            PPMGlobals.DSound = new DIRECTSOUND        (BGlobals, PPMGlobals, Handle, PPMOBILE_GLOBALS.PPMKLANGTHEMEN, PPMOBILE_GLOBALS.PPMKLANGDATEIEN, PPMOBILE_GLOBALS.PPMBACKBUFFERANZ);
             PPMGlobals.DDraw = new DIRECTDRAW          (BGlobals, this);
         }
 
@@ -92,7 +92,7 @@ namespace PPM
                     InitReader = new BinaryReader(Initdatei);
                     PPMGlobals.Raumgrafik = InitReader.ReadInt32();
                     PPMGlobals.Raumfaktor.Z = InitReader.ReadInt32();
-                    if (PPMGlobals.Raumfaktor.Z > 25) PPMGlobals.Raumfaktor.Z = 25;
+                    if (PPMGlobals.Raumfaktor.Z > PPMOBILE_GLOBALS.RAUMFAKTORMAX) PPMGlobals.Raumfaktor.Z = PPMOBILE_GLOBALS.RAUMFAKTORMAX;
                     PPMGlobals.HatchStyle = InitReader.ReadInt32();
                     PPMGlobals.Kugel_v = InitReader.ReadInt32();
                     if (PPMGlobals.Kugel_v < 0) PPMGlobals.Kugel_v = 3;
@@ -125,9 +125,9 @@ namespace PPM
                     PPMGlobals.Klangthema = InitReader.ReadInt32();
                     PPMGlobals.Klang3D = InitReader.ReadBoolean();
                     PPMGlobals.Raumfaktor.X = InitReader.ReadInt32();
-                    if (PPMGlobals.Raumfaktor.X > 25) PPMGlobals.Raumfaktor.X = 25;
+                    if (PPMGlobals.Raumfaktor.X > PPMOBILE_GLOBALS.RAUMFAKTORMAX) PPMGlobals.Raumfaktor.X = PPMOBILE_GLOBALS.RAUMFAKTORMAX;
                     PPMGlobals.Raumfaktor.Y = InitReader.ReadInt32();
-                    if (PPMGlobals.Raumfaktor.Y > 25) PPMGlobals.Raumfaktor.Y = 25;
+                    if (PPMGlobals.Raumfaktor.Y > PPMOBILE_GLOBALS.RAUMFAKTORMAX) PPMGlobals.Raumfaktor.Y = PPMOBILE_GLOBALS.RAUMFAKTORMAX;
                     PPMGlobals.Formgroesse_aktiv = InitReader.ReadBoolean();
                     PPMGlobals.Raumrotation = InitReader.ReadBoolean();
                     PPMGlobals.Raumrotation_Impulsiv = InitReader.ReadBoolean();
@@ -235,7 +235,7 @@ namespace PPM
 
             // Form
             AutoScaleBaseSize = new Size(5, 13);
-            MinimumSize = new System.Drawing.Size(150, 200);
+            MinimumSize = new System.Drawing.Size(PPMOBILE_GLOBALS.PPMTRACKMINX, PPMOBILE_GLOBALS.PPMTRACKMINY);
             StartPosition = FormStartPosition.CenterScreen;
             ClientSize = new Size(490, 520);
             BackColor = Color.Bisque;
@@ -514,10 +514,10 @@ namespace PPM
                 {
                     PPMGlobals.Raumfaktor.X++;
                     PPMGlobals.Raumfaktor.Y++;
-                    if (PPMGlobals.Raumfaktor.X > 25)
-                        PPMGlobals.Raumfaktor.X = 25;
-                    if (PPMGlobals.Raumfaktor.Y > 25)
-                        PPMGlobals.Raumfaktor.Y = 25;
+                    if (PPMGlobals.Raumfaktor.X > PPMOBILE_GLOBALS.RAUMFAKTORMAX)
+                        PPMGlobals.Raumfaktor.X = PPMOBILE_GLOBALS.RAUMFAKTORMAX;
+                    if (PPMGlobals.Raumfaktor.Y > PPMOBILE_GLOBALS.RAUMFAKTORMAX)
+                        PPMGlobals.Raumfaktor.Y = PPMOBILE_GLOBALS.RAUMFAKTORMAX;
                     PPMGlobals.Raumfaktor_Neu = 255;
                     PPMGlobals.Perpetuum_Mobile.PPMProcs.Groessen();
                 }
@@ -864,7 +864,7 @@ namespace PPM
 
                 ALMEZO_THEATER theater = MdiParent as ALMEZO_THEATER;
                 if ((theater != null) && (theater.TheaterGlobals.PPMobile_Dialog != null))
-                    if ((theater.TheaterGlobals.PPMobile_Dialog.Owner == (Form)this))
+                    if ((theater.TheaterGlobals.PPMobile_Dialog.Owner == this))
                         theater.TheaterGlobals.PPMobile_Dialog.Grafik_Init(true, false);
             }
         }
@@ -891,9 +891,7 @@ namespace PPM
         public void RaumpositionMenueOnClick(System.Object obj, System.EventArgs ea)
         {
             ToolStripMenuItem ToolMenue = (ToolStripMenuItem)obj;
-            int Positionsmodus = 0;
-            Positionsmodus = ToolMenue.ImageIndex;
-            PPMGlobals.Positionsmodus = Positionsmodus + 1;
+            PPMGlobals.Positionsmodus = ToolMenue.ImageIndex + 1;
             if (PPMGlobals.DSound.DirectSoundOK)
                 PPMGlobals.DSound.Set3DListener(PPMGlobals.KugelRect, PPMGlobals.Positionsmodus, PPMGlobals.Raumtiefe);
 
@@ -902,7 +900,7 @@ namespace PPM
             BGlobals.Pause_Aussetzen = true;
             ALMEZO_THEATER theater = MdiParent as ALMEZO_THEATER;
             if ((theater != null) && (theater.TheaterGlobals.PPMobile_Dialog != null))
-                if ((theater.TheaterGlobals.PPMobile_Dialog.Owner == (Form)this))
+                if ((theater.TheaterGlobals.PPMobile_Dialog.Owner == this))
                     theater.TheaterGlobals.PPMobile_Dialog.Basis_Init(true, false);
         }
 
@@ -1139,7 +1137,7 @@ namespace PPM
                         PPMGlobals.neuer_Umgebungslichtwert = true;
                         ALMEZO_THEATER theater = MdiParent as ALMEZO_THEATER;
                         if ((theater != null) && (theater.TheaterGlobals.PPMobile_Dialog != null))
-                            if ((theater.TheaterGlobals.PPMobile_Dialog.Owner == (Form)this))
+                            if ((theater.TheaterGlobals.PPMobile_Dialog.Owner == this))
                                 theater.TheaterGlobals.PPMobile_Dialog.Grafik_Init(true, false);
                     }
                 }

@@ -184,7 +184,7 @@ namespace PPM
 
                 if ( PPMGlobals.DSound != null )
                 {
-                    PPMGlobals.DSound.Klangstaerke( 9, 1, 9 );
+                    PPMGlobals.DSound.Klangstaerke( 9, 1, PPMOBILE_GLOBALS.PPMKLANGDATEIEN );
                 }
 
                 PPMGlobals.PPM_AKNeu = true;
@@ -217,22 +217,22 @@ namespace PPM
 
         public void StatusBarText_Init()
         {
-            StatusStrip StaBligeTextz = BGlobals.StBar;
+            StatusStrip Statuszeile = BGlobals.StBar;
 
-            if ( StaBligeTextz == null )
+            if ( Statuszeile == null )
             {
                 return;
             }
 
-            if ( StaBligeTextz.InvokeRequired )
+            if ( Statuszeile.InvokeRequired )
             {
                 Delegate NeuMethode = new StatusBarTextInitDelegate( StatusBarText_Init );
-                StaBligeTextz.BeginInvoke( NeuMethode, new object[] { } );
+                Statuszeile.BeginInvoke( NeuMethode, new object[] { } );
                 return;
             }
 
 
-            ToolStripItemCollection Items = StaBligeTextz.Items;
+            ToolStripItemCollection Items = Statuszeile.Items;
 
             if ( PPMGlobals.PPM_Dateiname.Length != 0 )
             {
@@ -329,9 +329,7 @@ namespace PPM
 			{
 				if ( PPMGlobals.Mit_Blocker )
 				{
-					Point Punkt = new Point( PPMGlobals.Blocker_Pos.X, PPMGlobals.Blocker_Pos.Y );
-
-					Cursor.Position = BPrj.PointToScreen( Punkt );
+					Cursor.Position = BPrj.PointToScreen( PPMGlobals.Blocker_Pos );
 					Cursor.Clip = PPMGlobals.CursorRect;
 
 					TheaterPrj.ALMEZO_THEATER Theater = PPMGlobals.Perpetuum_Mobile.MdiParent as TheaterPrj.ALMEZO_THEATER;
@@ -506,9 +504,9 @@ namespace PPM
 			Kugel_d_min = Math.Min( SpfGrmin, FormGrmin ) / 20;
 			Kugel_d_min = Kugel_d_min + ( Kugel_d_min * ( PPMGlobals.KgGrFaktor - 1 ) ) / 3;
 
-			if ( Kugel_d_min < 11 )
+			if ( Kugel_d_min < PPMOBILE_GLOBALS.PPMKUGEL_DMIN )
 			{
-				Kugel_d_min = 11;
+				Kugel_d_min = PPMOBILE_GLOBALS.PPMKUGEL_DMIN;
 			}
 
 
@@ -520,10 +518,10 @@ namespace PPM
 				}
 				else
 				{
-					Spfdpm = ( SpfGrmin / ( 1.7f * Kugel_d_min ) - 1 );
+					Spfdpm = ( SpfGrmin / ( PPMOBILE_GLOBALS.KUGELMIN_LINIE * Kugel_d_min ) - 1 );
 				}
 
-				Spfdpm /= 0.6f;
+				Spfdpm /= PPMOBILE_GLOBALS.GRAFIKFAKTOR;
 
 				if ( Spfdpm < PPMGlobals.Raumfaktor.Z )
 				{
@@ -544,21 +542,21 @@ namespace PPM
 			{
 				if ( Mit_Blocker )
 				{
-					Kv_eff = 3;
+					Kv_eff = PPMOBILE_GLOBALS.KGMIN_LINIE_BLOCKER;
 				}
 				else
 				{
-					Kv_eff = 1.7f;
+					Kv_eff = PPMOBILE_GLOBALS.KUGELMIN_LINIE;
 				}
 
-				Kugelmax_h = (int)( SpfGrmin / ( 2 * Kv_eff * ( 1 + PPMGlobals.Raumfaktor.Z * 0.6f ) ) );
+				Kugelmax_h = (int)( SpfGrmin / ( 2 * Kv_eff * ( 1 + PPMGlobals.Raumfaktor.Z * PPMOBILE_GLOBALS.GRAFIKFAKTOR ) ) );
 
 				if ( PPMGlobals.KgGrvariabel == 0 && !Mit_Blocker )
 				{
 					Kugelmax_h *= 2;
 				}
 
-				KgGrFaktor_max = (int)( 60 * Kugelmax_h / SpfGrmin - 3 + 1 );
+				KgGrFaktor_max = 60 * Kugelmax_h / SpfGrmin - 3 + 1;
 
 
 				if ( KgGrFaktor_max < PPMGlobals.KgGrFaktor )
@@ -573,9 +571,9 @@ namespace PPM
 					Kugel_d_min = Math.Min( SpfGrmin, FormGrmin ) / 20;
 					Kugel_d_min = Kugel_d_min + ( Kugel_d_min * ( PPMGlobals.KgGrFaktor - 1 ) ) / 3;
 
-					if ( Kugel_d_min < 11 )
+					if ( Kugel_d_min < PPMOBILE_GLOBALS.PPMKUGEL_DMIN )
 					{
-						Kugel_d_min = 11;
+						Kugel_d_min = PPMOBILE_GLOBALS.PPMKUGEL_DMIN;
 					}
 
 
@@ -595,16 +593,16 @@ namespace PPM
 
 			if ( !Mit_Blocker )
 			{
-				Kv_eff = (float)( SpfGrmin / ( Kugel_d_min * ( 1 + PPMGlobals.Raumfaktor.Z * 0.6f ) ) );
+				Kv_eff = SpfGrmin / ( Kugel_d_min * ( 1 + PPMGlobals.Raumfaktor.Z * PPMOBILE_GLOBALS.GRAFIKFAKTOR ) );
 
 				if ( PPMGlobals.KgGrvariabel != 0 )
 				{
 					Kv_eff *= 0.55f;
 				}
 
-				if ( Kv_eff < 1.7f )
+				if ( Kv_eff < PPMOBILE_GLOBALS.KUGELMIN_LINIE )
 				{
-					Kv_eff = 1.7f;
+					Kv_eff = PPMOBILE_GLOBALS.KUGELMIN_LINIE;
 				}
 
 				Kugelmax_h = (int)( Kv_eff * Kv_eff * Kv_eff * PPMGlobals.Raumfaktor.Z );
@@ -698,7 +696,7 @@ namespace PPM
                 StringBuilder
                     KeyString = new StringBuilder( 10 );
                 int
-                    Boolean = 0;
+                    Wahrheitswert = 0;
 
 
                 if ( PPM_Laden )
@@ -720,12 +718,12 @@ namespace PPM
                     }
 
                     KeyName = "Kv_impulsiv";
-                    Boolean = GetPPInt( ApplicationName, KeyName, 1, PPMGlobals.PPM_Dateiname.ToString() );
-                    PPMGlobals.Kv_impulsiv = ( Boolean == 0 ) ? false : true;
+                    Wahrheitswert = GetPPInt( ApplicationName, KeyName, 1, PPMGlobals.PPM_Dateiname.ToString() );
+                    PPMGlobals.Kv_impulsiv = ( Wahrheitswert == 0 ) ? false : true;
 
                     KeyName = "Schwerkraft";
-                    Boolean = GetPPInt( ApplicationName, KeyName, 0, PPMGlobals.PPM_Dateiname.ToString() );
-                    PPMGlobals.Mit_Schwerkraft = ( Boolean == 0 ) ? false : true;
+                    Wahrheitswert = GetPPInt( ApplicationName, KeyName, 0, PPMGlobals.PPM_Dateiname.ToString() );
+                    PPMGlobals.Mit_Schwerkraft = ( Wahrheitswert == 0 ) ? false : true;
 
                     KeyName = "Kv_dynamisch";
                     PPMGlobals.Kv_dynamisch = GetPPInt( ApplicationName, KeyName, 0, PPMGlobals.PPM_Dateiname.ToString() );
@@ -733,8 +731,8 @@ namespace PPM
                     if ( !BGlobals.TESTVERSION )
                     {
                         KeyName = "Showablauf";
-                        Boolean = GetPPInt( ApplicationName, KeyName, 0, PPMGlobals.PPM_Dateiname.ToString() );
-                        PPMGlobals.Showablauf = ( Boolean == 0 ) ? false : true;
+                        Wahrheitswert = GetPPInt( ApplicationName, KeyName, 0, PPMGlobals.PPM_Dateiname.ToString() );
+                        PPMGlobals.Showablauf = ( Wahrheitswert == 0 ) ? false : true;
                     }
                     else
                     {
@@ -760,8 +758,8 @@ namespace PPM
                     PPMGlobals.Ballbewegung.Z = GetPPInt( ApplicationName, KeyName, 0, PPMGlobals.PPM_Dateiname.ToString() );
 
                     KeyName = "Bbw_zufaellig";
-                    Boolean = GetPPInt( ApplicationName, KeyName, 0, PPMGlobals.PPM_Dateiname.ToString() );
-                    PPMGlobals.Bbw_zufaellig = ( Boolean == 0 ) ? false : true;
+                    Wahrheitswert = GetPPInt( ApplicationName, KeyName, 0, PPMGlobals.PPM_Dateiname.ToString() );
+                    PPMGlobals.Bbw_zufaellig = ( Wahrheitswert == 0 ) ? false : true;
 
                     KeyName = "Ballmax";
                     PPMGlobals.Kugelmax = GetPPInt( ApplicationName, KeyName, 3, PPMGlobals.PPM_Dateiname.ToString() );
@@ -794,8 +792,8 @@ namespace PPM
                     PPMGlobals.Rotation = GetPPInt( ApplicationName, KeyName, 4, PPMGlobals.PPM_Dateiname.ToString() );
 
                     KeyName = "Rotat_Zufall";
-                    Boolean = GetPPInt( ApplicationName, KeyName, 0, PPMGlobals.PPM_Dateiname.ToString() );
-                    PPMGlobals.Rotat_Zufall = ( Boolean == 0 ) ? false : true;
+                    Wahrheitswert = GetPPInt( ApplicationName, KeyName, 0, PPMGlobals.PPM_Dateiname.ToString() );
+                    PPMGlobals.Rotat_Zufall = ( Wahrheitswert == 0 ) ? false : true;
 
                     KeyName = "Drehachse-x";
                     PPMGlobals.Drehachse.X = GetPPInt( ApplicationName, KeyName, 1, PPMGlobals.PPM_Dateiname.ToString() );
@@ -812,7 +810,7 @@ namespace PPM
                     KeyName = "Raumbreite";
                     PPMGlobals.Raumfaktor.X = GetPPInt( ApplicationName, KeyName, 3, PPMGlobals.PPM_Dateiname.ToString() );
 
-                    if ( PPMGlobals.Raumfaktor.X > 25 )
+                    if ( PPMGlobals.Raumfaktor.X > PPMOBILE_GLOBALS.RAUMFAKTORMAX )
                     {
                         PPMGlobals.Raumfaktor.X = 3;
                     }
@@ -820,7 +818,7 @@ namespace PPM
                     KeyName = "Raumhoehe";
                     PPMGlobals.Raumfaktor.Y = GetPPInt( ApplicationName, KeyName, 3, PPMGlobals.PPM_Dateiname.ToString() );
 
-                    if ( PPMGlobals.Raumfaktor.Y > 25 )
+                    if ( PPMGlobals.Raumfaktor.Y > PPMOBILE_GLOBALS.RAUMFAKTORMAX )
                     {
                         PPMGlobals.Raumfaktor.Y = 3;
                     }
@@ -828,20 +826,20 @@ namespace PPM
                     KeyName = "Raumtiefe";
                     PPMGlobals.Raumfaktor.Z = GetPPInt( ApplicationName, KeyName, 3, PPMGlobals.PPM_Dateiname.ToString() );
 
-                    if ( PPMGlobals.Raumfaktor.Z > 25 || PPMGlobals.Raumfaktor.Z < 1 )
+                    if ( PPMGlobals.Raumfaktor.Z > PPMOBILE_GLOBALS.RAUMFAKTORMAX || PPMGlobals.Raumfaktor.Z < 1 )
                     {
                         PPMGlobals.Raumfaktor.Z = 3;
                     }
 
                     KeyName = "Formgroesse";
-                    Boolean = GetPPInt( ApplicationName, KeyName, 0, PPMGlobals.PPM_Dateiname.ToString() );
-                    PPMGlobals.Formgroesse_aktiv = ( Boolean == 0 ) ? false : true;
+                    Wahrheitswert = GetPPInt( ApplicationName, KeyName, 0, PPMGlobals.PPM_Dateiname.ToString() );
+                    PPMGlobals.Formgroesse_aktiv = ( Wahrheitswert == 0 ) ? false : true;
 
                     if ( !BGlobals.TESTVERSION )
                     {
                         KeyName = "Raumrotation";
-                        Boolean = GetPPInt( ApplicationName, KeyName, 0, PPMGlobals.PPM_Dateiname.ToString() );
-                        PPMGlobals.Raumrotation = ( Boolean == 0 ) ? false : true;
+                        Wahrheitswert = GetPPInt( ApplicationName, KeyName, 0, PPMGlobals.PPM_Dateiname.ToString() );
+                        PPMGlobals.Raumrotation = ( Wahrheitswert == 0 ) ? false : true;
                     }
                     else
                     {
@@ -849,8 +847,8 @@ namespace PPM
                     }
 
                     KeyName = "RR_impulsiv";
-                    Boolean = GetPPInt( ApplicationName, KeyName, 0, PPMGlobals.PPM_Dateiname.ToString() );
-                    PPMGlobals.Raumrotation_Impulsiv = ( Boolean == 0 ) ? false : true;
+                    Wahrheitswert = GetPPInt( ApplicationName, KeyName, 0, PPMGlobals.PPM_Dateiname.ToString() );
+                    PPMGlobals.Raumrotation_Impulsiv = ( Wahrheitswert == 0 ) ? false : true;
 
                     KeyName = "Raumumdrehungen";
                     PPMGlobals.Raumumdrehungen = GetPPInt( ApplicationName, KeyName, 4, PPMGlobals.PPM_Dateiname.ToString() );
@@ -865,8 +863,8 @@ namespace PPM
                     PPMGlobals.Raumdrehachse.Z = GetPPInt( ApplicationName, KeyName, 1, PPMGlobals.PPM_Dateiname.ToString() );
 
                     KeyName = "Klang3D";
-                    Boolean = GetPPInt( ApplicationName, KeyName, 0, PPMGlobals.PPM_Dateiname.ToString() );
-                    PPMGlobals.Klang3D = ( Boolean == 0 ) ? false : true;
+                    Wahrheitswert = GetPPInt( ApplicationName, KeyName, 0, PPMGlobals.PPM_Dateiname.ToString() );
+                    PPMGlobals.Klang3D = ( Wahrheitswert == 0 ) ? false : true;
 
                     int Klangthema_alt = PPMGlobals.Klangthema;
 
@@ -906,14 +904,14 @@ namespace PPM
 
                     KeyName = "Kv_impulsiv";
                     KeyString.Remove( 0, KeyString.Length );
-                    Boolean = ( PPMGlobals.Kv_impulsiv ) ? 1 : 0;
-                    KeyString.Insert( 0, Boolean );
+                    Wahrheitswert = ( PPMGlobals.Kv_impulsiv ) ? 1 : 0;
+                    KeyString.Insert( 0, Wahrheitswert );
                     WritePPString( ApplicationName, KeyName, KeyString, PPMGlobals.PPM_Dateiname.ToString() );
 
                     KeyName = "Schwerkraft";
                     KeyString.Remove( 0, KeyString.Length );
-                    Boolean = ( PPMGlobals.Mit_Schwerkraft ) ? 1 : 0;
-                    KeyString.Insert( 0, Boolean );
+                    Wahrheitswert = ( PPMGlobals.Mit_Schwerkraft ) ? 1 : 0;
+                    KeyString.Insert( 0, Wahrheitswert );
                     WritePPString( ApplicationName, KeyName, KeyString, PPMGlobals.PPM_Dateiname.ToString() );
 
                     KeyName = "Kv_dynamisch";
@@ -923,8 +921,8 @@ namespace PPM
 
                     KeyName = "Showablauf";
                     KeyString.Remove( 0, KeyString.Length );
-                    Boolean = ( PPMGlobals.Showablauf ) ? 1 : 0;
-                    KeyString.Insert( 0, Boolean );
+                    Wahrheitswert = ( PPMGlobals.Showablauf ) ? 1 : 0;
+                    KeyString.Insert( 0, Wahrheitswert );
                     WritePPString( ApplicationName, KeyName, KeyString, PPMGlobals.PPM_Dateiname.ToString() );
 
                     KeyName = "Posmodus";
@@ -959,8 +957,8 @@ namespace PPM
 
                     KeyName = "Bbw_zufaellig";
                     KeyString.Remove( 0, KeyString.Length );
-                    Boolean = ( PPMGlobals.Bbw_zufaellig ) ? 1 : 0;
-                    KeyString.Insert( 0, Boolean );
+                    Wahrheitswert = ( PPMGlobals.Bbw_zufaellig ) ? 1 : 0;
+                    KeyString.Insert( 0, Wahrheitswert );
                     WritePPString( ApplicationName, KeyName, KeyString, PPMGlobals.PPM_Dateiname.ToString() );
 
                     KeyName = "Ballmax";
@@ -990,8 +988,8 @@ namespace PPM
 
                     KeyName = "Rotat_Zufall";
                     KeyString.Remove( 0, KeyString.Length );
-                    Boolean = ( PPMGlobals.Rotat_Zufall ) ? 1 : 0;
-                    KeyString.Insert( 0, Boolean );
+                    Wahrheitswert = ( PPMGlobals.Rotat_Zufall ) ? 1 : 0;
+                    KeyString.Insert( 0, Wahrheitswert );
                     WritePPString( ApplicationName, KeyName, KeyString, PPMGlobals.PPM_Dateiname.ToString() );
 
                     KeyName = "Drehachse-x";
@@ -1031,20 +1029,20 @@ namespace PPM
 
                     KeyName = "Formgroesse";
                     KeyString.Remove( 0, KeyString.Length );
-                    Boolean = ( PPMGlobals.Formgroesse_aktiv ) ? 1 : 0;
-                    KeyString.Insert( 0, Boolean );
+                    Wahrheitswert = ( PPMGlobals.Formgroesse_aktiv ) ? 1 : 0;
+                    KeyString.Insert( 0, Wahrheitswert );
                     WritePPString( ApplicationName, KeyName, KeyString, PPMGlobals.PPM_Dateiname.ToString() );
 
                     KeyName = "Raumrotation";
                     KeyString.Remove( 0, KeyString.Length );
-                    Boolean = ( PPMGlobals.Raumrotation ) ? 1 : 0;
-                    KeyString.Insert( 0, Boolean );
+                    Wahrheitswert = ( PPMGlobals.Raumrotation ) ? 1 : 0;
+                    KeyString.Insert( 0, Wahrheitswert );
                     WritePPString( ApplicationName, KeyName, KeyString, PPMGlobals.PPM_Dateiname.ToString() );
 
                     KeyName = "RR_impulsiv";
                     KeyString.Remove( 0, KeyString.Length );
-                    Boolean = ( PPMGlobals.Raumrotation_Impulsiv ) ? 1 : 0;
-                    KeyString.Insert( 0, Boolean );
+                    Wahrheitswert = ( PPMGlobals.Raumrotation_Impulsiv ) ? 1 : 0;
+                    KeyString.Insert( 0, Wahrheitswert );
                     WritePPString( ApplicationName, KeyName, KeyString, PPMGlobals.PPM_Dateiname.ToString() );
 
                     KeyName = "Raumumdrehungen";
@@ -1069,8 +1067,8 @@ namespace PPM
 
                     KeyName = "Klang3D";
                     KeyString.Remove( 0, KeyString.Length );
-                    Boolean = ( PPMGlobals.Klang3D ) ? 1 : 0;
-                    KeyString.Insert( 0, Boolean );
+                    Wahrheitswert = ( PPMGlobals.Klang3D ) ? 1 : 0;
+                    KeyString.Insert( 0, Wahrheitswert );
                     WritePPString( ApplicationName, KeyName, KeyString, PPMGlobals.PPM_Dateiname.ToString() );
 
                     KeyName = "Klangthema";
