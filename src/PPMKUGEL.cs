@@ -1246,8 +1246,8 @@ namespace PPM
 
 		void Blocker_Winkel(Point KBPos)
 		{
-			Bb_v.X = KBPos.X - (int)((PPMGlobals.BlGr.X + Kugel_d_Decke) / 2);
-			Bb_v.Y = KBPos.Y - (int)((PPMGlobals.BlGr.Y + Kugel_d_Decke) / 2);
+			Bb_v.X = KBPos.X - (PPMGlobals.BlGr.X + Kugel_d_Decke) / 2;
+			Bb_v.Y = KBPos.Y - (PPMGlobals.BlGr.Y + Kugel_d_Decke) / 2;
 			Bb_v.Z = KBPos.Y;
 			if(Bb_v.Z > (PPMGlobals.BlGr.Y + Kugel_d_Decke) / 2)
 				Bb_v.Z = Bb_v.Z - (KBPos.Y - (PPMGlobals.BlGr.Y + Kugel_d_Decke) / 2);
