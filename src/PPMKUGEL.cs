@@ -364,7 +364,6 @@ namespace PPM
 			{
 				HzBaoPos = PPMGlobals.BaoPos;
 				bool tmp;
-				int Z1;
 				do
 				{
 					HzBaoPos.X = HzBaoPos.X + (Kg_d_Decke_max + 3) * PPMGlobals.BaoWeise.X;
@@ -375,8 +374,7 @@ namespace PPM
 					   HzBaoPos.X <= PPMGlobals.KugelRect.Left || HzBaoPos.X >= PPMGlobals.KugelRect.Right - Kg_d_Decke_max ||
 					   HzBaoPos.Y <= PPMGlobals.KugelRect.Top || HzBaoPos.Y >= PPMGlobals.KugelRect.Bottom - Kg_d_Decke_max)
 					{
-						Z1 = PPMGlobals.Bao_Reihe_Nr;
-						switch(Z1)
+						switch(PPMGlobals.Bao_Reihe_Nr)
 						{
 						case 1:
 							PPMGlobals.BaoWeise.X = -1;
