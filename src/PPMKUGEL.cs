@@ -900,7 +900,7 @@ namespace PPM
 
 		void Showraum_Kontakt(bool Volltest, zenraTra.BASIS_GLOBALS.PointF3D OV_Pos, zenraTra.BASIS_GLOBALS.PointF3D SRW_Normal, float SRW_Normal_Betrag)
 		{
-			zenraTra.BASIS_GLOBALS.PointF3D Verlotv, Lotwinkel, SRW_Normalx;
+			zenraTra.BASIS_GLOBALS.PointF3D Verlotv, SRW_Normalx;
 			float OV_Pos_Betrag;
 			zenraTra.BASIS_GLOBALS.PointF3D Reflex_v;
 			zenraTra.BASIS_GLOBALS.PointF3D Projektion = OV_Pos;
