@@ -137,11 +137,11 @@ namespace PPM
             // ### Bestimmung der Anzahl der Kugelformen ###
 
             if (PPMGlobals.Mit_Blocker)  // ganz grobes Objektkalkulationsschema
-                Kugelform_Anz = 8;
+                Kugelform_Anz = PPMOBILE_GLOBALS.PPMKUGELFORMMAX_ANZ;
             else Kugelform_Anz = (PPMGlobals.Kugelmax - 1) / 2 + 1;
-            if (Kugelform_Anz > 8) Kugelform_Anz = 8;
+            if (Kugelform_Anz > PPMOBILE_GLOBALS.PPMKUGELFORMMAX_ANZ) Kugelform_Anz = PPMOBILE_GLOBALS.PPMKUGELFORMMAX_ANZ;
 
-            Kgform_BmAnz = 840 / Kugelform_Anz;
+            Kgform_BmAnz = PPMOBILE_GLOBALS.PPMBITMAPANZ / Kugelform_Anz;
 
             KgDm = new int[Kugelform_Anz][];
 
@@ -155,11 +155,11 @@ namespace PPM
         private void Kugelform()
         {
             int t, s, realknr, Objmod;
-            int[] HzKD = new int[8];    // Feld Durchmesser HauptstaffelungsKugeln
+            int[] HzKD = new int[PPMOBILE_GLOBALS.PPMKUGELFORMMAX_ANZ];    // Feld Durchmesser HauptstaffelungsKugeln
 
-            float Staffelungsfaktor = (float)(PPMGlobals.Raumtiefe.X * PPMGlobals.Raumfaktor.Z) / (PPMGlobals.Raumtiefe.X + PPMGlobals.Raumtiefe.Y) * 0.6f + 1f;
+            float Staffelungsfaktor = (float)(PPMGlobals.Raumtiefe.X * PPMGlobals.Raumfaktor.Z) / (PPMGlobals.Raumtiefe.X + PPMGlobals.Raumtiefe.Y) * PPMOBILE_GLOBALS.GRAFIKFAKTOR + 1f;
             float Kd = (float)(PPMGlobals.Kugel_d_min) / Staffelungsfaktor;
-            if (Kd < 11) Kd = 11;
+            if (Kd < PPMOBILE_GLOBALS.PPMKUGEL_DMIN) Kd = PPMOBILE_GLOBALS.PPMKUGEL_DMIN;
             Kugel_d_Decke_max = PPMGlobals.Kugel_d_min;  // max. Kugelhoehe
             realknr = Objektnummer(PPMGlobals.Objekt_Art, true, 0); // nicht Default bzw. Zufall [1-12] bzw. Kugel! [0-3]
             for (t = 0; t < Kugelform_Anz; t++)
@@ -177,14 +177,14 @@ namespace PPM
                 }
                 else Objmod = 0;
 
-                Kugel_d_Decke_Arr[t] = (int)((PPMGlobals.Kugel_d_min + PPMGlobals.Kugel_d_min * Objmod / Kugelform_Anz) * (PPMGlobals.Raumfaktor.Z * 0.6f + 1d));  // Kugelhoehe
+                Kugel_d_Decke_Arr[t] = (int)((PPMGlobals.Kugel_d_min + PPMGlobals.Kugel_d_min * Objmod / Kugelform_Anz) * (PPMGlobals.Raumfaktor.Z * PPMOBILE_GLOBALS.GRAFIKFAKTOR + 1d));  // Kugelhoehe
                 HzKD[t] = (int)(Kd + Kd * Objmod / Kugelform_Anz);
                 Objekt_Nr[t] = realknr;
 
                 if (Kugel_d_Decke_Arr[t] > Kugel_d_Decke_max) Kugel_d_Decke_max = Kugel_d_Decke_Arr[t];
 
                 for (s = 0; s < Kgform_BmAnz; s++)
-                    KgDm[t][s] = (int)(HzKD[t] + PPMGlobals.Raumfaktor.Z * 0.6f * s * HzKD[t] / (Kgform_BmAnz - 1));
+                    KgDm[t][s] = (int)(HzKD[t] + PPMGlobals.Raumfaktor.Z * PPMOBILE_GLOBALS.GRAFIKFAKTOR * s * HzKD[t] / (Kgform_BmAnz - 1));
 
                 realknr = Objektnummer(PPMGlobals.Objekt_Art, false, realknr);
             }
