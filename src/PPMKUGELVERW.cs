@@ -200,12 +200,12 @@ namespace PPM
                     case 3: Obj_Nr = BGlobals.rand.Next(8); break;                            // Kugel & spitze Pyr.
                     case 4: Obj_Nr = BGlobals.rand.Next(4) + 8; break;                        // flache Pyr.
                     case 5:                             // Kugel & flache Pyr.
-                        Obj_Nr = BGlobals.rand.Next(12);
+                        Obj_Nr = BGlobals.rand.Next(PPMOBILE_GLOBALS.PPMDRAW_OBJEKT_ANZ);
                         if (Obj_Nr > 3 && Obj_Nr < 6) Obj_Nr = BGlobals.rand.Next(4);         // Kugeln im Doppelpack sind nicht schoen
                         if (Obj_Nr > 5 && Obj_Nr < 8) Obj_Nr = BGlobals.rand.Next(4) + 8;     // flache Pyr im Doppelpack auch nicht
                         break;
                     case 6: Obj_Nr = BGlobals.rand.Next(8) + 4; break;                        // spitze und flache Pyr.
-                    default: Obj_Nr = BGlobals.rand.Next(12); break;                          //Default=Zufall
+                    default: Obj_Nr = BGlobals.rand.Next(PPMOBILE_GLOBALS.PPMDRAW_OBJEKT_ANZ); break;                          //Default=Zufall
                 }
             else switch (Objekt_Art) // einzelne Objekte
                 {
