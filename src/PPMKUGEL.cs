@@ -571,7 +571,7 @@ namespace PPM
 					zenraTra.BASIS_GLOBALS.Point3D Mitte = PPMGlobals.SrD.ZuschauerPos;
 					GrafikPos.X = Pos.X + PPMGlobals.SrD.SRGrafik_Versatz.X;
 					GrafikPos.Y = Pos.Y + PPMGlobals.SrD.SRGrafik_Versatz.Y;
-					Faktor = (float)(((Pos.Z - Kugel_d_Decke - Mitte.Z + PPMGlobals.SrD.Raumtiefe_dynamisch.X) * PPMGlobals.Raumfaktor.Z)) / (float)PPMGlobals.SrD.Raumtiefe_dynamisch.Y * 0.6f + 1f;
+					Faktor = (float)(((Pos.Z - Kugel_d_Decke - Mitte.Z + PPMGlobals.SrD.Raumtiefe_dynamisch.X) * PPMGlobals.Raumfaktor.Z)) / (float)PPMGlobals.SrD.Raumtiefe_dynamisch.Y * PPMOBILE_GLOBALS.GRAFIKFAKTOR + 1f;
 					Pos_XY.X = (float)(Pos.X - Mitte.X);
 					Pos_XY.Y = (float)(Pos.Y - Mitte.Y);
 					Aenderung.X = Pos_XY.X - Pos_XY.X / Faktor;
@@ -966,7 +966,7 @@ namespace PPM
 					Reflex_v.X = SRW_Normalx.Y;
 					Reflex_v.Y = -SRW_Normalx.X;
 					Reflex_v.Z = SRW_Normalx.Z;
-					float Ergebnis = (PPMGlobals.Raumumdrehungen * 4) * 0.125f;
+					float Ergebnis = (PPMGlobals.Raumumdrehungen * 4) * PPMOBILE_GLOBALS.SHOWRAUM_U_PRO_S;
 					float Vergleich = OV_Pos.X * Reflex_v.X + OV_Pos.Y * Reflex_v.Y + OV_Pos.Z * Reflex_v.Z;
 					if(Vergleich >= 0f && PPMGlobals.SrD.Drehrichtung)
 					{
