@@ -191,23 +191,23 @@ namespace PPM
 		void Ballanordnung_waagerecht(bool Start, int Kg_d_Decke_max)
 		{
 			int Bao_Kz = 0;
-			int d_4 = (Kg_d_Decke_max - Kugel_d_Decke) / 2;
+			int Mittenversatz = (Kg_d_Decke_max - Kugel_d_Decke) / 2;
 			if(Start)
 			{
 				Pos.X = PPMGlobals.KugelRect.Left + (PPMGlobals.KugelRect.Width - Kg_d_Decke_max) / 2;
 				Pos.Y = PPMGlobals.KugelRect.Top + (PPMGlobals.KugelRect.Height - Kg_d_Decke_max) / 2;
 				Pos.Z = PPMGlobals.Raumtiefe.X + Kg_d_Decke_max + 3;
 				PPMGlobals.StartBaoPos = PPMGlobals.BaoPos = Pos;
-				Pos.X = Pos.X + d_4;
-				Pos.Y = Pos.Y + d_4;
-				Pos.Z = Pos.Z - d_4;
+				Pos.X = Pos.X + Mittenversatz;
+				Pos.Y = Pos.Y + Mittenversatz;
+				Pos.Z = Pos.Z - Mittenversatz;
 			}
 			else
 			{
 				PPMGlobals.BaoWeise.X = PPMGlobals.BaoWeise.Y = 0;
 				PPMGlobals.BaoWeise.Z = 1;
 				HzBaoPos = PPMGlobals.BaoPos;
-				bool tmp;
+				bool Neuer_Versuch;
 				do
 				{
 					HzBaoPos.X = HzBaoPos.X + (Kg_d_Decke_max + 3) * PPMGlobals.BaoWeise.X;
@@ -215,7 +215,7 @@ namespace PPM
 					HzBaoPos.Z = HzBaoPos.Z + (Kg_d_Decke_max + 3) * PPMGlobals.BaoWeise.Z;
 					PPMGlobals.BaoWeise.X = PPMGlobals.BaoWeise.Y = 0;
 					PPMGlobals.BaoWeise.Z = 1;
-					tmp = false;
+					Neuer_Versuch = false;
 					if(HzBaoPos.Z >= PPMGlobals.SrD.Raumtiefe_dynamisch.Y)
 					{
 						if(HzBaoPos.X >= PPMGlobals.StartBaoPos.X)
@@ -224,7 +224,7 @@ namespace PPM
 							PPMGlobals.BaoWeise.X = -1;
 						HzBaoPos.Z = PPMGlobals.StartBaoPos.Z;
 						PPMGlobals.BaoWeise.Z = 0;
-						tmp = true;
+						Neuer_Versuch = true;
 					}
 					if(HzBaoPos.X + Kg_d_Decke_max >= PPMGlobals.KugelRect.Right)
 					{
@@ -232,7 +232,7 @@ namespace PPM
 						HzBaoPos.X = PPMGlobals.StartBaoPos.X;
 						HzBaoPos.Z = PPMGlobals.StartBaoPos.Z;
 						PPMGlobals.BaoWeise.Z = 0;
-						tmp = true;
+						Neuer_Versuch = true;
 					}
 					if(HzBaoPos.X <= PPMGlobals.KugelRect.Left)
 					{
@@ -240,27 +240,27 @@ namespace PPM
 						HzBaoPos.X = PPMGlobals.StartBaoPos.X;
 						HzBaoPos.Z = PPMGlobals.StartBaoPos.Z;
 						PPMGlobals.BaoWeise.Z = 0;
-						tmp = true;
+						Neuer_Versuch = true;
 					}
 					if(HzBaoPos.Y + Kg_d_Decke_max >= PPMGlobals.KugelRect.Bottom)
 					{
 						PPMGlobals.BaoWeise.Y = -1;
 						HzBaoPos = PPMGlobals.StartBaoPos;
 						PPMGlobals.BaoWeise.Z = 0;
-						tmp = true;
+						Neuer_Versuch = true;
 					}
 					if(HzBaoPos.Y <= PPMGlobals.KugelRect.Top)
 					{
-						tmp = true;
+						Neuer_Versuch = true;
 					}
 					Bao_Kz = Bao_Kz + 1;
-				} while(tmp && Bao_Kz < 10);
-				if(! (tmp))
+				} while(Neuer_Versuch && Bao_Kz < 10);
+				if(! (Neuer_Versuch))
 				{
 					PPMGlobals.BaoPos = Pos = HzBaoPos;
-					Pos.X = Pos.X + d_4;
-					Pos.Y = Pos.Y + d_4;
-					Pos.Z = Pos.Z - d_4;
+					Pos.X = Pos.X + Mittenversatz;
+					Pos.Y = Pos.Y + Mittenversatz;
+					Pos.Z = Pos.Z - Mittenversatz;
 				}
 				else
 					Pos.X = Pos.Y = Pos.Z = -1;
@@ -271,7 +271,7 @@ namespace PPM
 		void Ballanordnung_senkrecht(bool Start, int Kg_d_Decke_max)
 		{
 			int Bao_Kz = 0;
-			int d_4 = (Kg_d_Decke_max - Kugel_d_Decke) / 2;
+			int Mittenversatz = (Kg_d_Decke_max - Kugel_d_Decke) / 2;
 
 			if(Start)
 			{
@@ -279,16 +279,16 @@ namespace PPM
 				Pos.Y = PPMGlobals.KugelRect.Top + 3;
 				Pos.Z = PPMGlobals.Raumtiefe.X + Kg_d_Decke_max + 3;
 				PPMGlobals.StartBaoPos = PPMGlobals.BaoPos = Pos;
-				Pos.X = Pos.X + d_4;
-				Pos.Y = Pos.Y + d_4;
-				Pos.Z = Pos.Z - d_4;
+				Pos.X = Pos.X + Mittenversatz;
+				Pos.Y = Pos.Y + Mittenversatz;
+				Pos.Z = Pos.Z - Mittenversatz;
 			}
 			else
 			{
 				PPMGlobals.BaoWeise.X = PPMGlobals.BaoWeise.Z = 0;
 				PPMGlobals.BaoWeise.Y = 1;
 				HzBaoPos = PPMGlobals.BaoPos;
-				bool tmp;
+				bool Neuer_Versuch;
 				do
 				{
 					HzBaoPos.X = HzBaoPos.X + (Kg_d_Decke_max + 3) * PPMGlobals.BaoWeise.X;
@@ -296,7 +296,7 @@ namespace PPM
 					HzBaoPos.Z = HzBaoPos.Z + (Kg_d_Decke_max + 3) * PPMGlobals.BaoWeise.Z;
 					PPMGlobals.BaoWeise.Y = 1;
 					PPMGlobals.BaoWeise.X = PPMGlobals.BaoWeise.Z = 0;
-					tmp = false;
+					Neuer_Versuch = false;
 					if(HzBaoPos.Y + Kg_d_Decke_max >= PPMGlobals.KugelRect.Bottom)
 					{
 						if(HzBaoPos.X >= PPMGlobals.StartBaoPos.X)
@@ -305,7 +305,7 @@ namespace PPM
 							PPMGlobals.BaoWeise.X = -1;
 						HzBaoPos.Y = PPMGlobals.StartBaoPos.Y;
 						PPMGlobals.BaoWeise.Y = 0;
-						tmp = true;
+						Neuer_Versuch = true;
 					}
 					if(HzBaoPos.X + Kg_d_Decke_max >= PPMGlobals.KugelRect.Right)
 					{
@@ -313,7 +313,7 @@ namespace PPM
 						HzBaoPos.X = PPMGlobals.StartBaoPos.X;
 						HzBaoPos.Y = PPMGlobals.StartBaoPos.Y;
 						PPMGlobals.BaoWeise.Y = 0;
-						tmp = true;
+						Neuer_Versuch = true;
 					}
 					if(HzBaoPos.X <= PPMGlobals.KugelRect.Left)
 					{
@@ -321,20 +321,20 @@ namespace PPM
 						HzBaoPos.X = PPMGlobals.StartBaoPos.X;
 						HzBaoPos.Y = PPMGlobals.StartBaoPos.Y;
 						PPMGlobals.BaoWeise.X = PPMGlobals.BaoWeise.Y = 0;
-						tmp = true;
+						Neuer_Versuch = true;
 					}
 					if(HzBaoPos.Z >= PPMGlobals.SrD.Raumtiefe_dynamisch.Y)
 					{
-						tmp = true;
+						Neuer_Versuch = true;
 					}
 					Bao_Kz = Bao_Kz + 1;
-				} while(tmp && Bao_Kz < 10);
-				if(! (tmp))
+				} while(Neuer_Versuch && Bao_Kz < 10);
+				if(! (Neuer_Versuch))
 				{
 					PPMGlobals.BaoPos = Pos = HzBaoPos;
-					Pos.X = Pos.X + d_4;
-					Pos.Y = Pos.Y + d_4;
-					Pos.Z = Pos.Z - d_4;
+					Pos.X = Pos.X + Mittenversatz;
+					Pos.Y = Pos.Y + Mittenversatz;
+					Pos.Z = Pos.Z - Mittenversatz;
 				}
 				else
 					Pos.X = Pos.Y = Pos.Z = -1;
@@ -345,7 +345,7 @@ namespace PPM
 		void Ballanordnung_diagonal(bool Start, int Kg_d_Decke_max)
 		{
 			int Bao_Kz = 0;
-			int d_4 = (Kg_d_Decke_max - Kugel_d_Decke) / 2;
+			int Mittenversatz = (Kg_d_Decke_max - Kugel_d_Decke) / 2;
 			if(Start)
 			{
 				Pos.X = PPMGlobals.KugelRect.X + (PPMGlobals.KugelRect.Width - Kg_d_Decke_max) / 2;
@@ -356,20 +356,20 @@ namespace PPM
 				PPMGlobals.BaoWeise.X = 1;
 				PPMGlobals.BaoWeise.Y = -1;
 				PPMGlobals.BaoWeise.Z = -1;
-				Pos.X = Pos.X + d_4;
-				Pos.Y = Pos.Y + d_4;
-				Pos.Z = Pos.Z - d_4;
+				Pos.X = Pos.X + Mittenversatz;
+				Pos.Y = Pos.Y + Mittenversatz;
+				Pos.Z = Pos.Z - Mittenversatz;
 			}
 			else
 			{
 				HzBaoPos = PPMGlobals.BaoPos;
-				bool tmp;
+				bool Neuer_Versuch;
 				do
 				{
 					HzBaoPos.X = HzBaoPos.X + (Kg_d_Decke_max + 3) * PPMGlobals.BaoWeise.X;
 					HzBaoPos.Y = HzBaoPos.Y + (Kg_d_Decke_max + 3) * PPMGlobals.BaoWeise.Y;
 					HzBaoPos.Z = HzBaoPos.Z + (Kg_d_Decke_max + 3) * PPMGlobals.BaoWeise.Z;
-					tmp = false;
+					Neuer_Versuch = false;
 					if(HzBaoPos.Z <= PPMGlobals.SrD.Raumtiefe_dynamisch.X + Kg_d_Decke_max || HzBaoPos.Z >= PPMGlobals.SrD.Raumtiefe_dynamisch.Y ||
 					   HzBaoPos.X <= PPMGlobals.KugelRect.Left || HzBaoPos.X >= PPMGlobals.KugelRect.Right - Kg_d_Decke_max ||
 					   HzBaoPos.Y <= PPMGlobals.KugelRect.Top || HzBaoPos.Y >= PPMGlobals.KugelRect.Bottom - Kg_d_Decke_max)
@@ -427,22 +427,22 @@ namespace PPM
 						{
 							PPMGlobals.StartBaoPos.Z = PPMGlobals.StartBaoPos.Z + (PPMGlobals.SrD.Raumtiefe_dynamisch.Y - PPMGlobals.SrD.Raumtiefe_dynamisch.X - Kg_d_Decke_max) / (PPMGlobals.Raumfaktor.Z + 1) + Kg_d_Decke_max;
 							PPMGlobals.Bao_Reihe_Nr = 1;
-							tmp = false;
+							Neuer_Versuch = false;
 						}
 						else
 						{
-							tmp = true;
+							Neuer_Versuch = true;
 						}
 						HzBaoPos = PPMGlobals.StartBaoPos;
 					}
 					Bao_Kz = Bao_Kz + 1;
-				} while(tmp && Bao_Kz < 10);
-				if(! (tmp))
+				} while(Neuer_Versuch && Bao_Kz < 10);
+				if(! (Neuer_Versuch))
 				{
 					PPMGlobals.BaoPos = Pos = HzBaoPos;
-					Pos.X = Pos.X + d_4;
-					Pos.Y = Pos.Y + d_4;
-					Pos.Z = Pos.Z - d_4;
+					Pos.X = Pos.X + Mittenversatz;
+					Pos.Y = Pos.Y + Mittenversatz;
+					Pos.Z = Pos.Z - Mittenversatz;
 				}
 				else
 					Pos.Z = Pos.Y = Pos.X = -1;
@@ -453,18 +453,18 @@ namespace PPM
 		public bool RectTest(Rectangle TestRect, Point Testz, bool Ptr_Array, PPMKUGEL KgFirst, PPMKUGEL[] KgGetroffen, PPMKUGEL Kugel_Objekt)
 		{
 			int Kz = 0;
-			for(PPMKUGEL hg = KgFirst; hg != null; hg = hg.Next)
+			for(PPMKUGEL HzKugel = KgFirst; HzKugel != null; HzKugel = HzKugel.Next)
 			{
-				if(    hg.Pos.Z < Testz.X ||
-				    hg.Pos.Z - hg.Kugel_d_Decke > Testz.Y ||
-				   hg == Kugel_Objekt ||
-				   hg.Pos.Y + hg.Kugel_d_Decke < TestRect.Top ||
-				   hg.Pos.Y > TestRect.Bottom ||
-				   hg.Pos.X + hg.Kugel_d_Decke < TestRect.Left ||
-				   hg.Pos.X > TestRect.Right)    continue;
+				if(    HzKugel.Pos.Z < Testz.X ||
+				    HzKugel.Pos.Z - HzKugel.Kugel_d_Decke > Testz.Y ||
+				   HzKugel == Kugel_Objekt ||
+				   HzKugel.Pos.Y + HzKugel.Kugel_d_Decke < TestRect.Top ||
+				   HzKugel.Pos.Y > TestRect.Bottom ||
+				   HzKugel.Pos.X + HzKugel.Kugel_d_Decke < TestRect.Left ||
+				   HzKugel.Pos.X > TestRect.Right)    continue;
 				else
 				{
-					KgGetroffen[Kz] = hg;
+					KgGetroffen[Kz] = HzKugel;
 					Kz ++;
 					if(Ptr_Array)	continue;
 					else	break;
@@ -1051,16 +1051,16 @@ namespace PPM
 
 		void Wand_Test(bool Volltest)
 		{
-			zenraTra.BASIS_GLOBALS.Point3D Pos3D = R;
+			zenraTra.BASIS_GLOBALS.Point3D R_alt = R;
 			Wand = 0;
 			Aus = false;
 			if(Pos.X + R.X <= PPMGlobals.KugelRect.Left)
 			{
 				R.X = PPMGlobals.KugelRect.Left - Pos.X;
-				if(Pos3D.X != 0 && !PPMGlobals.Bbw_BSSensor)
+				if(R_alt.X != 0 && !PPMGlobals.Bbw_BSSensor)
 				{
-					R.Y = (R.X * Pos3D.Y) / Pos3D.X;
-					R.Z = (R.X * Pos3D.Z) / Pos3D.X;
+					R.Y = (R.X * R_alt.Y) / R_alt.X;
+					R.Z = (R.X * R_alt.Z) / R_alt.X;
 				}
 				if(Volltest)
 				{
@@ -1072,10 +1072,10 @@ namespace PPM
 			else if(Pos.X + R.X + Kugel_d_Decke >= PPMGlobals.KugelRect.Right)
 			{
 				R.X = PPMGlobals.KugelRect.Right - Pos.X - Kugel_d_Decke;
-				if(Pos3D.X != 0 && !PPMGlobals.Bbw_BSSensor)
+				if(R_alt.X != 0 && !PPMGlobals.Bbw_BSSensor)
 				{
-					R.Y = (R.X * Pos3D.Y) / Pos3D.X;
-					R.Z = (R.X * Pos3D.Z) / Pos3D.X;
+					R.Y = (R.X * R_alt.Y) / R_alt.X;
+					R.Z = (R.X * R_alt.Z) / R_alt.X;
 				}
 				if(Volltest)
 				{
@@ -1087,10 +1087,10 @@ namespace PPM
 			if(Pos.Y + R.Y <= PPMGlobals.KugelRect.Top)
 			{
 				R.Y = PPMGlobals.KugelRect.Top - Pos.Y;
-				if(Pos3D.Y != 0 && !PPMGlobals.Bbw_BSSensor)
+				if(R_alt.Y != 0 && !PPMGlobals.Bbw_BSSensor)
 				{
-					R.X = (R.Y * Pos3D.X) / Pos3D.Y;
-					R.Z = (R.Y * Pos3D.Z) / Pos3D.Y;
+					R.X = (R.Y * R_alt.X) / R_alt.Y;
+					R.Z = (R.Y * R_alt.Z) / R_alt.Y;
 				}
 				if(Volltest)
 				{
@@ -1102,10 +1102,10 @@ namespace PPM
 			else if(Pos.Y + R.Y + Kugel_d_Decke >= PPMGlobals.KugelRect.Bottom)
 			{
 				R.Y = PPMGlobals.KugelRect.Bottom - Pos.Y - Kugel_d_Decke;
-				if(Pos3D.Y != 0 && !PPMGlobals.Bbw_BSSensor)
+				if(R_alt.Y != 0 && !PPMGlobals.Bbw_BSSensor)
 				{
-					R.X = (R.Y * Pos3D.X) / Pos3D.Y;
-					R.Z = (R.Y * Pos3D.Z) / Pos3D.Y;
+					R.X = (R.Y * R_alt.X) / R_alt.Y;
+					R.Z = (R.Y * R_alt.Z) / R_alt.Y;
 				}
 				if(Volltest)
 				{
@@ -1118,10 +1118,10 @@ namespace PPM
 			if(Pos.Z + R.Z >= PPMGlobals.Raumtiefe.Y)
 			{
 				R.Z = PPMGlobals.Raumtiefe.Y - Pos.Z;
-				if(Pos3D.Z != 0 && !PPMGlobals.Bbw_BSSensor)
+				if(R_alt.Z != 0 && !PPMGlobals.Bbw_BSSensor)
 				{
-					R.X = (R.Z * Pos3D.X) / Pos3D.Z;
-					R.Y = (R.Z * Pos3D.Y) / Pos3D.Z;
+					R.X = (R.Z * R_alt.X) / R_alt.Z;
+					R.Y = (R.Z * R_alt.Y) / R_alt.Z;
 				}
 				if(Volltest)
 				{
@@ -1134,10 +1134,10 @@ namespace PPM
 			if(Pos.Z + R.Z - Kugel_d_Decke <= 0)
 			{
 				R.Z = Kugel_d_Decke - Pos.Z;
-				if(Pos3D.Z != 0 && !PPMGlobals.Bbw_BSSensor)
+				if(R_alt.Z != 0 && !PPMGlobals.Bbw_BSSensor)
 				{
-					R.X = (R.Z * Pos3D.X) / Pos3D.Z;
-					R.Y = (R.Z * Pos3D.Y) / Pos3D.Z;
+					R.X = (R.Z * R_alt.X) / R_alt.Z;
+					R.Y = (R.Z * R_alt.Y) / R_alt.Z;
 				}
 				if(Volltest)
 				{
@@ -1157,7 +1157,7 @@ namespace PPM
 			if(! (Volltest))
 			{
 				if(R.X == 0 && R.Y == 0 && R.Z == 0)
-					R = Pos3D;
+					R = R_alt;
 			}
 		}
 
@@ -1215,7 +1215,7 @@ namespace PPM
 			Block = false;
 			if(Kugel_z <= 0 &&  TestRect.Bottom >= PPMGlobals.Blocker_Pos.Y && TestRect.Top <= PPMGlobals.Blocker_Pos.Y + PPMGlobals.BlGr.Y && TestRect.Right >= PPMGlobals.Blocker_Pos.X && TestRect.Left <= PPMGlobals.Blocker_Pos.X + PPMGlobals.BlGr.X)
 			{
-				int In1 = R.Z;
+				int Rz_alt = R.Z;
 				if(R.Z == 0)
 				{
 					R.X = 0;
@@ -1224,8 +1224,8 @@ namespace PPM
 				else
 				{
 					R.Z = -Pos.Z + Kugel_d_Decke;
-					R.X = (R.Z * R.X) / In1;
-					R.Y = (R.Z * R.Y) / In1;
+					R.X = (R.Z * R.X) / Rz_alt;
+					R.Y = (R.Z * R.Y) / Rz_alt;
 				}
 				TestRect.X = Pos.X + R.X;
 				TestRect.Width = Kugel_d_Decke;
