@@ -27,9 +27,9 @@ namespace PPM
             // ### Genauer Test: erste Beruehrung auf dem Weg M .. M+R ###
             for (Kz = 0; KgGetroffen[Kz] != null; Kz++)
             {
-                PPMKUGEL hg = KgGetroffen[Kz];
-                float r = (Kugel_d_Decke + hg.Kugel_d_Decke) / 2f;
-                PointF3D D = M - Mitte(hg);
+                PPMKUGEL Partner = KgGetroffen[Kz];
+                float r = (Kugel_d_Decke + Partner.Kugel_d_Decke) / 2f;
+                PointF3D D = M - Mitte(Partner);
                 float b = 2f * (D.X * S.X + D.Y * S.Y + D.Z * S.Z);
                 float c = D.X * D.X + D.Y * D.Y + D.Z * D.Z - r * r;
                 float t = -1f;
@@ -38,7 +38,7 @@ namespace PPM
                 else if (b < 0f && b * b - 4f * a * c >= 0f)
                     t = (-b - (float)Math.Sqrt(b * b - 4f * a * c)) / (2f * a);
 
-                if (hg == KgZsst_vorher)                            // letzter Partner: nicht noch einmal abprallen
+                if (Partner == KgZsst_vorher)                            // letzter Partner: nicht noch einmal abprallen
                 {
                     if (t < 0f || t > 1f) KgZsst_vorher = null;
                     continue;
@@ -47,9 +47,9 @@ namespace PPM
 
                 // Normale von dieser Kugel zur getroffenen im Beruehrpunkt
                 PointF3D n = Einheit(new PointF3D(-D.X - t * S.X, -D.Y - t * S.Y, -D.Z - t * S.Z), S);
-                float s1 = PPMGlobals.Kv_impulsiv ? KgZsImpulsiv : 1f, s2 = PPMGlobals.Kv_impulsiv ? hg.KgZsImpulsiv : 1f;
+                float s1 = PPMGlobals.Kv_impulsiv ? KgZsImpulsiv : 1f, s2 = PPMGlobals.Kv_impulsiv ? Partner.KgZsImpulsiv : 1f;
                 PointF3D v1 = new PointF3D(Bb_v.X * s1, Bb_v.Y * s1, Bb_v.Z * s1);
-                PointF3D v2 = new PointF3D(hg.Bb_v.X * s2, hg.Bb_v.Y * s2, hg.Bb_v.Z * s2);
+                PointF3D v2 = new PointF3D(Partner.Bb_v.X * s2, Partner.Bb_v.Y * s2, Partner.Bb_v.Z * s2);
                 float u1 = v1.X * n.X + v1.Y * n.Y + v1.Z * n.Z, u2 = v2.X * n.X + v2.Y * n.Y + v2.Z * n.Z;
                 if (u1 - u2 <= 0f) continue;                        // entfernen sich schon
 
@@ -58,15 +58,15 @@ namespace PPM
                 v2 = new PointF3D(v2.X + (u1 - u2) * n.X, v2.Y + (u1 - u2) * n.Y, v2.Z + (u1 - u2) * n.Z);
                 Bb_v = Einheit(v1, new PointF3D(-n.X, -n.Y, -n.Z));
                 Bb_v_Betrag = 1f;
-                hg.Bb_v = Einheit(v2, n);
-                hg.Bb_v_Betrag = 1f;
+                Partner.Bb_v = Einheit(v2, n);
+                Partner.Bb_v_Betrag = 1f;
                 if (PPMGlobals.Kv_impulsiv)
                 {
-                    float Hz = KgZsImpulsiv; KgZsImpulsiv = hg.KgZsImpulsiv; hg.KgZsImpulsiv = Hz;
+                    float Hz = KgZsImpulsiv; KgZsImpulsiv = Partner.KgZsImpulsiv; Partner.KgZsImpulsiv = Hz;
                 }
 
                 if (t < t_min) t_min = t;
-                KgGetroffen[Treffer++] = hg;
+                KgGetroffen[Treffer++] = Partner;
             }
             KgGetroffen[Treffer] = null;
             if (Treffer == 0) return;
