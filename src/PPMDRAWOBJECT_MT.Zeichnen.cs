@@ -35,7 +35,7 @@ namespace PPM
                 Modelle[Nr] = Nr < 4 ? Kugelmodell(Nr) : Pyramidenmodell(Nr);
         }
 
-        public void Draw_Objekt(bool MT_Ablauf, PPMKUGEL Kugel, bool int_Arithmetik, Graphics Ausgabe, sbobject Objektdaten, int Objektnummer, Point Groesse, bool Rotation_neu, BASIS_GLOBALS.PointF3D Rotat_Winkel, int Zoom, Rectangle KugelRect, ref BASIS_GLOBALS.Point3D Drehrichtung, BASIS_GLOBALS.Point3D Drehachse, out BASIS_GLOBALS.Point3D Rdy)
+        public void Draw_Objekt(bool MT_Ablauf, PPMKUGEL Kugel, bool int_Arithmetik, Graphics Ausgabe, sbobject Objektdaten, int Objektnummer, Point Groesse, bool Rotation_neu, BASIS_GLOBALS.PointF3D Rotat_Winkel, int Zoom, Rectangle KugelRect, ref BASIS_GLOBALS.Point3D Drehrichtung, BASIS_GLOBALS.Point3D Drehachse, out BASIS_GLOBALS.Point3D Blickrichtung)
         {
             if (Rotation_neu)   // Drehsinn je Drehachse zufaellig
             {
@@ -48,7 +48,7 @@ namespace PPM
 
             // ### Blickrichtung des Objekts (Vorderachse 0,0,1 gedreht) ###
             PointF3D v = Drehen(new PointF3D(0f, 0f, 1f), int_Arithmetik);
-            Rdy = new Point3D((int)(v.X * PPMOBILE_GLOBALS.PPMTABWERT), (int)(v.Y * PPMOBILE_GLOBALS.PPMTABWERT), (int)(v.Z * PPMOBILE_GLOBALS.PPMTABWERT));
+            Blickrichtung = new Point3D((int)(v.X * PPMOBILE_GLOBALS.PPMTABWERT), (int)(v.Y * PPMOBILE_GLOBALS.PPMTABWERT), (int)(v.Z * PPMOBILE_GLOBALS.PPMTABWERT));
 
             // ### Licht von links oben vorn, zur Raummitte hin versetzt; Halbvektor zum Betrachter (0,0,-1) ###
             float Weite = Math.Max(1, Math.Max(KugelRect.Width, KugelRect.Height));

@@ -761,17 +761,17 @@ namespace PPM
                 if (PPMKugel.Ausgeben | rot_re)
                 {
                     int Zoom = PPMGlobals.SrD.Raumtiefe_dynamisch.Y - PPMKugel.MemDCIndex * PPMGlobals.SrD.Raumtiefe_dynamisch.Y / (Kgform_BmAnz - 1);
-                    Point3D HzRdy;
+                    Point3D HzBlickrichtung;
 
-                    PPMobile.PPMDrawObj_MT.Draw_Objekt(PPMGlobals.MT_Ablauf, PPMKugel, PPMGlobals.int_Arithmetik, KgGrBitmap, null, Objekt_Nr[PPMKugel.Kugelform], new Point(PPMKugel.Dm, PPMKugel.Dm), rot_re, PPMKugel.Rotat_Winkel, Zoom, PPMGlobals.KugelRect, ref PPMKugel.Drehrichtung, PPMGlobals.Drehachse, out HzRdy);
+                    PPMobile.PPMDrawObj_MT.Draw_Objekt(PPMGlobals.MT_Ablauf, PPMKugel, PPMGlobals.int_Arithmetik, KgGrBitmap, null, Objekt_Nr[PPMKugel.Kugelform], new Point(PPMKugel.Dm, PPMKugel.Dm), rot_re, PPMKugel.Rotat_Winkel, Zoom, PPMGlobals.KugelRect, ref PPMKugel.Drehrichtung, PPMGlobals.Drehachse, out HzBlickrichtung);
 
                     if (PPMKugel == First)  // nur fuer die erste Kugel
                     {
                         //fuer Showablauf und MehrKGTransformation
-                        float Faktor = (float)(Math.Sqrt(HzRdy.X * HzRdy.X + HzRdy.Y * HzRdy.Y + HzRdy.Z * HzRdy.Z));
-                        First_World_Vektor.X = HzRdy.X / Faktor;
-                        First_World_Vektor.Y = HzRdy.Y / Faktor;
-                        First_World_Vektor.Z = HzRdy.Z / Faktor;
+                        float Faktor = (float)(Math.Sqrt(HzBlickrichtung.X * HzBlickrichtung.X + HzBlickrichtung.Y * HzBlickrichtung.Y + HzBlickrichtung.Z * HzBlickrichtung.Z));
+                        First_World_Vektor.X = HzBlickrichtung.X / Faktor;
+                        First_World_Vektor.Y = HzBlickrichtung.Y / Faktor;
+                        First_World_Vektor.Z = HzBlickrichtung.Z / Faktor;
                     }
                 }
 
