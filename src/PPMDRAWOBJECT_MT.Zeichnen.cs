@@ -168,13 +168,13 @@ namespace PPM
             float zSpitze = spitz ? -1f : -0.35f, zBoden = spitz ? 0.5f : 0.2f, rBoden = spitz ? 0.86f : 0.97f;
             Color[,] Farben = { { Color.FromArgb(220, 40, 40), Color.FromArgb(250, 200, 40) }, { Color.FromArgb(40, 120, 220), Color.FromArgb(230, 230, 230) },
                                 { Color.FromArgb(40, 170, 70), Color.FromArgb(250, 150, 30) }, { Color.FromArgb(150, 60, 190), Color.FromArgb(240, 230, 120) } };
-            int fv = (Nr + (spitz ? 0 : 2)) % 4;
+            int Farbvariante = (Nr + (spitz ? 0 : 2)) % 4;
             Flaeche[] Liste = new Flaeche[n + 1];
             PointF3D[] Boden = new PointF3D[n];
             for (int k = 0; k < n; k++)
                 Boden[k] = new PointF3D(rBoden * (float)Math.Cos(2d * Math.PI * k / n), rBoden * (float)Math.Sin(2d * Math.PI * k / n), zBoden);
             for (int k = 0; k < n; k++)
-                Liste[k] = Neue_Flaeche(new[] { new PointF3D(0f, 0f, zSpitze), Boden[(k + 1) % n], Boden[k] }, Farben[fv, k % 2], true);
+                Liste[k] = Neue_Flaeche(new[] { new PointF3D(0f, 0f, zSpitze), Boden[(k + 1) % n], Boden[k] }, Farben[Farbvariante, k % 2], true);
             Liste[n] = Neue_Flaeche(Boden, Color.FromArgb(90, 90, 90), true);
             return Liste;
         }
