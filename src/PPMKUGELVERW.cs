@@ -428,7 +428,7 @@ namespace PPM
 
         private void Entfernen()
         {
-            PPMKUGEL HzKugel, HzHzKugel;
+            PPMKUGEL HzKugel, Vorgaenger;
 
             // ### hart erzeugte Spur entfernen ###
             if (!neuer_Showraum && !PPMGlobals.SynchronSignal && !PPMGlobals.Mit_Blocker)
@@ -446,9 +446,9 @@ namespace PPM
             else if (Kugel == First) First = First.Next;
             else
             {
-                HzHzKugel = First;
-                while (HzHzKugel.Next != Kugel) { HzHzKugel = HzHzKugel.Next; }
-                HzHzKugel.Next = Kugel.Next;
+                Vorgaenger = First;
+                while (Vorgaenger.Next != Kugel) { Vorgaenger = Vorgaenger.Next; }
+                Vorgaenger.Next = Kugel.Next;
             }
             Kugel = HzKugel;
         }
@@ -508,12 +508,12 @@ namespace PPM
                 PPMGlobals.SrD.ZuschauerPos.X = (int)PPMGlobals.SrD.ShowraumPlg[0].X;
                 PPMGlobals.SrD.ZuschauerPos.Y = (int)PPMGlobals.SrD.ShowraumPlg[0].Y;
                 PPMGlobals.SrD.ZuschauerPos.Z = PPMGlobals.Raumtiefe.X;
-                Point3D HzKugelPos = PPMGlobals.SrD.ZuschauerPos; //H-Brücke
-                float Sf = (float)(Math.Sqrt(HzKugelPos.X * HzKugelPos.X + HzKugelPos.Y * HzKugelPos.Y + HzKugelPos.Z * HzKugelPos.Z));
+                Point3D HzZuschauerPos = PPMGlobals.SrD.ZuschauerPos; //H-Brücke
+                float Sf = (float)(Math.Sqrt(HzZuschauerPos.X * HzZuschauerPos.X + HzZuschauerPos.Y * HzZuschauerPos.Y + HzZuschauerPos.Z * HzZuschauerPos.Z));
                 Sf = Math.Max(1, Sf);
-                PPMGlobals.SrD.ZuschauerB_v.X = HzKugelPos.X / Sf;
-                PPMGlobals.SrD.ZuschauerB_v.Y = HzKugelPos.Y / Sf;
-                PPMGlobals.SrD.ZuschauerB_v.Z = HzKugelPos.Z / Sf;
+                PPMGlobals.SrD.ZuschauerB_v.X = HzZuschauerPos.X / Sf;
+                PPMGlobals.SrD.ZuschauerB_v.Y = HzZuschauerPos.Y / Sf;
+                PPMGlobals.SrD.ZuschauerB_v.Z = HzZuschauerPos.Z / Sf;
                 if (PPMGlobals.SrD.ZuschauerB_v.X == 0 && PPMGlobals.SrD.ZuschauerB_v.Y == 0 && PPMGlobals.SrD.ZuschauerB_v.Z == 0)
                     PPMGlobals.SrD.ZuschauerB_v.Z = 1;
             }
