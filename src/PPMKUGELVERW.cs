@@ -137,11 +137,11 @@ namespace PPM
             // ### Bestimmung der Anzahl der Kugelformen ###
 
             if (PPMGlobals.Mit_Blocker)  // ganz grobes Objektkalkulationsschema
-                Kugelform_Anz = 8;
+                Kugelform_Anz = PPMOBILE_GLOBALS.PPMKUGELFORMMAX_ANZ;
             else Kugelform_Anz = (PPMGlobals.Kugelmax - 1) / 2 + 1;
-            if (Kugelform_Anz > 8) Kugelform_Anz = 8;
+            if (Kugelform_Anz > PPMOBILE_GLOBALS.PPMKUGELFORMMAX_ANZ) Kugelform_Anz = PPMOBILE_GLOBALS.PPMKUGELFORMMAX_ANZ;
 
-            Kgform_BmAnz = 840 / Kugelform_Anz;
+            Kgform_BmAnz = PPMOBILE_GLOBALS.PPMBITMAPANZ / Kugelform_Anz;
 
             KgDm = new int[Kugelform_Anz][];
 
@@ -155,11 +155,11 @@ namespace PPM
         private void Kugelform()
         {
             int t, s, realknr, Objmod;
-            int[] HzKD = new int[8];    // Feld Durchmesser HauptstaffelungsKugeln
+            int[] HzKD = new int[PPMOBILE_GLOBALS.PPMKUGELFORMMAX_ANZ];    // Feld Durchmesser HauptstaffelungsKugeln
 
-            float Staffelungsfaktor = (float)(PPMGlobals.Raumtiefe.X * PPMGlobals.Raumfaktor.Z) / (PPMGlobals.Raumtiefe.X + PPMGlobals.Raumtiefe.Y) * 0.6f + 1f;
+            float Staffelungsfaktor = (float)(PPMGlobals.Raumtiefe.X * PPMGlobals.Raumfaktor.Z) / (PPMGlobals.Raumtiefe.X + PPMGlobals.Raumtiefe.Y) * PPMOBILE_GLOBALS.GRAFIKFAKTOR + 1f;
             float Kd = (float)(PPMGlobals.Kugel_d_min) / Staffelungsfaktor;
-            if (Kd < 11) Kd = 11;
+            if (Kd < PPMOBILE_GLOBALS.PPMKUGEL_DMIN) Kd = PPMOBILE_GLOBALS.PPMKUGEL_DMIN;
             Kugel_d_Decke_max = PPMGlobals.Kugel_d_min;  // max. Kugelhoehe
             realknr = Objektnummer(PPMGlobals.Objekt_Art, true, 0); // nicht Default bzw. Zufall [1-12] bzw. Kugel! [0-3]
             for (t = 0; t < Kugelform_Anz; t++)
@@ -177,14 +177,14 @@ namespace PPM
                 }
                 else Objmod = 0;
 
-                Kugel_d_Decke_Arr[t] = (int)((PPMGlobals.Kugel_d_min + PPMGlobals.Kugel_d_min * Objmod / Kugelform_Anz) * (PPMGlobals.Raumfaktor.Z * 0.6f + 1d));  // Kugelhoehe
+                Kugel_d_Decke_Arr[t] = (int)((PPMGlobals.Kugel_d_min + PPMGlobals.Kugel_d_min * Objmod / Kugelform_Anz) * (PPMGlobals.Raumfaktor.Z * PPMOBILE_GLOBALS.GRAFIKFAKTOR + 1d));  // Kugelhoehe
                 HzKD[t] = (int)(Kd + Kd * Objmod / Kugelform_Anz);
                 Objekt_Nr[t] = realknr;
 
                 if (Kugel_d_Decke_Arr[t] > Kugel_d_Decke_max) Kugel_d_Decke_max = Kugel_d_Decke_Arr[t];
 
                 for (s = 0; s < Kgform_BmAnz; s++)
-                    KgDm[t][s] = (int)(HzKD[t] + PPMGlobals.Raumfaktor.Z * 0.6f * s * HzKD[t] / (Kgform_BmAnz - 1));
+                    KgDm[t][s] = (int)(HzKD[t] + PPMGlobals.Raumfaktor.Z * PPMOBILE_GLOBALS.GRAFIKFAKTOR * s * HzKD[t] / (Kgform_BmAnz - 1));
 
                 realknr = Objektnummer(PPMGlobals.Objekt_Art, false, realknr);
             }
@@ -200,12 +200,12 @@ namespace PPM
                     case 3: Obj_Nr = BGlobals.rand.Next(8); break;                            // Kugel & spitze Pyr.
                     case 4: Obj_Nr = BGlobals.rand.Next(4) + 8; break;                        // flache Pyr.
                     case 5:                             // Kugel & flache Pyr.
-                        Obj_Nr = BGlobals.rand.Next(12);
+                        Obj_Nr = BGlobals.rand.Next(PPMOBILE_GLOBALS.PPMDRAW_OBJEKT_ANZ);
                         if (Obj_Nr > 3 && Obj_Nr < 6) Obj_Nr = BGlobals.rand.Next(4);         // Kugeln im Doppelpack sind nicht schoen
                         if (Obj_Nr > 5 && Obj_Nr < 8) Obj_Nr = BGlobals.rand.Next(4) + 8;     // flache Pyr im Doppelpack auch nicht
                         break;
                     case 6: Obj_Nr = BGlobals.rand.Next(8) + 4; break;                        // spitze und flache Pyr.
-                    default: Obj_Nr = BGlobals.rand.Next(12); break;                          //Default=Zufall
+                    default: Obj_Nr = BGlobals.rand.Next(PPMOBILE_GLOBALS.PPMDRAW_OBJEKT_ANZ); break;                          //Default=Zufall
                 }
             else switch (Objekt_Art) // einzelne Objekte
                 {
@@ -428,7 +428,7 @@ namespace PPM
 
         private void Entfernen()
         {
-            PPMKUGEL HzKugel, HzHzKugel;
+            PPMKUGEL HzKugel, Vorgaenger;
 
             // ### hart erzeugte Spur entfernen ###
             if (!neuer_Showraum && !PPMGlobals.SynchronSignal && !PPMGlobals.Mit_Blocker)
@@ -446,9 +446,9 @@ namespace PPM
             else if (Kugel == First) First = First.Next;
             else
             {
-                HzHzKugel = First;
-                while (HzHzKugel.Next != Kugel) { HzHzKugel = HzHzKugel.Next; }
-                HzHzKugel.Next = Kugel.Next;
+                Vorgaenger = First;
+                while (Vorgaenger.Next != Kugel) { Vorgaenger = Vorgaenger.Next; }
+                Vorgaenger.Next = Kugel.Next;
             }
             Kugel = HzKugel;
         }
@@ -508,12 +508,12 @@ namespace PPM
                 PPMGlobals.SrD.ZuschauerPos.X = (int)PPMGlobals.SrD.ShowraumPlg[0].X;
                 PPMGlobals.SrD.ZuschauerPos.Y = (int)PPMGlobals.SrD.ShowraumPlg[0].Y;
                 PPMGlobals.SrD.ZuschauerPos.Z = PPMGlobals.Raumtiefe.X;
-                Point3D HzKugelPos = PPMGlobals.SrD.ZuschauerPos; //H-Brücke
-                float Sf = (float)(Math.Sqrt(HzKugelPos.X * HzKugelPos.X + HzKugelPos.Y * HzKugelPos.Y + HzKugelPos.Z * HzKugelPos.Z));
+                Point3D HzZuschauerPos = PPMGlobals.SrD.ZuschauerPos; //H-Brücke
+                float Sf = (float)(Math.Sqrt(HzZuschauerPos.X * HzZuschauerPos.X + HzZuschauerPos.Y * HzZuschauerPos.Y + HzZuschauerPos.Z * HzZuschauerPos.Z));
                 Sf = Math.Max(1, Sf);
-                PPMGlobals.SrD.ZuschauerB_v.X = HzKugelPos.X / Sf;
-                PPMGlobals.SrD.ZuschauerB_v.Y = HzKugelPos.Y / Sf;
-                PPMGlobals.SrD.ZuschauerB_v.Z = HzKugelPos.Z / Sf;
+                PPMGlobals.SrD.ZuschauerB_v.X = HzZuschauerPos.X / Sf;
+                PPMGlobals.SrD.ZuschauerB_v.Y = HzZuschauerPos.Y / Sf;
+                PPMGlobals.SrD.ZuschauerB_v.Z = HzZuschauerPos.Z / Sf;
                 if (PPMGlobals.SrD.ZuschauerB_v.X == 0 && PPMGlobals.SrD.ZuschauerB_v.Y == 0 && PPMGlobals.SrD.ZuschauerB_v.Z == 0)
                     PPMGlobals.SrD.ZuschauerB_v.Z = 1;
             }
@@ -761,17 +761,17 @@ namespace PPM
                 if (PPMKugel.Ausgeben | rot_re)
                 {
                     int Zoom = PPMGlobals.SrD.Raumtiefe_dynamisch.Y - PPMKugel.MemDCIndex * PPMGlobals.SrD.Raumtiefe_dynamisch.Y / (Kgform_BmAnz - 1);
-                    Point3D HzRdy;
+                    Point3D HzBlickrichtung;
 
-                    PPMobile.PPMDrawObj_MT.Draw_Objekt(PPMGlobals.MT_Ablauf, PPMKugel, PPMGlobals.int_Arithmetik, KgGrBitmap, null, Objekt_Nr[PPMKugel.Kugelform], new Point(PPMKugel.Dm, PPMKugel.Dm), rot_re, PPMKugel.Rotat_Winkel, Zoom, PPMGlobals.KugelRect, ref PPMKugel.Drehrichtung, PPMGlobals.Drehachse, out HzRdy);
+                    PPMobile.PPMDrawObj_MT.Draw_Objekt(PPMGlobals.MT_Ablauf, PPMKugel, PPMGlobals.int_Arithmetik, KgGrBitmap, null, Objekt_Nr[PPMKugel.Kugelform], new Point(PPMKugel.Dm, PPMKugel.Dm), rot_re, PPMKugel.Rotat_Winkel, Zoom, PPMGlobals.KugelRect, ref PPMKugel.Drehrichtung, PPMGlobals.Drehachse, out HzBlickrichtung);
 
                     if (PPMKugel == First)  // nur fuer die erste Kugel
                     {
                         //fuer Showablauf und MehrKGTransformation
-                        float Faktor = (float)(Math.Sqrt(HzRdy.X * HzRdy.X + HzRdy.Y * HzRdy.Y + HzRdy.Z * HzRdy.Z));
-                        First_World_Vektor.X = HzRdy.X / Faktor;
-                        First_World_Vektor.Y = HzRdy.Y / Faktor;
-                        First_World_Vektor.Z = HzRdy.Z / Faktor;
+                        float Faktor = (float)(Math.Sqrt(HzBlickrichtung.X * HzBlickrichtung.X + HzBlickrichtung.Y * HzBlickrichtung.Y + HzBlickrichtung.Z * HzBlickrichtung.Z));
+                        First_World_Vektor.X = HzBlickrichtung.X / Faktor;
+                        First_World_Vektor.Y = HzBlickrichtung.Y / Faktor;
+                        First_World_Vektor.Z = HzBlickrichtung.Z / Faktor;
                     }
                 }
 
