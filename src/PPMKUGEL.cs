@@ -34,7 +34,7 @@ namespace PPM
 		PPMKUGEL KgZsst_vorher;
 		public bool Aus, Block;
 		public int Wand;
-		public bool Kugel, nicht_im_Showraum = false, KgHz;
+		public bool Kugelkontakt, nicht_im_Showraum = false, KgHz;
 		public bool Ausgeben, Loeschen;
 		public Point GrafikPos;
 		public zenraTra.BASIS_GLOBALS.Point3D R;
@@ -59,7 +59,7 @@ namespace PPM
 			R.X = R.Y = R.Z = 0;
 			Rest.X = Rest.Y = Rest.Z = 0f;
 			Wand = 0;
-			Block = Kugel = false;
+			Block = Kugelkontakt = false;
 			Rotat_random = (float)(BGlobals.rand.Next(8) + 1) / 8f;
 			Rotat_Winkel.X = Rotat_Winkel.Y = Rotat_Winkel.Z = 0f;
 			Rotationsfaktor.X = Rotationsfaktor.Y = Rotationsfaktor.Z = 0f;
@@ -639,7 +639,7 @@ namespace PPM
 				Bb_v_Betrag = (float)Math.Sqrt(Bb_v.X * Bb_v.X + Bb_v.Y * Bb_v.Y + Bb_v.Z * Bb_v.Z);
 				neue_Gradz.X = neue_Gradz.Y = neue_Gradz.Z = 1;
 			}
-			if(PPMGlobals.Bbw_BSSensor && !(Kugel))
+			if(PPMGlobals.Bbw_BSSensor && !(Kugelkontakt))
 			{
 				Bb_v.X = Bb_v.X + PPMGlobals.Ballbewegung.X;
 				Bb_v.Y = Bb_v.Y + PPMGlobals.Ballbewegung.Y;
@@ -712,7 +712,7 @@ namespace PPM
 				Bb_v.Z = Bb_v.Z / Bb_v_Betrag;
 				Bb_v_Betrag = 1f;
 			}
-			if(! (Kugel))
+			if(! (Kugelkontakt))
 			{
 				if(R.X == 0 && neue_Gradz.X != 0 && Rest.X != 0f)
 				{
@@ -1179,7 +1179,7 @@ namespace PPM
 				PunktZ.Y = PunktZ.Y + R.Z;
 			else
 				PunktZ.X = PunktZ.X + R.Z;
-			Kugel = false;
+			Kugelkontakt = false;
 			if(RectTest(TestRect, PunktZ, true, PPMKgVw.First, KgGetroffen, this))
 			{
 				if(KgZsst_vorher != null)
@@ -1190,7 +1190,7 @@ namespace PPM
 				}
 				PPMKgVw.PPMKgZsst.Getroffen(KgGetroffen, Kugel_d_Decke, ref Pos, ref R, ref Bb_v, ref Bb_v_Betrag, ref KgZsImpulsiv, 10, ref KgZsst_vorher);
 				if(KgGetroffen[0] != null)
-					Kugel = true;
+					Kugelkontakt = true;
 			}
 			else KgZsst_vorher = null;
 		}
@@ -1264,7 +1264,7 @@ namespace PPM
 
 			if(Block)
 				neue_Gradz.X = neue_Gradz.Y = neue_Gradz.Z = 1;
-			if(Kugel)
+			if(Kugelkontakt)
 			{
 				neue_Gradz.X = neue_Gradz.Y = neue_Gradz.Z = 1;
 				for(; KgGetroffen[Kz] != null; Kz ++)

@@ -585,7 +585,7 @@ namespace PPM
                 return;
             }
 
-            if (Kugel.Kugel || Kugel.Wand != 0)
+            if (Kugel.Kugelkontakt || Kugel.Wand != 0)
             {
                 if (Kugel.Wand == 6)
                     PPMGlobals.DSound.Sound_Play(3, false, false, true, KgPosGeschw, KgPosGeschw); //HohlUnt
@@ -605,14 +605,14 @@ namespace PPM
                 else if (Kugel.Wand == 4)
                     PPMGlobals.DSound.Sound_Play(7, false, false, true, KgPosGeschw, KgPosGeschw); //Hintergrund
 
-                else if (Kugel.Kugel)
+                else if (Kugel.Kugelkontakt)
                     PPMGlobals.DSound.Sound_Play(1, false, false, true, KgPosGeschw, KgPosGeschw); //Kugel
             }
         }
 
         private void DS_Play() //DirectSound-Sounds muessen vorher geladen werden
         {
-            if (Kugel.Kugel)
+            if (Kugel.Kugelkontakt)
                 PPMGlobals.DSound.Sound_Play(1, false, false, false, Kugel.Pos, Kugel.R); //Kugel
 
             if (Kugel.Wand == 6)

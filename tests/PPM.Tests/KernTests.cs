@@ -190,7 +190,7 @@ namespace PPM.Tests
                 b.Bb_v = new PointF3D(-1f, 0f, 0f);
                 a.Bb_v_Betrag = b.Bb_v_Betrag = 1f;
                 int n = 0;
-                do Bilder(pm, 1); while (!a.Kugel && !b.Kugel && ++n < 30);
+                do Bilder(pm, 1); while (!a.Kugelkontakt && !b.Kugelkontakt && ++n < 30);
                 Assert.True(a.Bb_v.X < -0.99f && b.Bb_v.X > 0.99f);
                 Assert.True(b.Pos.X - a.Pos.X >= a.Kugel_d_Decke - 2);   // nicht ineinander
                 Bilder(pm, 3);  // gehen auseinander, kein Festkleben
