@@ -443,7 +443,7 @@ namespace PPM
         {
             // The previous value is captured before any guard, so the catch block can always
             // restore it.
-            int n = PPMGlobals.Umgebungslichtwert;
+            int Umgebungslichtwert = PPMGlobals.Umgebungslichtwert;
             int wert;
 
             if (GrafikInit) return;
@@ -487,8 +487,8 @@ namespace PPM
 		        SystemSounds.Hand.Play();
 				// Restores both the global and the text, so the box never keeps showing a value
 				// that was rejected.
-				PPMGlobals.Umgebungslichtwert = n; // zurück
-				Umgebungslicht_TextBox.Text = Convert.ToString(n);
+				PPMGlobals.Umgebungslichtwert = Umgebungslichtwert; // zurück
+				Umgebungslicht_TextBox.Text = Convert.ToString(Umgebungslichtwert);
             }
             finally
             {

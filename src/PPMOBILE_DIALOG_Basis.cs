@@ -35,11 +35,11 @@ namespace PPM // .cs enth alt: PPMOBILE_DIALOG - Basis-Parameter
             // ThreadSynchroStart is always paired with the ThreadSynchroEnde in the finally block,
             // also when a later step throws.
             try { BGlobals.BPrj.ThreadSynchroStart();
-                var i = (CheckBox)sender;
+                var CB = (CheckBox)sender;
                 // Turning the reaction game on clears Showablauf and Bbw_BSSensor and sets
                 // Formgroesse_aktiv. The user is only told about this, with an information box,
                 // when one of the three values was not already in that state.
-                if (i == Reaktionsspiel_CheckBox)
+                if (CB == Reaktionsspiel_CheckBox)
                  { if (Reaktionsspiel_CheckBox.Checked)
                      { if (PPMGlobals.Showablauf || PPMGlobals.Bbw_BSSensor || !PPMGlobals.Formgroesse_aktiv)
                          { MessageBox.Show(PPM_TEXTE.MessageBoxTexte[BGlobals.User_Language-1, 2], PPM_TEXTE.ProjektTexte[BGlobals.User_Language-1, 0], MessageBoxButtons.OK, MessageBoxIcon.Information);
@@ -57,14 +57,14 @@ namespace PPM // .cs enth alt: PPMOBILE_DIALOG - Basis-Parameter
                        // called. This differs from the on branch, which calls Groessen instead.
                        PPMGlobals.PPM_Init = 2;
                        PPMGlobals.Perpetuum_Mobile.PPMProcs.RMausTaste(null); } }
-                 else if (i == int_Arithmetik_CheckBox)
+                 else if (CB == int_Arithmetik_CheckBox)
                      if (int_Arithmetik_CheckBox.Checked)
                          PPMGlobals.int_Arithmetik = true;
                      else
                          PPMGlobals.int_Arithmetik = false;
                 // This is a separate if and not an else-if. Because sender can equal only one box,
                 // no click is handled twice.
-                if (i == synchron_CheckBox)
+                if (CB == synchron_CheckBox)
                 { if (synchron_CheckBox.Checked)
                       PPMGlobals.DDraw.SynchronAblauftest(true, ref PPMGlobals.SynchronSignal, ref PPMGlobals.Perpetuum_Mobile.PPMobile.PPM_Aufruf_Anz);
                   else
@@ -250,9 +250,9 @@ namespace PPM // .cs enth alt: PPMOBILE_DIALOG - Basis-Parameter
         /// used here.
         /// </summary>
         void Ballbewegung_TextBox_LostFocus(object sender, EventArgs e)
-        { int t = PPMGlobals.Kugel_v;   // bei Fehler alten Wert restaurieren
+        { int Kugel_v = PPMGlobals.Kugel_v;   // bei Fehler alten Wert restaurieren
             // ToInt32 throws a FormatException on non-numeric or empty text and an
-            // OverflowException on numbers beyond int. Both lead to the catch, which restores t.
+            // OverflowException on numbers beyond int. Both lead to the catch, which restores Kugel_v.
             try { PPMGlobals.Kugel_v = ToInt32(Ballbewegung_TextBox.Text);
                 if (PPMGlobals.Kugel_v < 0)    // negative Werte abweisen
                     throw new NotSupportedException();
@@ -267,11 +267,11 @@ namespace PPM // .cs enth alt: PPMOBILE_DIALOG - Basis-Parameter
                     Ballbewegung_ScrollBar.Value = Ballbewegung_ScrollBar.Maximum;
                 BasisInit = false; }
             catch (Exception Fehler)
-            { var Meinung = Fehler.Message;
+            { var Meldung = Fehler.Message;
                 System.Media.SystemSounds.Hand.Play();
                 // Restores the value saved before parsing, so PPMGlobals and the box agree again.
-                PPMGlobals.Kugel_v = t;
-                Ballbewegung_TextBox.Text = t.ToString(); }   //  ========================================================== BallbewegungV_TextBox_LostFocus
+                PPMGlobals.Kugel_v = Kugel_v;
+                Ballbewegung_TextBox.Text = Kugel_v.ToString(); }   //  ========================================================== BallbewegungV_TextBox_LostFocus
         }
         /// <summary>
         /// Acts only on user changes (BasisInit false) that differ from Kugel_v.
@@ -348,16 +348,16 @@ namespace PPM // .cs enth alt: PPMOBILE_DIALOG - Basis-Parameter
             if (BasisInit)
                 return;
             try { BGlobals.BPrj.ThreadSynchroStart();
-                var i = (CheckBox)sender;
+                var CB = (CheckBox)sender;
                 // For dynamisch, |= 256 sets the flag and &= 255 clears it while keeping the mode
                 // in the low byte. Example: 258 & 255 = 2.
-                if (i == impulsiv_CheckBox)
+                if (CB == impulsiv_CheckBox)
                     PPMGlobals.Kv_impulsiv = impulsiv_CheckBox.Checked;
-                else if (i == Schwerkraft_CheckBox)
+                else if (CB == Schwerkraft_CheckBox)
                     PPMGlobals.Mit_Schwerkraft = Schwerkraft_CheckBox.Checked;
-                else if (i == Showablauf_CheckBox)
+                else if (CB == Showablauf_CheckBox)
                     PPMGlobals.Showablauf = Showablauf_CheckBox.Checked;
-                else if (i == dynamisch_CheckBox)
+                else if (CB == dynamisch_CheckBox)
                 { if (dynamisch_CheckBox.Checked)
                         PPMGlobals.Kv_dynamisch |= 256;
                     else
@@ -491,7 +491,7 @@ namespace PPM // .cs enth alt: PPMOBILE_DIALOG - Basis-Parameter
         /// Applies a typed gravity factor when the box loses focus.
         /// </summary>
         void Schwerkraft_TextBox_LostFocus(object sender, EventArgs e)
-        { int i = PPMGlobals.PPMSchwerkraftfaktor;
+        { int Schwerkraftfaktor = PPMGlobals.PPMSchwerkraftfaktor;
             int Eingabe;
             // The handler runs when the text cannot be parsed or parses to a different number.
             // Empty text or "abc" therefore enters and fails in ToInt32, while an unchanged number
@@ -507,11 +507,11 @@ namespace PPM // .cs enth alt: PPMOBILE_DIALOG - Basis-Parameter
                 PPMGlobals.Perpetuum_Mobile.PPMProcs.Kugelbegrenzung(PPMGlobals.SpfGrmin, PPMGlobals.FormGrmin, ref PPMGlobals.Kugel_d_min, PPMGlobals.Mit_Blocker);
             }
                     catch (Exception Fehler)
-            { var Meinung = Fehler.Message;
+            { var Meldung = Fehler.Message;
                 System.Media.SystemSounds.Hand.Play();
                 // Restores the factor saved on entry into both the global and the text box.
-                PPMGlobals.PPMSchwerkraftfaktor = i;
-                Schwerkraft_TextBox.Text = i.ToString(); }
+                PPMGlobals.PPMSchwerkraftfaktor = Schwerkraftfaktor;
+                Schwerkraft_TextBox.Text = Schwerkraftfaktor.ToString(); }
         finally { BGlobals.BPrj.ThreadSynchroEnde(); }    // ====================================================== Schwerkraft_TextBox_LostFocus
         }
         /// <summary>
@@ -556,7 +556,7 @@ namespace PPM // .cs enth alt: PPMOBILE_DIALOG - Basis-Parameter
         /// Shared LostFocus handler for the X, Y and Z direction boxes.
         /// </summary>
         void Ballbewegungsrichtung_TextBox_LostFocus(object sender, EventArgs e)
-        { var TestPoint = PPMGlobals.Ballbewegung;
+        { var Ballbewegung = PPMGlobals.Ballbewegung;
             bool geaendert;
             // Compares all three boxes with the stored direction. If any box fails to parse, the
             // comparison throws and geaendert becomes true, so the input is handled and checked.
@@ -566,22 +566,22 @@ namespace PPM // .cs enth alt: PPMOBILE_DIALOG - Basis-Parameter
             catch (Exception) { geaendert = true; }
             if (!Basis2Init && geaendert)
             try { BGlobals.BPrj.ThreadSynchroStart();
-                    var i = (TextBox)sender;  // Sender nötig wegen Selektion der Textbox zum Löschen des Selektionsbereichs.
-                    var TestValue = ToInt32(i.Text);
+                    var TB = (TextBox)sender;  // Sender nötig wegen Selektion der Textbox zum Löschen des Selektionsbereichs.
+                    var TestValue = ToInt32(TB.Text);
                 // Each component must lie between -16 and 16. Example: typing 20 into the X box
-                // throws, beeps, and rewrites all three boxes from TestPoint.
+                // throws, beeps, and rewrites all three boxes from Ballbewegung.
                 if (Math.Abs(TestValue) > 16)
                     throw new NotSupportedException();
                 Basis2Init = true; // nur wegen Synchronisation nötig, wegen Abarbeitung per Ereignistrigger wohl nicht wirksam
                     // Only the component of the sending box is changed, and its scroll bar is
                     // moved to match.
-                    if (i == BWR_X_TextBox)
+                    if (TB == BWR_X_TextBox)
                 { PPMGlobals.Ballbewegung.X = TestValue;
                     BWR_X_ScrollBar.Value = (int)PPMGlobals.Ballbewegung.X; }
-                    if (i == BWR_Y_TextBox)
+                    if (TB == BWR_Y_TextBox)
                 { PPMGlobals.Ballbewegung.Y = TestValue;
                     BWR_Y_ScrollBar.Value = (int)PPMGlobals.Ballbewegung.Y; }
-                    if (i == BWR_Z_TextBox)
+                    if (TB == BWR_Z_TextBox)
                 { PPMGlobals.Ballbewegung.Z = TestValue;
                     BWR_Z_ScrollBar.Value = (int)PPMGlobals.Ballbewegung.Z; }
                     Basis2Init = false;
@@ -589,14 +589,14 @@ namespace PPM // .cs enth alt: PPMOBILE_DIALOG - Basis-Parameter
                 PPMGlobals.neue_Ballbewegung = true;
             }
                     catch (Exception Fehler)
-            { var Meinung = Fehler.Message;
+            { var Meldung = Fehler.Message;
                 System.Media.SystemSounds.Hand.Play();
                 // Restores the whole vector and rewrites all three boxes, also those the user did
                 // not edit.
-                PPMGlobals.Ballbewegung = TestPoint;
-                BWR_X_TextBox.Text = TestPoint.X.ToString();
-                BWR_Y_TextBox.Text = TestPoint.Y.ToString();
-                BWR_Z_TextBox.Text = TestPoint.Z.ToString(); }
+                PPMGlobals.Ballbewegung = Ballbewegung;
+                BWR_X_TextBox.Text = Ballbewegung.X.ToString();
+                BWR_Y_TextBox.Text = Ballbewegung.Y.ToString();
+                BWR_Z_TextBox.Text = Ballbewegung.Z.ToString(); }
             finally { BGlobals.BPrj.ThreadSynchroEnde(); }
         }
     }
