@@ -57,11 +57,11 @@ namespace PPM
                     // clamped. For example, n = 17 becomes -16 and n = -17 becomes 16; a value
                     // inside the range is kept as it is.
                     PPMGlobals.Ballbewegung.X = n;
-                    if (PPMGlobals.Ballbewegung.X < -16)
-                        PPMGlobals.Ballbewegung.X = 16;
+                    if (PPMGlobals.Ballbewegung.X < -PPMOBILE_GLOBALS.BBWKOMPONENTE_UD_MAX)
+                        PPMGlobals.Ballbewegung.X = PPMOBILE_GLOBALS.BBWKOMPONENTE_UD_MAX;
                     else
-                        if (PPMGlobals.Ballbewegung.X > 16)
-                            PPMGlobals.Ballbewegung.X = -16;
+                        if (PPMGlobals.Ballbewegung.X > PPMOBILE_GLOBALS.BBWKOMPONENTE_UD_MAX)
+                            PPMGlobals.Ballbewegung.X = -PPMOBILE_GLOBALS.BBWKOMPONENTE_UD_MAX;
                     // The text box shows the value after wrapping, so it always agrees with the
                     // global.
                     BWR_X_TextBox.Text = Convert.ToString(PPMGlobals.Ballbewegung.X);
@@ -77,11 +77,11 @@ namespace PPM
                 {
                     // Same wrap-around rule as the X axis, applied to Y.
                     PPMGlobals.Ballbewegung.Y = n;
-                    if (PPMGlobals.Ballbewegung.Y < -16)
-                        PPMGlobals.Ballbewegung.Y = 16;
+                    if (PPMGlobals.Ballbewegung.Y < -PPMOBILE_GLOBALS.BBWKOMPONENTE_UD_MAX)
+                        PPMGlobals.Ballbewegung.Y = PPMOBILE_GLOBALS.BBWKOMPONENTE_UD_MAX;
                     else
-                        if (PPMGlobals.Ballbewegung.Y > 16)
-                            PPMGlobals.Ballbewegung.Y = -16;
+                        if (PPMGlobals.Ballbewegung.Y > PPMOBILE_GLOBALS.BBWKOMPONENTE_UD_MAX)
+                            PPMGlobals.Ballbewegung.Y = -PPMOBILE_GLOBALS.BBWKOMPONENTE_UD_MAX;
                     BWR_Y_TextBox.Text = Convert.ToString(PPMGlobals.Ballbewegung.Y);
 
                     BWR_Y_ScrollBar.Value = (int)PPMGlobals.Ballbewegung.Y;
@@ -91,11 +91,11 @@ namespace PPM
                 {
                     // Same wrap-around rule as the X axis, applied to Z.
                     PPMGlobals.Ballbewegung.Z = n;
-                    if (PPMGlobals.Ballbewegung.Z < -16)
-                        PPMGlobals.Ballbewegung.Z = 16;
+                    if (PPMGlobals.Ballbewegung.Z < -PPMOBILE_GLOBALS.BBWKOMPONENTE_UD_MAX)
+                        PPMGlobals.Ballbewegung.Z = PPMOBILE_GLOBALS.BBWKOMPONENTE_UD_MAX;
                     else
-                        if (PPMGlobals.Ballbewegung.Z > 16)
-                            PPMGlobals.Ballbewegung.Z = -16;
+                        if (PPMGlobals.Ballbewegung.Z > PPMOBILE_GLOBALS.BBWKOMPONENTE_UD_MAX)
+                            PPMGlobals.Ballbewegung.Z = -PPMOBILE_GLOBALS.BBWKOMPONENTE_UD_MAX;
                     BWR_Z_TextBox.Text = Convert.ToString(PPMGlobals.Ballbewegung.Z);
 
                     BWR_Z_ScrollBar.Value = (int)PPMGlobals.Ballbewegung.Z;

@@ -375,7 +375,7 @@ public partial class PPMOBILE_DIALOG : System.Windows.Forms.Form
             // Values from 1 to 25 are accepted for every axis. Example: "30" throws here before
             // any component is written, and the catch rewrites all three boxes from the saved
             // Raumfaktor.
-            if (TB_Int < 1 || TB_Int > 25) throw new System.NotSupportedException();
+            if (TB_Int < 1 || TB_Int > PPMOBILE_GLOBALS.RAUMFAKTORMAX) throw new System.NotSupportedException();
 								
             if (TB == this.Raumgroesse_X_TextBox)
             {

@@ -115,7 +115,7 @@ namespace PPM // .cs enth alt: PPMOBILE_DIALOG - Basis-Parameter
                     // Only 0 to 12 is shown on the scroll bar. Other values put the bar at 3 while
                     // the text box keeps the raw number: Kugel_v = 20 shows "20" with the bar at
                     // 3.
-                    if (PPMGlobals.Kugel_v <= 12 & PPMGlobals.Kugel_v >= 0)
+                    if (PPMGlobals.Kugel_v <= PPMOBILE_GLOBALS.PPMKUGELV_UD_MAX & PPMGlobals.Kugel_v >= 0)
                         Ballbewegung_ScrollBar.Value = PPMGlobals.Kugel_v;
                     else
                         Ballbewegung_ScrollBar.Value = 3;
@@ -281,8 +281,8 @@ namespace PPM // .cs enth alt: PPMOBILE_DIALOG - Basis-Parameter
             { PPMGlobals.Kugel_v = Ballbewegung_ScrollBar.Value;
                 // Values outside 0 to 12 wrap around: -1 becomes 12 and 13 becomes 0.
                 if (PPMGlobals.Kugel_v < 0)
-                { PPMGlobals.Kugel_v = 12; }
-                else if (PPMGlobals.Kugel_v > 12)
+                { PPMGlobals.Kugel_v = PPMOBILE_GLOBALS.PPMKUGELV_UD_MAX; }
+                else if (PPMGlobals.Kugel_v > PPMOBILE_GLOBALS.PPMKUGELV_UD_MAX)
                 { PPMGlobals.Kugel_v = 0; }
                 Ballbewegung_TextBox.Text = PPMGlobals.Kugel_v.ToString();
                 // Writing the wrapped value back raises ValueChanged again. That nested call finds
@@ -388,7 +388,7 @@ namespace PPM // .cs enth alt: PPMOBILE_DIALOG - Basis-Parameter
                     // Only 1 to 99 is shown on the bar, so 0 is excluded here, unlike the 0 to 12
                     // speed range. Out-of-range values put the bar at 3 while the text shows the
                     // raw number.
-                    if (PPMGlobals.PPMSchwerkraftfaktor <= 99 & PPMGlobals.PPMSchwerkraftfaktor > 0)
+                    if (PPMGlobals.PPMSchwerkraftfaktor <= PPMOBILE_GLOBALS.PPMSKFAKTOR_UD_MAX & PPMGlobals.PPMSchwerkraftfaktor > 0)
                         Schwerkraft_ScrollBar.Value = PPMGlobals.PPMSchwerkraftfaktor;
                     else
                         Schwerkraft_ScrollBar.Value = 3;
@@ -422,17 +422,17 @@ namespace PPM // .cs enth alt: PPMOBILE_DIALOG - Basis-Parameter
                     // Each bar takes its component clamped to -16 to 16 and cut toward zero by the
                     // int cast. Example: X = -20 gives -16, and X = 2.7 gives 2.
                     if (PPMGlobals.Ballbewegung.X >= 0)
-                        BWR_X_ScrollBar.Value = (int)Min(PPMGlobals.Ballbewegung.X, 16f);
+                        BWR_X_ScrollBar.Value = (int)Min(PPMGlobals.Ballbewegung.X, PPMOBILE_GLOBALS.BBWKOMPONENTE_UD_MAX);
                     else
-                        BWR_X_ScrollBar.Value = (int)Max(PPMGlobals.Ballbewegung.X, -16f);
+                        BWR_X_ScrollBar.Value = (int)Max(PPMGlobals.Ballbewegung.X, -PPMOBILE_GLOBALS.BBWKOMPONENTE_UD_MAX);
                     if (PPMGlobals.Ballbewegung.Y >= 0)
-                        BWR_Y_ScrollBar.Value = (int)Min(PPMGlobals.Ballbewegung.Y, 16f);
+                        BWR_Y_ScrollBar.Value = (int)Min(PPMGlobals.Ballbewegung.Y, PPMOBILE_GLOBALS.BBWKOMPONENTE_UD_MAX);
                     else
-                        BWR_Y_ScrollBar.Value = (int)Max(PPMGlobals.Ballbewegung.Y, -16f);
+                        BWR_Y_ScrollBar.Value = (int)Max(PPMGlobals.Ballbewegung.Y, -PPMOBILE_GLOBALS.BBWKOMPONENTE_UD_MAX);
                     if (PPMGlobals.Ballbewegung.Z >= 0)
-                        BWR_Z_ScrollBar.Value = (int)Min(PPMGlobals.Ballbewegung.Z, 16f);
+                        BWR_Z_ScrollBar.Value = (int)Min(PPMGlobals.Ballbewegung.Z, PPMOBILE_GLOBALS.BBWKOMPONENTE_UD_MAX);
                     else
-                        BWR_Z_ScrollBar.Value = (int)Max(PPMGlobals.Ballbewegung.Z, -16f);
+                        BWR_Z_ScrollBar.Value = (int)Max(PPMGlobals.Ballbewegung.Z, -PPMOBILE_GLOBALS.BBWKOMPONENTE_UD_MAX);
                 }
                 if ((Text_Init))
                 { Schwerkraftfaktor_GroupBox.Text = PPMDlgTexte.Basis2_Texte[userlang, 0, 0];
@@ -524,8 +524,8 @@ namespace PPM // .cs enth alt: PPMOBILE_DIALOG - Basis-Parameter
                 PPMGlobals.PPMSchwerkraftfaktor = Schwerkraft_ScrollBar.Value;
                 // Values outside 1 to 99 wrap around: 0 becomes 99 and 100 becomes 1.
                 if (PPMGlobals.PPMSchwerkraftfaktor < 1)
-                { PPMGlobals.PPMSchwerkraftfaktor = 99; }
-                else if (PPMGlobals.PPMSchwerkraftfaktor > 99)
+                { PPMGlobals.PPMSchwerkraftfaktor = PPMOBILE_GLOBALS.PPMSKFAKTOR_UD_MAX; }
+                else if (PPMGlobals.PPMSchwerkraftfaktor > PPMOBILE_GLOBALS.PPMSKFAKTOR_UD_MAX)
                 { PPMGlobals.PPMSchwerkraftfaktor = 1; }
                 // There is no catch here: an exception from Kugelbegrenzung leaves the handler
                 // after the finally has called ThreadSynchroEnde.
@@ -570,7 +570,7 @@ namespace PPM // .cs enth alt: PPMOBILE_DIALOG - Basis-Parameter
                     var TestValue = ToInt32(TB.Text);
                 // Each component must lie between -16 and 16. Example: typing 20 into the X box
                 // throws, beeps, and rewrites all three boxes from Ballbewegung.
-                if (Math.Abs(TestValue) > 16)
+                if (Math.Abs(TestValue) > PPMOBILE_GLOBALS.BBWKOMPONENTE_UD_MAX)
                     throw new NotSupportedException();
                 Basis2Init = true; // nur wegen Synchronisation nötig, wegen Abarbeitung per Ereignistrigger wohl nicht wirksam
                     // Only the component of the sending box is changed, and its scroll bar is
