@@ -610,8 +610,7 @@ public partial class PPMOBILE_DIALOG : System.Windows.Forms.Form
                 // so the caller does not wait for the dialog; the body then runs later on the UI
                 // thread with the same two flags.
                 DialogDelegate d; d = new DialogDelegate(this.Klang_Init);
-                object[] Param = { Kontrollen_Init, Text_Init };
-                this.BeginInvoke(d, Param); return;
+                this.BeginInvoke(d, new object[] { Kontrollen_Init, Text_Init }); return;
             }
 
             // Klangindex initialisieren
