@@ -456,9 +456,6 @@ namespace PPM
             {
                 BGlobals.BPrj.ThreadSynchroStart();
 
-                // Convert.ToInt32 throws FormatException for text such as "abc" or an empty
-                // string, and OverflowException for numbers outside the int range. Both are
-                // handled by the catch below.
                 PPMGlobals.Umgebungslichtwert = Convert.ToInt32(Umgebungslicht_TextBox.Text);
                 // Negative values are accepted by the conversion, so they are rejected here
                 // explicitly. For example, "-5" is stored for a moment, then this throws and the
@@ -466,8 +463,6 @@ namespace PPM
                 if (PPMGlobals.Umgebungslichtwert < 0)
 					throw new System.NotSupportedException();
 
-                // The chained assignment sets both flags to true in one statement: the new-value
-                // flag and Pause_Aussetzen.
                 BGlobals.Pause_Aussetzen = PPMGlobals.neuer_Umgebungslichtwert = true;
                 // Suppresses Umgebungslicht_ScrollBar_ValueChanged while the bar is moved from
                 // code. Without this, that handler would run a second pass with the
