@@ -57,11 +57,11 @@ namespace PPM
                     // clamped. For example, n = 17 becomes -16 and n = -17 becomes 16; a value
                     // inside the range is kept as it is.
                     PPMGlobals.Ballbewegung.X = n;
-                    if (PPMGlobals.Ballbewegung.X < -16)
-                        PPMGlobals.Ballbewegung.X = 16;
+                    if (PPMGlobals.Ballbewegung.X < -PPMOBILE_GLOBALS.BBWKOMPONENTE_UD_MAX)
+                        PPMGlobals.Ballbewegung.X = PPMOBILE_GLOBALS.BBWKOMPONENTE_UD_MAX;
                     else
-                        if (PPMGlobals.Ballbewegung.X > 16)
-                            PPMGlobals.Ballbewegung.X = -16;
+                        if (PPMGlobals.Ballbewegung.X > PPMOBILE_GLOBALS.BBWKOMPONENTE_UD_MAX)
+                            PPMGlobals.Ballbewegung.X = -PPMOBILE_GLOBALS.BBWKOMPONENTE_UD_MAX;
                     // The text box shows the value after wrapping, so it always agrees with the
                     // global.
                     BWR_X_TextBox.Text = Convert.ToString(PPMGlobals.Ballbewegung.X);
@@ -77,11 +77,11 @@ namespace PPM
                 {
                     // Same wrap-around rule as the X axis, applied to Y.
                     PPMGlobals.Ballbewegung.Y = n;
-                    if (PPMGlobals.Ballbewegung.Y < -16)
-                        PPMGlobals.Ballbewegung.Y = 16;
+                    if (PPMGlobals.Ballbewegung.Y < -PPMOBILE_GLOBALS.BBWKOMPONENTE_UD_MAX)
+                        PPMGlobals.Ballbewegung.Y = PPMOBILE_GLOBALS.BBWKOMPONENTE_UD_MAX;
                     else
-                        if (PPMGlobals.Ballbewegung.Y > 16)
-                            PPMGlobals.Ballbewegung.Y = -16;
+                        if (PPMGlobals.Ballbewegung.Y > PPMOBILE_GLOBALS.BBWKOMPONENTE_UD_MAX)
+                            PPMGlobals.Ballbewegung.Y = -PPMOBILE_GLOBALS.BBWKOMPONENTE_UD_MAX;
                     BWR_Y_TextBox.Text = Convert.ToString(PPMGlobals.Ballbewegung.Y);
 
                     BWR_Y_ScrollBar.Value = (int)PPMGlobals.Ballbewegung.Y;
@@ -91,11 +91,11 @@ namespace PPM
                 {
                     // Same wrap-around rule as the X axis, applied to Z.
                     PPMGlobals.Ballbewegung.Z = n;
-                    if (PPMGlobals.Ballbewegung.Z < -16)
-                        PPMGlobals.Ballbewegung.Z = 16;
+                    if (PPMGlobals.Ballbewegung.Z < -PPMOBILE_GLOBALS.BBWKOMPONENTE_UD_MAX)
+                        PPMGlobals.Ballbewegung.Z = PPMOBILE_GLOBALS.BBWKOMPONENTE_UD_MAX;
                     else
-                        if (PPMGlobals.Ballbewegung.Z > 16)
-                            PPMGlobals.Ballbewegung.Z = -16;
+                        if (PPMGlobals.Ballbewegung.Z > PPMOBILE_GLOBALS.BBWKOMPONENTE_UD_MAX)
+                            PPMGlobals.Ballbewegung.Z = -PPMOBILE_GLOBALS.BBWKOMPONENTE_UD_MAX;
                     BWR_Z_TextBox.Text = Convert.ToString(PPMGlobals.Ballbewegung.Z);
 
                     BWR_Z_ScrollBar.Value = (int)PPMGlobals.Ballbewegung.Z;
@@ -443,7 +443,7 @@ namespace PPM
         {
             // The previous value is captured before any guard, so the catch block can always
             // restore it.
-            int n = PPMGlobals.Umgebungslichtwert;
+            int Umgebungslichtwert = PPMGlobals.Umgebungslichtwert;
             int wert;
 
             if (GrafikInit) return;
@@ -456,9 +456,6 @@ namespace PPM
             {
                 BGlobals.BPrj.ThreadSynchroStart();
 
-                // Convert.ToInt32 throws FormatException for text such as "abc" or an empty
-                // string, and OverflowException for numbers outside the int range. Both are
-                // handled by the catch below.
                 PPMGlobals.Umgebungslichtwert = Convert.ToInt32(Umgebungslicht_TextBox.Text);
                 // Negative values are accepted by the conversion, so they are rejected here
                 // explicitly. For example, "-5" is stored for a moment, then this throws and the
@@ -466,8 +463,6 @@ namespace PPM
                 if (PPMGlobals.Umgebungslichtwert < 0)
 					throw new System.NotSupportedException();
 
-                // The chained assignment sets both flags to true in one statement: the new-value
-                // flag and Pause_Aussetzen.
                 BGlobals.Pause_Aussetzen = PPMGlobals.neuer_Umgebungslichtwert = true;
                 // Suppresses Umgebungslicht_ScrollBar_ValueChanged while the bar is moved from
                 // code. Without this, that handler would run a second pass with the
@@ -487,8 +482,8 @@ namespace PPM
 		        SystemSounds.Hand.Play();
 				// Restores both the global and the text, so the box never keeps showing a value
 				// that was rejected.
-				PPMGlobals.Umgebungslichtwert = n; // zurück
-				Umgebungslicht_TextBox.Text = Convert.ToString(n);
+				PPMGlobals.Umgebungslichtwert = Umgebungslichtwert; // zurück
+				Umgebungslicht_TextBox.Text = Convert.ToString(Umgebungslichtwert);
             }
             finally
             {
