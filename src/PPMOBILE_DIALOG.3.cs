@@ -22,7 +22,7 @@ namespace PPM
     /// </summary>
     public partial class PPMOBILE_DIALOG : Form
     {
-        #region IbBasisDialog Members
+        #region Basis2-Dialogseite
 
         /// <summary>
         /// Shared ValueChanged handler for the three motion-direction scrollbars; the sender
@@ -192,7 +192,7 @@ namespace PPM
         #endregion
 
 
-        #region IbGrafikDialog Members
+        #region Grafik-Dialogseite
 
         /// <summary>
         /// Signature matches Grafik_Init and Grafik2_Init, so either method can be packed into this
@@ -521,7 +521,7 @@ namespace PPM
         #endregion
 
 
-        #region IbGrafik2Dialog Members
+        #region Grafik2-Dialogseite
 
         /// <summary>
         /// Fills the ball-count, ball-size, room-size and rotation page. It uses the same thread

@@ -15,7 +15,7 @@ using System.Windows;
 using static System.Convert;
 using static System.Math;
 
-namespace PPM // .cs enth alt: PPMOBILE_DIALOG - Basis-Parameter
+namespace PPM // .cs enthält: PPMOBILE_DIALOG - Basis-Parameter
 
 { 
 
